@@ -1,0 +1,91 @@
+using FENDEZA;
+using EVVITO.System;
+using System;
+using System.Collections;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
+
+namespace FENDEZA
+{
+    public class Photo
+    {
+        private static string Path_save;
+        private static string destination;
+
+        /// <summary>
+        /// Coroutine that copies a bundled CG picture into the phone album. It puts the album view
+        /// into Busy, and SaveCompleted returns it to Show.
+        /// </summary>
+        public static IEnumerator SavePhoto(string imageName)
+        {
+            //回调到wAlbumView中
+            QMonoSingleton<GameController>.I.isCanRefresh = false;
+            Presenter<wAlbumView>._view.WinState = WindowsState.Busy;
+
+            string path = TPath.GetWWWPath("CG/" + imageName);
+            byte[] bytes;
+            using (WWW www = new WWW(path))
+            {
+                yield return www;
+                if (!string.IsNullOrEmpty(www.error))
+                    Debuger.LogError(www.error);
+                bytes = www.bytes;
+                // Bundled pictures are stored encrypted and must be decrypted before being written
+                // out as a jpg.
+                bytes = Encrypt.DecryptData(bytes);
+                www.Dispose();
+            }
+
+            string filename;
+            {
+                DateTime temp = System.DateTime.Now;
+                // Names the file from a two-digit year, then month, day, hour, minute, second and
+                // millisecond, with no zero padding. A time at 2:05:07.3 gives parts
+                // "2","5","7","3", so different times can produce the same name.
+                filename = string.Format("photo{0}{1}{2}{3}{4}{5}{6}.jpg", temp.Year.ToString().Substring(2, 2), temp.Month, temp.Day, temp.Hour, temp.Minute, temp.Second, temp.Millisecond);
+            }
+
+            if (Application.platform == RuntimePlatform.Android)
+            {
+                //写路径 
+                string origin = Path_save;
+                destination = "/storage/emulated/0/DCIM/小小看世界";
+                TPath.CreateDirectory(destination, true);
+                destination = destination + "/" + filename;
+                Path_save = destination;
+                Debug.Log("路径：" + Path_save);
+                File.WriteAllBytes(Path_save, bytes);
+                //启动图片通告媒体中心
+                PhotoTool.ScanMedia(Path_save);
+                Resources.UnloadUnusedAssets();
+            }
+            else if (Application.platform == RuntimePlatform.IPhonePlayer)
+            {
+                string origin = Path_save;
+                destination = TPath.Sys_persistentDataPath;
+                TPath.CreateDirectory(destination, true);
+                // The filename is appended with no separator, so Sys_persistentDataPath must
+                // already end in a slash.
+                destination += filename;
+                Path_save = destination;
+                Debug.Log("路径：" + Path_save);
+                File.WriteAllBytes(Path_save, bytes);
+                //启动图片通告媒体中心
+                PhotoTool.SavePhoto(Path_save);
+                Resources.UnloadUnusedAssets();
+            }
+        }
+
+        public static void SaveCompleted()
+        {
+            //回调到wAlbumView中
+            QMonoSingleton<GameController>.I.isCanRefresh = true;
+            Presenter<wAlbumView>._view.WinState = WindowsState.Show;
+
+            wMsg.ShowMsg("保存成功", "已将图片保存到本地相册");
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace FENDEZA
+{
+    public class PhotoTool
+    {
+        /// <summary>
+        /// Built on first use from AnrdroidTool.activityObj; ScanMedia passes path straight to
+        /// Java.
+        /// </summary>
+        static AndroidJavaObject phototObj = new AndroidJavaObject("com.ixvefen.world.Photo", AnrdroidTool.activityObj);
+        public static void ScanMedia(string path)
+        {
+            phototObj.Call("scanMedia", path);
+        }
+
+        public static void SavePhoto(string path)
+        {
+
+        }
+    }
+}

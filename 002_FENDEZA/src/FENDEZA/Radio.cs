@@ -1,0 +1,150 @@
+using System;
+using System.Collections;
+using CloudVoiceVideoTroops;
+using LitJson;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Networking;
+
+namespace FENDEZA
+{
+    /// <summary>
+    /// Plays the shared voice list in order, then asks for messages after the last ID played and
+    /// starts over from the top.
+    /// </summary>
+    public class Radio
+    {
+        static List<VoiceMessage> PlayList = new List<VoiceMessage>();
+
+        static int PlayIndex;
+
+        static bool isGetingRadioList = false;
+        public static bool isRunning = false;
+
+        static Coroutine nextCoroutine = null;
+
+        const float audioCD = 2f;
+
+        static bool isLoop = false;
+
+        public static int ID = 0;
+        public static int Version = 1;
+
+        public static void Init()
+        {
+            PlayIndex = 0;
+            QMonoSingleton<GameController>.I.StartCoroutine(GetRadioList());
+        }
+        public static void Play(System.Action end=null)
+        {
+            if (QMonoSingleton<SDKController>.I == null)
+                return;
+            if (!QMonoSingleton<SDKController>.I.VoiceInited)
+            {
+                // With voice not ready the end callback is called directly, so callers passing
+                // none will hit a null delegate here.
+                end();
+                return;
+            }
+            if (isRunning)
+                return;
+            isRunning = true;
+            PlayRadio(end);
+        }
+        static void PlayRadio(System.Action end=null)
+        {
+            // Returns without calling end while a fetch is in progress; the fetch's own callback
+            // resumes play.
+            if (isGetingRadioList)
+                return;
+            if (!isRunning)
+            {
+                end();
+                return;
+            }
+            if(PlayList.Count == 0)
+            {
+                end();
+                return;
+            }
+            if(PlayIndex>= PlayList.Count)
+            {
+                // Remembers the last played message so the next request asks only for newer ones.
+                ID = PlayList[PlayList.Count - 1].MessageId;
+                PlayIndex = 0;
+                Debug.Log("列表全部播放完成，获取新的列表");
+                QMonoSingleton<GameController>.I.StartCoroutine(GetRadioList(() => {
+                    Debug.Log("获取列表完成，当前列表从头开始播放");
+                    PlayRadio(end);
+                }));
+                return;
+            }
+            VideoTroopsAPI.Instance.AudioToolsPlayOnlineAudio(PlayList[PlayIndex].Url, (string data) => {
+                PlayIndex++;
+                if (isLoop)
+                {
+                    // Only in loop mode does the next clip start, after a 2-second gap; the
+                    // follow-on calls pass no end callback.
+                    nextCoroutine = QMonoSingleton<GameController>.I.StartCoroutine(TAysc.DelayAction(audioCD, () =>
+                    {
+                        Debug.Log("播放下一条");
+                        PlayRadio();
+                    }));
+                }
+                else
+                {
+                    end?.Invoke();
+                }
+            });
+        }
+        public static void Stop()
+        {
+            if(QMonoSingleton<SDKController>.I != null && !QMonoSingleton<SDKController>.I.VoiceInited)
+                return;
+            if (!isRunning)
+                return;
+            isRunning = false;
+            StopRadio();
+        }
+        static void StopRadio()
+        {
+            if (nextCoroutine != null && QMonoSingleton<GameController>.I != null)
+                QMonoSingleton<GameController>.I.StopCoroutine(nextCoroutine);
+            VideoTroopsAPI.Instance.AudioToolsStopPlayAudio();
+        }
+
+        const string GET_RARIO_LIST_URL = "http://voice-server.example/api/Voice/list/{0}/{1}";
+        public static IEnumerator GetRadioList(System.Action endAction = null)
+        {
+            Debug.Log("获取播放列表");
+            isGetingRadioList = true;
+            string url = string.Format(GET_RARIO_LIST_URL, ID, Version);
+            UnityWebRequest request = UnityWebRequest.Get(url);
+            // Three-second timeout keeps a slow server from stalling play for long.
+            request.timeout = 3;
+            yield return request.SendWebRequest();
+            if (!string.IsNullOrEmpty(request.error))
+            {
+                Debuger.Log(request.error);
+                request.Dispose();
+                isGetingRadioList = false;
+                endAction?.Invoke();
+                yield break;
+            }
+            string list = Convert.ToString(request.downloadHandler.text);
+            PlayList = JsonMapper.ToObject<List<VoiceMessage>>(list);
+            // An empty list after a nonzero ID falls back to the full list from 0; the flag stays
+            // set until that retry finishes.
+            if(PlayList.Count == 0 && ID != 0)
+            {
+                Debug.Log("最新列表为空，从0开始获取");
+                ID = 0;
+                QMonoSingleton<GameController>.I.StartCoroutine(GetRadioList(endAction));
+                yield break;
+            }
+            request.Dispose();
+            isGetingRadioList = false;
+            endAction?.Invoke();
+        }
+    }
+}

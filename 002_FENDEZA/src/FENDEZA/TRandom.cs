@@ -1,0 +1,110 @@
+using System.Collections.Generic;
+
+namespace FENDEZA
+{
+    class TRandom
+    {
+        /// <summary>
+        /// 获取随机数对应下标  float类型  自动换算  * 10000
+        /// </summary>
+        /// <param name="valueList"></param>
+        /// <returns></returns>
+        public static int GetRandomValueIndex(List<float> valueList)
+        {
+            List<int> itemswight = new List<int>();
+
+            for (int i = 0; i < valueList.Count; i++)
+            {
+                itemswight.Add((int)(valueList[i] * 10000));
+            }
+
+            return GetRandomValueIndex(itemswight);
+        }
+
+
+        /// <summary>
+        /// 获取随机数对应下标
+        /// </summary>
+        /// <param name="valueList"></param>
+        /// <returns></returns>
+        public static int GetRandomValueIndex(List<int> valueList)
+        {
+            int minNum = 0;
+            int maxNum = 0;
+            for (int i = 0; i < valueList.Count; i++)
+            {
+                // The total must fit in an int.
+                maxNum += valueList[i];
+            }
+            // The draw is in 0..total inclusive, e.g. 0..10000 for [2500, 7500], where 0..2500
+            // gives index 0.
+            int RandomNum = GetRandomInt(minNum, maxNum);
+
+            int tempMax = 0;
+            for (int j = 0; j < valueList.Count; j++)
+            {
+                tempMax += valueList[j];
+                if (tempMax >= RandomNum)
+                {
+                    return j;
+                }
+            }
+
+            return -1;
+        }
+
+        /// <summary>
+        /// 概率计算
+        /// </summary>
+        /// <param name="probability">概率0_1</param>
+        /// <returns></returns>
+        public static bool GetRandomBool(float probability)
+        {
+            float m_probability = probability;
+            float m_random = TRandom.GetRandomFloat();
+            // The check is inclusive, so a probability of 1 always gives true and 0 gives true
+            // only if the draw is exactly 0.
+            if (probability >= m_random)
+                return true;
+            else
+                return false;
+        }
+
+        /// <summary>
+        /// 获取64生成的Guid数种子
+        /// </summary>
+        /// <returns></returns>
+        private static int GetRandomSeedbyGuid()
+        {
+            // A new seed on every call, so two Randoms made in the same tick still differ.
+            return System.Guid.NewGuid().GetHashCode();
+        }
+
+        /// <summary>
+        /// 获取随机 int
+        /// </summary>
+        /// <param name="min"></param>
+        /// <param name="max"></param>
+        /// <returns></returns>
+        public static int GetRandomInt(int min, int max)
+        {
+            int RandomSeed = GetRandomSeedbyGuid();
+            System.Random ran = new System.Random(RandomSeed);
+            // Next's upper bound is exclusive, so max + 1 makes max reachable.
+            return ran.Next(min, max + 1);
+        }
+
+        /// <summary>
+        /// 获取随机  float
+        /// </summary>
+        /// <returns></returns>
+        public static float GetRandomFloat()
+        {
+            int RandomSeed = GetRandomSeedbyGuid();
+            System.Random ran = new System.Random(RandomSeed);
+            float rad = (float)ran.NextDouble();
+            return rad;
+
+        }
+    }
+}

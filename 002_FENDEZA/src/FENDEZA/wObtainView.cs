@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+using PojoJson;
+using DG.Tweening;
+namespace FENDEZA
+{
+	public class wObtainView : View
+	{
+		public wObtainView()
+		{
+
+		}
+
+		#region Override
+		public override void Init(GameObject view)
+		{
+			base.Init(view);
+			SetBtnEvent();
+		}
+
+		private void SetBtnEvent()
+		{
+
+		}
+		#endregion
+	}
+}

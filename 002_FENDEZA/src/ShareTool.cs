@@ -1,0 +1,19 @@
+using cn.sharesdk.unity3d;
+using FENDEZA;
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so the component adds no behaviour.
+/// </summary>
+public class ShareTool : MonoBehaviour
+{
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+}

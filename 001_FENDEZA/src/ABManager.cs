@@ -38,7 +38,7 @@ namespace FENDEZA
             
             Debug.Log("PreLoadAB");
             
-            TAssetBundle.LoadManifest();
+            TAssetBundle.LoadManifest("AssetBundles");
             
             List<string> list1 = new List<string>();
             list1.Add("sc_" + "Update".ToLower() + ".ab");

@@ -1,5 +1,4 @@
 using FENDEZA;
-using FENDEZA.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

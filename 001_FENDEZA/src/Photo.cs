@@ -1,5 +1,4 @@
 using FENDEZA;
-using EVVITO.System;
 using System;
 using System.Collections;
 using System.IO;

@@ -1,4 +1,3 @@
-using EVVITO.System;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

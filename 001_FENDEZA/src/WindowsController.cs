@@ -66,11 +66,11 @@ namespace FENDEZA
                     {
                         win.gameObject.AddComponent<Windows_Android>();
                     }
-                    else if (GameController.Mode == AppMode.iOS)
+                    else if (GameController.Mode == AppMode.IOS)
                     {
                         win.gameObject.AddComponent<Windows_IOS>();
                     }
-                    else if (GameController.Mode == AppMode.Develop)
+                    else if (GameController.Mode == AppMode.Editor)
                     {
                         win.gameObject.AddComponent<Windows_Develop>();
                     }

@@ -23,7 +23,7 @@ namespace FENDEZA
         {
             // The end event is placed at the clip's full length, so the mask closes itself when
             // the animation ends.
-            ani.SetAnimEndEvent(AnimEnd,ani.clip.length, "AnimEnd");
+            TAnim.SetAnimEndEvent(ani, AnimEnd,ani.clip.length, "AnimEnd");
         }
 
         void AnimEnd()

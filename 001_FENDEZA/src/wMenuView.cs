@@ -101,7 +101,7 @@ namespace FENDEZA
             _view.gameObject.GetComponent<CanvasGroup>().interactable = false;
             // The end event must be registered before PlayFirstAnim, otherwise input stays
             // disabled and WinState stays Busy.
-            _view.gameObject.GetComponent<Animation>().SetAnimEndEvent(AnimEnd, _view.gameObject.GetComponent<Animation>().clip.length, "AnimEnd");
+            TAnim.SetAnimEndEvent(_view.gameObject.GetComponent<Animation>(), AnimEnd, _view.gameObject.GetComponent<Animation>().clip.length, "AnimEnd");
         }
         public void PlayFirstAnim()
         {

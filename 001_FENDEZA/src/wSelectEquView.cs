@@ -157,13 +157,13 @@ namespace FENDEZA
                 Button_Right.gameObject.SetActive(false);
                 if (EquType == 4)
                 {
-                    Button_Shop.SetSprite("Menu_Items", "Menu");
+                    TImage.SetSprite(Button_Shop, "Menu_Items", "Menu");
                     Btn_Shop.gameObject.SetActive(false);
                     EquDes.text = "您的背包中没有宝物.";
                 }
                 else
                 {
-                    Button_Shop.SetSprite("Menu_Store", "Menu");
+                    TImage.SetSprite(Button_Shop, "Menu_Store", "Menu");
                     Btn_Shop.gameObject.SetActive(true);
                     EquDes.text = "您的背包中没有物品,请去商店购买.";
                 }
@@ -216,7 +216,7 @@ namespace FENDEZA
                     m_notice.gameObject.SetActive(true);
                 }
             }
-            m_icon.SetSprite(IconIndex.ToString(), "Item");
+            TImage.SetSprite(m_icon, IconIndex.ToString(), "Item");
             m_num.text = GameProfile.Profile.Item[ItemIndex.ToString()].Count.ToString();
         }
 

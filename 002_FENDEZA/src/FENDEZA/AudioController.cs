@@ -46,6 +46,8 @@ namespace FENDEZA
             music = this.gameObject.AddComponent<AudioSource>();
             music.playOnAwake = false;
             music.loop = true;
+            effect = this.gameObject.AddComponent<AudioSource>();
+            effect.playOnAwake = false;
             TCross.RunStaticMethod("FENDEZA.AudioManager", "SetMusicVolume");
             TCross.RunStaticMethod("FENDEZA.AudioManager", "PreLoad");
             TCross.RunStaticMethod("FENDEZA.AudioManager", "SetSoundVolume");

@@ -86,12 +86,12 @@ namespace FENDEZA
                 // order must match the enum order.
                 Behavior = (EBehavior)TRandom.GetRandomValueIndex(rweights);
 
-            } while (GameProfile.Profile.IsCanTrip == false && Behavior == EBehavior.行为_旅行);
+            } while (GameProfile.Profile.IsCanTrip == false && Behavior == EBehavior.Trip);
 
 
             switch (Behavior)
             {
-                case EBehavior.行为_旅行:
+                case EBehavior.Trip:
                     GenerateTrip();
                     break;
                 default:
@@ -155,7 +155,7 @@ namespace FENDEZA
         {
             switch (Behavior)
             {
-                case EBehavior.行为_旅行:
+                case EBehavior.Trip:
                     EndTrip();
                     break;
                 default:

@@ -99,6 +99,8 @@ namespace FENDEZA
         /// </summary>
         void ScriptInit()
         {
+            ILRuntime.Runtime.Generated.System_Random_Binding.Register(Appdomain);
+            ILRuntime.Runtime.Generated.System_Single_Binding.Register(Appdomain);
         }
         /// <summary>
         /// 加载热更新dll

@@ -151,7 +151,7 @@ namespace FENDEZA
                 _t2dDic.Add(imageName, texture);
                 // The bundle is unloaded later by a coroutine on GameController.I, so that object
                 // must be active.
-                GameController.I.StartCoroutine(TAssetBundle.DelayUnloadAB(abName2));
+                GameController.I.StartCoroutine(TAssetBundle.DelayUnloadAB(abName2, false));
                 
             }
             else

@@ -42,7 +42,7 @@ namespace FENDEZA
                 gameobject = GameObject.Instantiate(_goDic[prefabName], Parent);
                 // Unloaded later by a coroutine, once the prefab is already cached and
                 // instantiated.
-                GameController.I.StartCoroutine(TAssetBundle.DelayUnloadAB(abName));
+                GameController.I.StartCoroutine(TAssetBundle.DelayUnloadAB(abName, false));
 
             }
             else

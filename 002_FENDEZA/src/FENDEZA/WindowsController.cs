@@ -55,7 +55,7 @@ namespace FENDEZA
                     {
                         winTrans.gameObject.AddComponent<Windows_IOS>();
                     }
-                    else if (GameController.Mode == AppMode.Develop)
+                    else if (GameController.Mode == AppMode.Editor)
                     {
                         winTrans.gameObject.AddComponent<Windows_Develop>();
                     }

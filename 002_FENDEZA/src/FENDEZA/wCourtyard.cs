@@ -26,7 +26,7 @@ namespace FENDEZA
             // notice is shown.
             if (wCourtyardView.firstOpen)
             {
-                this._view.SetFirseOpen();
+                _view.SetFirseOpen();
             }
 
             if (!wCourtyardView.firstOpen)

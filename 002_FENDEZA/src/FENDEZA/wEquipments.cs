@@ -43,7 +43,7 @@ namespace FENDEZA
             // During travel the window opens on the meals panel with no way back to gear;
             // otherwise it shows the gear slots.
             EBehavior type = GameProfile.Profile.Behavior;
-            if (type == EBehavior.Travel)
+            if (type == EBehavior.Trip)
             {
                 SetMeal();
                 _view.IsTravel();

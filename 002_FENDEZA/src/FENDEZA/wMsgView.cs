@@ -1,5 +1,4 @@
 using DG.Tweening;
-using QK;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

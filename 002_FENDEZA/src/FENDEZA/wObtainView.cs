@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PojoJson;
 using DG.Tweening;
 namespace FENDEZA
 {

@@ -1,0 +1,25 @@
+namespace FENDEZA
+{
+    /// <summary>
+    /// XItem.ItemType 的取值
+    /// </summary>
+    public static class ItemType
+    {
+        /// <summary>
+        /// 行李
+        /// </summary>
+        public const int Level = 1;
+        /// <summary>
+        /// 便当
+        /// </summary>
+        public const int Card = 2;
+        /// <summary>
+        /// 地图
+        /// </summary>
+        public const int Map = 3;
+        /// <summary>
+        /// 种子
+        /// </summary>
+        public const int Seed = 5;
+    }
+}

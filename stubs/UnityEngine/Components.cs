@@ -224,7 +224,7 @@ namespace UnityEngine
             if (unloaded) return null;
             if (assets.TryGetValue((typeof(T), name), out Object o)) return (T)o;
             Object a;
-            if (typeof(T) == typeof(GameObject) || typeof(T) == typeof(Object)) a = new GameObject(name, null, true, true);
+            if (typeof(T) == typeof(GameObject) || typeof(T) == typeof(Object)) a = Engine.ApplyView(new GameObject(name, null, true, true));
             else if (typeof(Component).IsAssignableFrom(typeof(T))) a = new GameObject(name, null, true, true).GetComponent<T>();
             else { a = (Object)Activator.CreateInstance(typeof(T), true); a.name = name; }
             assets[(typeof(T), name)] = a;

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -245,8 +246,19 @@ namespace StandIn
                 : LoadedObjects().FirstOrDefault(g => PathOf(g) == name.TrimStart('/') && g.activeInHierarchy);
             if (found != null || !active.placeholder) return found;
             if (parts.Length > 1) found = LoadedObjects().FirstOrDefault(g => g.tr.parent is null && g.name == parts[0] && g.activeSelf);
-            GameObject root = found ?? new GameObject(parts[0], null, true, false);
+            GameObject root = found ?? ApplyView(new GameObject(parts[0], null, true, false));
             return parts.Length == 1 ? root : root.tr.Find(string.Join("/", parts.Skip(1)))?.go;
+        }
+
+        /// <summary>A blank object made by name gets the children that its view file lists, one path
+        /// a line: Views/NAME.txt beside the program, the plainest form of the art's layout.</summary>
+        internal static GameObject ApplyView(GameObject g)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, "Views", g.name + ".txt");
+            if (File.Exists(file))
+                foreach (string line in File.ReadAllLines(file))
+                    if (line.Trim().Length > 0) g.tr.Find(line.Trim());
+            return g;
         }
 
         internal static void Added(Component c)

@@ -174,6 +174,7 @@ namespace UnityEngine
         /// a missing child is made there, blank and active.</summary>
         public Transform Find(string n)
         {
+            if (n.Length == 0) return this; // as Unity: the empty path is the transform itself
             Transform cur = this;
             foreach (string part in n.Split('/'))
             {
@@ -181,7 +182,7 @@ namespace UnityEngine
                 if (next is null)
                 {
                     if (!cur.go.blank && cur.go.root.scene?.placeholder != true) return null;
-                    next = new GameObject(part, cur, true, false).transform;
+                    next = Engine.ApplyView(new GameObject(part, cur, true, false)).transform;
                 }
                 cur = next;
             }

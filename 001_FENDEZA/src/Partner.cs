@@ -195,13 +195,12 @@ namespace FENDEZA
             switch (giftType)
             {
                 case ENpcGift.NpcDrop:
-                    // The Npc table is indexed by the gift type, not by the visiting NPC.
-                    gift = GameData.Data.Npc[(int)giftType].ItemDrop;
-                    count = GameData.Data.Npc[(int)giftType].ItemCount;
+                    gift = GameData.Data.Npc[(int)Npc].ItemDrop;
+                    count = GameData.Data.Npc[(int)Npc].ItemCount;
                     break;
                 case ENpcGift.GiftDrop:
-                    gift = GameData.Data.Npc[(int)giftType].TreasureDrop;
-                    count = GameData.Data.Npc[(int)giftType].TreasureCount;
+                    gift = GameData.Data.Npc[(int)Npc].TreasureDrop;
+                    count = GameData.Data.Npc[(int)Npc].TreasureCount;
                     break;
             }
 

@@ -184,7 +184,7 @@ namespace FENDEZA
                     Values[i] += UR;
                     for (int j = 0; j < Values.Count; j++)
                     {
-                        Values[i] -= UR / (Values.Count - 1);
+                        Values[j] -= UR / (Values.Count - 1);
                     }
                 }
                 else if (RankDatas[i].Rank == 1)
@@ -192,7 +192,7 @@ namespace FENDEZA
                     Values[i] += SR;
                     for (int j = 0; j < Values.Count; j++)
                     {
-                        Values[i] -= SR / (Values.Count - 1);
+                        Values[j] -= SR / (Values.Count - 1);
                     }
                 }
             }

@@ -175,13 +175,13 @@ namespace UnityEngine
     {
         internal string state;
         public float normalizedTime { get; internal set; }
-        public bool IsName(string name) => state != null && state == name;
+        public bool IsName(string name) => state != null ? state == name : name.EndsWith("_Idle");
     }
 
     public struct AnimatorClipInfo { }
 
     /// <summary>A blank Animator: a controller with no clips; its state is the last one played,
-    /// reported as finished.</summary>
+    /// reported as finished; before any, its default state, the idle one (a name ending "_Idle").</summary>
     public class Animator : Component
     {
         string state;

@@ -110,9 +110,8 @@ namespace FENDEZA
 				}
 				else
 				{
-					if (SeedData[i].Count <= 0)
+					if (SeedData[nowSeedIndex + i].Count <= 0)
 					{
-						i--;
 						continue;
 					}
 					SetSeed(nowSeedIndex + i, Seed_Items[i]);

@@ -1,0 +1,145 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Xunit;
+
+namespace FENDEZA.Tests
+{
+    /// <summary>Courtyard jobs 4–10, 25, 26: saved times are moved back in the profile written before boot.</summary>
+    public class CourtyardTests
+    {
+        static string Ago(double minutes) => "\"" + DateTime.Now.AddMinutes(-minutes).ToString(CultureInfo.InvariantCulture) + "\"";
+
+        /// <summary>Boots with these profile fields over the defaults and reaches the Courtyard (the intro not yet played).</summary>
+        static void Start(string mode, string profile)
+        {
+            wCourtyardView.firstOpen = true;
+            Game.Boot(mode, data =>
+            {
+                Directory.CreateDirectory(data + "Save");
+                File.WriteAllText(data + "Save/GameProfile", "{" + profile + "}");
+            });
+            Game.Run("seconds 3");
+            Assert.Equal("Courtyard", Game.Scene);
+        }
+
+        static void Intro() => Game.Run("tap Go_First", "frames 5");
+
+        static JsonElement Saved() =>
+            JsonDocument.Parse(File.ReadAllText(Game.Data + "Save/GameProfile").TrimStart('\uFEFF')).RootElement;
+
+        static double Minutes(JsonElement time) => (DateTime.Now - DateTime.Parse(time.GetString(), CultureInfo.InvariantCulture)).TotalMinutes;
+
+        static int Count(JsonElement list, int id) =>
+            list.EnumerateArray().Where(e => e.GetProperty("ID").GetInt32() == id).Sum(e => e.GetProperty("Count").GetInt32());
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void IntroEndsAndTheTripNoticesFollowOneByOne(string mode) // jobs 4, 5, 25 (trip)
+        {
+            Start(mode, "\"Behavior\":0,\"BehaviorTime\":" + Ago(90) + ",\"BehaviorDuration\":60,\"TripConfig\":{\"Baggage\":10010001,\"Bento\":0,\"Map\":0,\"Treasure\":0},\"Treasures\":[],\"Cards\":[]");
+            Assert.Contains("Go_First", Game.Run("show wCourtyard"));
+            Assert.DoesNotContain("Txt_Message", Game.Run("show wNotice"));
+            Assert.False(GameController.I.isCanRefresh);
+
+            Intro();
+            Assert.DoesNotContain("Go_First", Game.Run("show wCourtyard"));
+            Assert.False((bool)Game.Static("wCourtyardView", "firstOpen"));
+            Assert.Contains("\"旅行结束了\"", Game.Run("show wNotice"));
+            Assert.Matches("Card\\s+Image <200", Game.Run("click Btn_Mask", "show wNotice"));
+            string items = Game.Run("click Btn_Mask", "show wNotice");
+            Assert.Contains("Image <10050001>", items);
+            Assert.Contains("Image <1007000", items);
+            Game.Run("click Btn_Mask", "click Btn_Mask");
+            Assert.DoesNotContain("Btn_Mask", Game.Run("show wNotice"));
+            Assert.True(GameController.I.isCanRefresh);
+
+            JsonElement p = Saved();
+            Assert.Single(p.GetProperty("Cards").EnumerateArray());
+            Assert.InRange(p.GetProperty("Treasures")[0].GetProperty("ID").GetInt32(), 10070001, 10070002);
+            Assert.Equal(1, Count(p.GetProperty("Items"), 10010001));
+            Assert.InRange(Count(p.GetProperty("Items"), 10050001), 16, 17);
+            Assert.InRange(Minutes(p.GetProperty("BehaviorTime")), 0, 1);
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void CropsGrowDewRegrowsAndADropIsCollected(string mode) // jobs 26, 6
+        {
+            Start(mode, "\"MoneyTime\":" + Ago(15) + ",\"Crop\":{\"1\":{\"seedID\":10050001,\"plantTime\":" + Ago(12) + ",\"times\":3}}");
+            Intro();
+            string yard = Game.Run("show wCourtyard");
+            Assert.Contains("Image <1>", yard);
+            Assert.Single(yard.Split('\n'), l => l.Trim() == "FX_shuizhu");
+
+            Game.Run("tap FX_shuizhu", "seconds 1");
+            Assert.DoesNotContain("FX_shuizhu", Game.Run("show wCourtyard"));
+            Assert.Contains("Num \"5010\"", Game.Run("show wMenu/Go_Seed"));
+            JsonElement p = Saved();
+            Assert.Equal(5010, p.GetProperty("Currency").GetInt32());
+            Assert.InRange(Minutes(p.GetProperty("MoneyTime")), 4, 6);
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void PlantASeedOnTheEmptyPlot(string mode) // job 7
+        {
+            Start(mode, "\"Crop\":{}");
+            Intro();
+            Game.Run("click CropNotice/1/Btn_PlantNotice", "frames 2");
+            Assert.Contains("Num \"15\"", Game.Run("show wPlant"));
+            Game.Run("click wPlant/Grid_Seed/1/Button_Plant", "frames 2");
+
+            Assert.Contains("off-screen", Game.Run("show wPlant"));
+            Assert.Contains("Seed", Game.Run("show Go_CropLand/Crop"));
+            Assert.DoesNotContain("Btn_PlantNotice", Game.Run("show wCrop"));
+            JsonElement p = Saved();
+            Assert.Equal(14, Count(p.GetProperty("Items"), 10050001));
+            Assert.Equal(10050001, p.GetProperty("Crop").GetProperty("1").GetProperty("seedID").GetInt32());
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void HarvestTheMatureCropInThreeTaps(string mode) // job 8
+        {
+            Start(mode, "");
+            Intro();
+            Game.Run("tap Crop", "tap Crop");
+            Assert.Equal(1, Saved().GetProperty("Crop").GetProperty("1").GetProperty("times").GetInt32());
+            Game.Run("tap Crop", "tap Crop");
+
+            Assert.Contains("Num \"5050\"", Game.Run("show wMenu/Go_Seed"));
+            JsonElement p = Saved();
+            Assert.Equal(5050, p.GetProperty("Currency").GetInt32());
+            Assert.Empty(p.GetProperty("Crop").EnumerateObject());
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void TheVisitingNpcGivesFromItsOwnDropTableOnce(string mode) // jobs 25 (visits), 9
+        {
+            Start(mode, "\"NPC\":-1,\"NPCTime\":" + Ago(10000) + ",\"UnLockedNPC\":[3]");
+            Intro();
+            JsonElement p = Saved();
+            Assert.Equal(3, p.GetProperty("NPC").GetInt32());
+            Assert.False(p.GetProperty("NpcGift").GetBoolean());
+
+            Game.Run("tap Go_Npc", "frames 2", "tap Go_Npc");
+            Assert.Matches("Item_Icon <100(2|3)0001>", Game.Run("show wItemNotice"));
+            p = Saved();
+            Assert.True(p.GetProperty("NpcGift").GetBoolean());
+            Assert.Equal(1, Count(p.GetProperty("Items"), 10020001) + Count(p.GetProperty("Items"), 10030001));
+            Assert.Equal(15, Count(p.GetProperty("Items"), 10050001));
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void SceneryPlaysAndTheBoatOpensTheMailbox(string mode) // job 10
+        {
+            Start(mode, "");
+            Intro();
+            Game.Run("tap Go_Boat", "frames 2");
+            Assert.Contains("Btn_Exit", Game.Run("show wMails"));
+            Game.Run("tap Go_Swing", "tap Go_LotusLeaf", "tap Go_Jump", "tap Go_Watering", "click wMails/Btn_Exit", "frames 2");
+
+            Assert.Contains("off-screen", Game.Run("show wMails"));
+            Assert.Empty(StandIn.Engine.Errors);
+        }
+    }
+}

@@ -115,8 +115,13 @@ namespace FENDEZA.Tests
         [Theory, InlineData("Editor"), InlineData("Android")]
         public void TheVisitingNpcGivesFromItsOwnDropTableOnce(string mode) // jobs 25 (visits), 9
         {
-            Start(mode, "\"NPC\":-1,\"NPCTime\":" + Ago(10000) + ",\"UnLockedNPC\":[3]");
+            Start(mode, "\"UnLockedNPC\":[3]");
             Intro();
+            Assert.DoesNotContain("Go_Npc", Game.Run("show wCourtyard"));
+            object profile = Game.Static("GameProfile", "Profile");
+            profile.GetType().GetField("NPCTime").SetValue(profile, DateTime.Now.AddMinutes(-10000));
+            Game.Run("focus off", "focus on", "seconds 3");
+            Assert.Contains("Go_Npc", Game.Run("show wCourtyard"));
             JsonElement p = Saved();
             Assert.Equal(3, p.GetProperty("NPC").GetInt32());
             Assert.False(p.GetProperty("NpcGift").GetBoolean());

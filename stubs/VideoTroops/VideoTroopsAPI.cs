@@ -59,8 +59,7 @@ namespace CloudVoiceVideoTroops
         IEnumerator Upload(string name, byte[] wav)
         {
             Task<HttpResponseMessage> task = client.PutAsync(UploadUrl + name, new ByteArrayContent(wav));
-            while (!task.IsCompleted)
-                yield return null;
+            yield return Collect(task);
             if (task.IsFaulted || !task.Result.IsSuccessStatusCode)
             {
                 Debug.LogError("voice upload failed: " + (task.IsFaulted ? task.Exception.GetBaseException().Message : task.Result.StatusCode.ToString()));
@@ -78,8 +77,7 @@ namespace CloudVoiceVideoTroops
         IEnumerator Play(string url, Action<string> callback)
         {
             Task<byte[]> task = client.GetByteArrayAsync(url);
-            while (!task.IsCompleted)
-                yield return null;
+            yield return Collect(task);
             if (task.IsFaulted)
             {
                 callback("{\"result\":1,\"msg\":\"" + task.Exception.GetBaseException().Message.Replace("\"", "'") + "\"}");
@@ -88,6 +86,13 @@ namespace CloudVoiceVideoTroops
             yield return new WaitForSeconds(Math.Max(0, task.Result.Length - 44) / (float)BytesPerSecond);
             playing = null;
             callback("{\"result\":0,\"msg\":\"success\"}");
+        }
+
+        /// <summary>As the engine's web requests: the next frame waits for the answer, so frames decide when it comes.</summary>
+        static IEnumerator Collect(Task task)
+        {
+            yield return null;
+            ((IAsyncResult)task).AsyncWaitHandle.WaitOne();
         }
 
         public void AudioToolsStopPlayAudio()

@@ -1,0 +1,145 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using StandIn;
+using Xunit;
+
+namespace FENDEZA.Tests
+{
+    /// <summary>Jobs 2, 21 and 22 through the stand-in server.</summary>
+    public class ServerTests
+    {
+        static readonly string Update = Path.Combine(Path.GetTempPath(), "fendeza-update-" + Environment.ProcessId) + "/";
+        static Server server;
+
+        /// <summary>.NET reads http_proxy once per process, at the first web request: the server starts on a free
+        /// loopback port before any test runs, and each test empties it.</summary>
+        [ModuleInitializer]
+        internal static void StartServer()
+        {
+            server = new Server(Update);
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
+        }
+
+        static void Reset(string ver = null, string list = null)
+        {
+            if (Directory.Exists(Update))
+                Directory.Delete(Update, true);
+            Directory.CreateDirectory(Update + "Data/XML");
+            if (ver != null) File.WriteAllText(Update + "ver", ver);
+            if (list != null) File.WriteAllText(Update + "List.txt", list);
+            File.WriteAllText(Update + "Data/XML/XRecord.xml", "MaxTime▃10▃\nMinTime▃1▃\nRecordCD▃5▃\n");
+            lock (server.Messages)
+            {
+                server.Messages.Clear();
+                server.Recordings.Clear();
+                server.Recordings["seed.wav"] = new byte[44 + 8000];
+                server.Requests.Clear();
+            }
+        }
+
+        static void Seed() => server.Messages.Add(new Server.VoiceMessage { MessageId = 1, MessageVersion = 1, CreateTime = "2024-01-01T00:00:00", Url = "http://voice-sdk.example/voice/seed.wav" });
+
+        static void House(string mode)
+        {
+            wCourtyardView.firstOpen = true;
+            Game.Boot(mode);
+            Game.Run("seconds 5", "tap Go_First", "seconds 10", "click wMenu/Btn_House", "seconds 5");
+            Assert.Equal("House", Game.Scene);
+        }
+
+        static bool Served(string request) { lock (server.Requests) return server.Requests.Contains(request); }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void UpToDateGoesOnToTheCourtyard(string mode)
+        {
+            Reset("1", "http://files.example/LSWJJFileServer/ver/Data/XML/|Data/XML/|XRecord.xml\n");
+            Game.Boot(mode);
+            Game.Run("seconds 5");
+
+            Assert.Equal("Courtyard", Game.Scene);
+            Assert.True(Served("GET /LSWJJFileServer/ver/ver 200"));
+            Assert.False(Served("GET /LSWJJFileServer/ver/List.txt 200"));
+            Assert.False(File.Exists(Game.Data + "ver"));
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void NewerVersionIsDownloadedAndUsedAfterRestart(string mode)
+        {
+            Reset("2", "http://files.example/LSWJJFileServer/ver/Data/XML/|Data/XML/|XRecord.xml\n");
+            Game.Boot(mode);
+            Game.Run("seconds 10");
+
+            Assert.Equal("2", File.ReadAllText(Game.Data + "ver"));
+            Assert.True(File.Exists(Game.Data + "Data/XML/XRecord.xml"));
+            Assert.False(Directory.Exists(Game.Data + "Temp"));
+            Assert.Equal(5f, Game.Static("Record", "RecordCD"));
+            Assert.Equal(2, server.Requests.Count(r => r == "GET /LSWJJFileServer/ver/ver 200"));
+            Assert.Equal("Courtyard", Game.Scene);
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void ListLineLeavingTheDownloadFolderIsRefused(string mode)
+        {
+            Reset("2", "http://files.example/LSWJJFileServer/ver/Data/XML/|../|XRecord.xml\n");
+            Game.Boot(mode);
+            Game.Run("seconds 5");
+
+            Assert.False(File.Exists(Game.Data + "XRecord.xml"));
+            Assert.False(File.Exists(Game.Data + "ver"));
+            Assert.False(Served("GET /LSWJJFileServer/ver/Data/XML/XRecord.xml 200"));
+            Assert.Equal("Courtyard", Game.Scene);
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void RadioPlaysTheServersMessages(string mode)
+        {
+            Reset();
+            Seed();
+            House(mode);
+            Assert.True(Served("GET /api/Voice/list/0/1 200"));
+
+            Game.Run("tap Go_Audio", "frames 2");
+            Assert.True(Served("GET /voice/seed.wav 200"));
+            Assert.Equal(true, Game.Static("Radio", "isRunning"));
+            Game.Run("seconds 1.1");
+            Assert.Equal(false, Game.Static("Radio", "isRunning"));
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void RecordingIsPostedSavedAndPlayedByTheRadio(string mode)
+        {
+            Reset();
+            Seed();
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            House(mode);
+
+            Game.Run("press Go_Phonograph", "seconds 0.5", "release", "seconds 1");
+            Assert.Equal(1, server.Messages.Count);
+            Assert.True(RecordTime() < start);
+
+            Assert.Contains("Record_Icon", Game.Run("press Go_Phonograph", "seconds 2", "show wRecord"));
+            Game.Run("release", "seconds 1");
+            Server.VoiceMessage posted = server.Messages.Last();
+            Assert.Equal(2, server.Messages.Count);
+            Assert.InRange(server.Recordings[posted.Url.Substring("http://voice-sdk.example/voice/".Length)].Length, 44 + 15800, 44 + 16400);
+            Assert.True(RecordTime() >= start);
+            Assert.DoesNotContain("Record_Icon", Game.Run("press Go_Phonograph", "seconds 2", "show wRecord", "release"));
+            Assert.Equal(2, server.Messages.Count);
+
+            // The radio plays its list (the seed), then asks for what came after it.
+            Game.Run("tap Go_Audio", "seconds 1.1");
+            server.Requests.Clear();
+            Game.Run("tap Go_Audio", "frames 3");
+            Assert.True(Served("GET /api/Voice/list/1/1 200"));
+            Assert.True(Served("GET " + new Uri(posted.Url).AbsolutePath + " 200"));
+            Game.Run("seconds 2.1");
+        }
+
+        static DateTime RecordTime() => DateTime.Parse(Regex.Match(File.ReadAllText(Game.Data + "Save/GameProfile"),
+            "\"RecordTime\":\"([^\"]*)\"").Groups[1].Value, CultureInfo.InvariantCulture);
+    }
+}

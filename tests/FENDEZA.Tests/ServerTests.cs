@@ -10,7 +10,7 @@ using Xunit;
 namespace FENDEZA.Tests
 {
     /// <summary>Jobs 2, 21 and 22 through the stand-in server.</summary>
-    public class ServerTests
+    public class ServerTests : IDisposable
     {
         static readonly string Update = Path.Combine(Path.GetTempPath(), "fendeza-update-" + Environment.ProcessId) + "/";
         static Server server;
@@ -23,6 +23,9 @@ namespace FENDEZA.Tests
             server = new Server(Update);
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
         }
+
+        /// <summary>Other tests meet the server too: it offers them no update.</summary>
+        public void Dispose() => Reset();
 
         static void Reset(string ver = null, string list = null)
         {

@@ -29,7 +29,7 @@ namespace FENDEZA
         
         /// <summary>
         /// Loads the manifest first, because the bundle loads below come after it. Each bundle is
-        /// loaded in its own call, in the listed order: update and loading scenes, then the item,
+        /// loaded in its own call, in the listed order: update and loading scenes, then the item, menu,
         /// crop, photo, thumbnail, notice, frame and star-level asset bundles.
         /// </summary>
         public static void PreLoadAB()
@@ -51,6 +51,10 @@ namespace FENDEZA
             List<string> list078 = new List<string>();
             list078.Add("a_item.ab");
             TAssetBundle.LoadAssetBundles(list078);
+            
+            List<string> list079 = new List<string>();
+            list079.Add("a_menu.ab");
+            TAssetBundle.LoadAssetBundles(list079);
             
             List<string> list045 = new List<string>();
             list045.Add("a_crop.ab");

@@ -425,6 +425,11 @@ namespace FENDEZA
                 return;
 
             AudioManager.PlayClickEffect();
+            if (nowPhoto == null)
+                return;
+            Card.MinusAndSave(GameProfile.Profile.Cards.IndexOf(nowPhoto.ID));
+            GetCardData();
+            SetPoint();
         }
 
         private void onRightClick()

@@ -810,6 +810,10 @@ namespace FENDEZA
         void oTreasureDelClick()
         {
             AudioManager.PlayClickEffect();
+            if (TreaItem == null) return;
+            Treasures.MinusAndSave(ItemNum);
+            wItems.Resh();
+            SetItmeDes();
         }
 
         /// <summary>
@@ -834,6 +838,11 @@ namespace FENDEZA
         void onArticleDelClick()
         {
             AudioManager.PlayClickEffect();
+            if (ArticleItem == null) return;
+            Items.MinusAndSave(ArticleItem.ID, ArticleItem.Count);
+            GetItemData();
+            SetArticleGroup();
+            ArticleItemDes();
         }
 
         /// <summary>

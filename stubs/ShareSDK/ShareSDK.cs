@@ -35,7 +35,7 @@ namespace cn.sharesdk.unity3d
         public void SetMiniProgramType(int type) { Fields["wxMiniProgramType"] = type; }
         public void SetMiniProgramWithShareTicket(bool ticket) { Fields["wxWithShareTicket"] = ticket; }
         public void SetShareType(int type) { Fields["type"] = type; }
-        public void SetShareContentCustomize(PlatformType platform, ShareContent content) { Fields["customize_" + platform] = content.Fields; }
+        public void SetShareContentCustomize(PlatformType platform, ShareContent content) { Fields["customize_" + platform] = new Hashtable(content.Fields); }
     }
 
     public class ShareSDK : MonoBehaviour

@@ -49,6 +49,10 @@ namespace FENDEZA
             TAssetBundle.LoadAssetBundles(abs, null);
 
             abs = new List<string>();
+            abs.Add("a_menu.ab");
+            TAssetBundle.LoadAssetBundles(abs, null);
+
+            abs = new List<string>();
             abs.Add("a_crop.ab");
             TAssetBundle.LoadAssetBundles(abs, null);
 

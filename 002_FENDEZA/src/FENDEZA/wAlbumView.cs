@@ -464,6 +464,13 @@ namespace FENDEZA
                 return;
             }
             AudioManager.PlayClickEffect();
+            if (nowPhoto == null)
+            {
+                return;
+            }
+            Card.MinusAndSave(GameProfile.Profile.Cards.IndexOf(nowPhoto.ID));
+            GetCardData();
+            SetPoint();
         }
         /// <summary>
         /// 右翻页

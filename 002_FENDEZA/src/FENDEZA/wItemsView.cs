@@ -273,11 +273,11 @@ namespace FENDEZA
                         {
                             return;
                         }
-                        if (ArticlesData[i].Count == 0)
+                        if (ArticlesData[nowItemIndex + i].Count == 0)
                         {
                             continue;
                         }
-                        ArticleList.Add(ArticlesData[i]);
+                        ArticleList.Add(ArticlesData[nowItemIndex + i]);
                         SetItem(nowItemsList[m], ArticlesData[nowItemIndex + i].ID, ArticlesData[nowItemIndex + i].Count);
                         m += 1;
                     }
@@ -289,7 +289,7 @@ namespace FENDEZA
                         {
                             return;
                         }
-                        if (TreasuresData[i].Count == 0)
+                        if (TreasuresData[nowItemIndex + i].Count == 0)
                         {
                             continue;
                         }
@@ -462,12 +462,12 @@ namespace FENDEZA
                 ArticleItemDes();
                 return;
             }
-            if (ArticleList.Count <= nowItemIndex + SiblingIndex)
+            if (ArticleList.Count <= SiblingIndex)
             {
                 ArticleItemDes();
                 return;
             }
-            ArticleItem = ArticleList[nowItemIndex + SiblingIndex];
+            ArticleItem = ArticleList[SiblingIndex];
             ArticleItemDes();
             Debug.Log("点击");
         }
@@ -618,6 +618,10 @@ namespace FENDEZA
         private void oTreasureDelClick()
         {
             AudioManager.PlayClickEffect();
+            if (TreaItem == null) return;
+            Treasures.MinusAndSave(ItemNum);
+            wItems.Resh();
+            SetItmeDes();
         }
         //残印分享按钮
         private void onTreasureShareClick()
@@ -635,6 +639,11 @@ namespace FENDEZA
         private void onArticleDelClick()
         {
             AudioManager.PlayClickEffect();
+            if (ArticleItem == null) return;
+            Items.MinusAndSave(ArticleItem.ID, ArticleItem.Count);
+            GetItemData();
+            SetArticleGroup();
+            ArticleItemDes();
         }
 
         //设置残印描叙

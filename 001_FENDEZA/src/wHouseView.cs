@@ -234,6 +234,9 @@ namespace FENDEZA
 
         void Gate()
         {
+            WinState = WindowsState.Busy;
+            AudioManager.PlayOneShotEffect("OpenDoor");
+            ScenesManager.LoadingScene("Courtyard");
         }
 
         #endregion

@@ -166,6 +166,9 @@ namespace FENDEZA
 		// Token: 0x060005DC RID: 1500 RVA: 0x0001FD5F File Offset: 0x0001DF5F
 		private void Gate()
 		{
+			WinState = WindowsState.Busy;
+			AudioManager.PlayOneShotEffect("OpenDoor");
+			ScenesManager.LoadingScene("Courtyard", false);
         }
 
 		// Token: 0x060005E1 RID: 1505 RVA: 0x0001FEA4 File Offset: 0x0001E0A4

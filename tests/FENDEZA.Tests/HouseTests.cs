@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+namespace FENDEZA.Tests
+{
+    public class HouseTests
+    {
+        /// <summary>Boots and walks from the Courtyard into the House by the menu's House button.</summary>
+        static void ToHouse(string mode, Action<string> prepare = null)
+        {
+            Game.Boot(mode, prepare);
+            Game.Run("seconds 10", "tap Go_First", "seconds 10", "click wMenu/Btn_House", "seconds 10");
+            Assert.Equal("House", Game.Scene);
+        }
+
+        static Action<string> Behaving(EBehavior behavior) => data =>
+        {
+            Directory.CreateDirectory(data + "Save");
+            File.WriteAllText(data + "Save/GameProfile", $"{{\"Behavior\":{(int)behavior},\"BehaviorTime\":\"{DateTime.Now.ToString(CultureInfo.InvariantCulture)}\",\"BehaviorDuration\":60}}");
+        };
+
+        static T Part<T>(string path) => Engine.Find(path).GetComponent<T>();
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void TheGateLeadsToTheCourtyard(string mode)
+        {
+            ToHouse(mode);
+            Game.Run("tap Go_Gate", "seconds 10");
+
+            Assert.Equal("Courtyard", Game.Scene);
+            Assert.Contains("\n  wCourtyard\n", Game.Run("show"));
+        }
+    }
+}

@@ -85,21 +85,20 @@ namespace FENDEZA
         }
 
         /// <summary>
-        /// Fills slot nowItemIndex+i rather than slot i, so this matches the page only when
-        /// nowItemIndex is 0.
+        /// Fills slot i with Photos[nowItemIndex+i], the current page.
         /// </summary>
         public void SetInit()
         {
             for (int i = 0; i < Photos.Count; i++)
             {
                 if (nowItemIndex + i > Photos.Count - 1) { break; }
-                if (nowItemIndex + i > Photo_Items.Count - 1)
+                if (i > Photo_Items.Count - 1)
                 {
                     break;
                 }
                 else
                 {
-                    SetItem(Photo_Items[nowItemIndex + i], Photos[nowItemIndex + i]);
+                    SetItem(Photo_Items[i], Photos[nowItemIndex + i]);
                 }
             }
         }

@@ -27,6 +27,19 @@ namespace FENDEZA.Tests
         static T Part<T>(string path) => Engine.Find(path).GetComponent<T>();
 
         [Theory, InlineData("Editor"), InlineData("Android")]
+        public void PickingACardOnPageTwoHangsItOnTheWall(string mode)
+        {
+            ToHouse(mode);
+            string page = Game.Run("tap Go_Photo", "seconds 1", "click wPhoto/Button_Right", "show wPhoto/Photo");
+            string wall = Game.Run("click wPhoto/Photo/Grid_Photo/3", "seconds 1", "show wHouse/Go_Photo", "show wPhoto");
+
+            Assert.Contains("3 [ ]\n      ItemStar <ThreeStar>\n      Item <20030001>", page);
+            Assert.Contains("Photo <20030001>", wall);
+            Assert.Contains("wPhoto: off-screen", wall);
+            Assert.Contains("\"ChamberPhoto\":20030001", File.ReadAllText(Game.Data + "Save/GameProfile"));
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
         public void TheGateLeadsToTheCourtyard(string mode)
         {
             ToHouse(mode);

@@ -99,8 +99,8 @@ namespace FENDEZA
 				// Fills the current page from nowItemIndex and stops at the end of Photos; slots
 				// past the grid size are skipped.
 				if (nowItemIndex + i > Photos.Count - 1) return;
-				if (nowItemIndex + i > Photo_Items.Count - 1) continue;
-				SetItem(Photo_Items[nowItemIndex + i], Photos[nowItemIndex + i]);
+				if (i > Photo_Items.Count - 1) continue;
+				SetItem(Photo_Items[i], Photos[nowItemIndex + i]);
 			}
 		}
 

@@ -180,20 +180,48 @@ namespace UnityEngine
 
     public struct AnimatorClipInfo { }
 
-    /// <summary>A blank Animator: a controller with no clips; its state is the last one played,
-    /// reported as finished.</summary>
+    /// <summary>A blank Animator: a controller whose one blank clip is "X_Action" for an object
+    /// named "P_X" (the code names its action states so); its state is the last one played,
+    /// reported as finished. Playing a state plays its clip: its events fire in that frame's
+    /// animation step.</summary>
     public class Animator : Component
     {
+        internal static readonly List<Animator> playing = new List<Animator>();
         string state;
+        AnimationClip clip;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
-        internal override void Init() { if (go.blank) runtimeAnimatorController = new RuntimeAnimatorController(); }
+        internal override void Init()
+        {
+            if (!go.blank) return;
+            runtimeAnimatorController = new RuntimeAnimatorController();
+            string[] parts = go.name.Split('_');
+            if (parts.Length > 1) runtimeAnimatorController.animationClips = new[] { new AnimationClip { name = parts[1] + "_Action" } };
+        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state, normalizedTime = 1 };
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => state = stateName;
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            state = stateName;
+            clip = runtimeAnimatorController?.animationClips.FirstOrDefault(c => c.name == stateName);
+            if (clip != null && !playing.Contains(this)) playing.Add(this);
+        }
+
+        internal static void StepAll()
+        {
+            foreach (Animator a in playing.ToList())
+            {
+                if (!a.destroyed && !a.go.activeInHierarchy) continue;
+                playing.Remove(a);
+                if (a.destroyed) continue;
+                foreach (AnimationEvent e in a.clip.events)
+                    if (e.time <= a.clip.length && !a.destroyed) Engine.SendEvent(a.go, e, a.clip.name);
+            }
+        }
+
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
     }

@@ -66,6 +66,7 @@ namespace StandIn
             behaviours.Clear(); pendingStart.Clear(); pendingDestroy.Clear(); coroutines.Clear();
             DG.Tweening.Tween.all.Clear();
             Animation.playing.Clear();
+            Animator.playing.Clear();
             Errors.Clear();
             Pointer = null; MouseButton = mouseWas = mouseDown = mouseUp = false;
             MousePosition = Acceleration = Vector3.zero;
@@ -93,6 +94,7 @@ namespace StandIn
                 if (mb.live && mb.started && !mb.destroyed) Call(mb, "Update");
             PollCoroutines();
             Animation.StepAll((float)Step);
+            Animator.StepAll();
             DG.Tweening.Tween.StepAll((float)Step);
             RunDestroys();
             inEndOfFrame = true;

@@ -40,6 +40,31 @@ namespace FENDEZA.Tests
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
+        public void FurnitureSwitchesAndPlays(string mode)
+        {
+            ToHouse(mode);
+            Game.Run("tap Go_Chair", "tap Go_Drawer", "tap Go_Cupboard", "tap Go_Cupboard", "tap Go_Book");
+
+            Assert.True(Part<Animator>("wHouse/Go_Chair").GetCurrentAnimatorStateInfo(0).IsName("Chair_Action"));
+            Assert.False(Part<SpriteRenderer>("wHouse/Go_Drawer").enabled);
+            Assert.True(Part<SpriteRenderer>("wHouse/Go_Cupboard").enabled);
+            Assert.False(Part<SpriteRenderer>("wHouse/Go_Book").enabled);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void WhileWritingTheBookOpensForTheWritingAndClosesAtItsEnd(string mode)
+        {
+            ToHouse(mode, Behaving(EBehavior.Write));
+            Assert.Contains("  Go_Write", Game.Run("show wHouse"));
+            Game.Run("tap Go_Book");
+
+            Assert.True(Part<Animator>("wHouse/Go_Write").GetCurrentAnimatorStateInfo(0).IsName("Write_Action"));
+            Assert.True(Part<SpriteRenderer>("wHouse/Go_Book").enabled);
+            Assert.Empty(Engine.Errors);
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
         public void TheGateLeadsToTheCourtyard(string mode)
         {
             ToHouse(mode);

@@ -65,6 +65,24 @@ namespace FENDEZA.Tests
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
+        public void SunsetBackReturnsToTheCourtyardWithTheAlbumOpenOnce(string mode)
+        {
+            Game.Boot(mode);
+            Game.Run("seconds 10", "tap Go_First", "seconds 10");
+            // As wAlbumView does on the second tap of a 3★ card (XCard 20030001's Scenename).
+            Type scenes = GameController.Mode == AppMode.Android ? GameController.I.Assembly.GetType("FENDEZA.ScenesManager") : typeof(ScenesManager);
+            scenes.GetMethod("LoadingScene").Invoke(null, new object[] { "Sunset", true, null });
+            Game.Run("seconds 10");
+            Assert.Equal("Sunset", Game.Scene);
+
+            Game.Run("click wBack/Btn_Back", "seconds 10");
+
+            Assert.Equal("Courtyard", Game.Scene);
+            Assert.StartsWith("wAlbum\n", Game.Run("show wAlbum"));
+            Assert.DoesNotContain("wAlbum", (List<string>)Game.Static("CourtyardInfo", "DefauleWin"));
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
         public void TheGateLeadsToTheCourtyard(string mode)
         {
             ToHouse(mode);

@@ -68,11 +68,11 @@ namespace FENDEZA.Tests
         public void SunsetBackReturnsToTheCourtyardWithTheAlbumOpenOnce(string mode)
         {
             Game.Boot(mode);
-            Game.Run("seconds 10", "tap Go_First", "seconds 10");
-            // As wAlbumView does on the second tap of a 3★ card (XCard 20030001's Scenename).
-            Type scenes = GameController.Mode == AppMode.Android ? GameController.I.Assembly.GetType("FENDEZA.ScenesManager") : typeof(ScenesManager);
-            scenes.GetMethod("LoadingScene").Invoke(null, new object[] { "Sunset", true, null });
-            Game.Run("seconds 10");
+            Game.Run("seconds 10", "tap Go_First", "seconds 10", "click wMenu/Btn_Three", "click wMenu/Go_Three/Btn_Album",
+                "click wAlbum/Inner_Bg/Toggle_ThreeStar");
+            // The 3★ card picked, then picked again (a click flips the toggle: on, off, on) opens its scene.
+            string card = "click wAlbum/ThreeStarAlbum/Grid_ThreeStar/1";
+            Game.Run(card, card, card, "seconds 10");
             Assert.Equal("Sunset", Game.Scene);
 
             Game.Run("click wBack/Btn_Back", "seconds 10");

@@ -180,20 +180,51 @@ namespace UnityEngine
 
     public struct AnimatorClipInfo { }
 
-    /// <summary>A blank Animator: a controller with no clips; its state is the last one played,
-    /// reported as finished; before any, its default state, the idle one (a name ending "_Idle").</summary>
+    /// <summary>A blank Animator: a controller with a blank clip "X_Action" for an object named "P_X"
+    /// or "X" (the code names its action states so) and the clips its view file lists ("@clip", the
+    /// first its default state). Its state is the last one played, reported as finished; before any,
+    /// its idle one (a name ending "_Idle"). Playing a state plays its clip: its events fire in that
+    /// frame's animation step.</summary>
     public class Animator : Component
     {
+        internal static readonly List<Animator> playing = new List<Animator>();
         string state;
+        AnimationClip clip;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
-        internal override void Init() { if (go.blank) runtimeAnimatorController = new RuntimeAnimatorController(); }
+        internal override void Init()
+        {
+            if (!go.blank) return;
+            runtimeAnimatorController = new RuntimeAnimatorController();
+            string[] parts = go.name.Split('_');
+            string[] listed = Engine.View(go.name).Where(l => l.StartsWith("@")).Select(l => l.Substring(1)).ToArray();
+            runtimeAnimatorController.animationClips = listed.Append(parts[parts.Length > 1 ? 1 : 0] + "_Action").Select(n => new AnimationClip { name = n }).ToArray();
+            if (listed.Length > 0) Play(listed[0]); // the first listed clip is its default state, entered when enabled
+        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { state = state, normalizedTime = 1 };
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => state = stateName;
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            state = stateName;
+            clip = runtimeAnimatorController?.animationClips.FirstOrDefault(c => c.name == stateName);
+            if (clip != null && !playing.Contains(this)) playing.Add(this);
+        }
+
+        internal static void StepAll()
+        {
+            foreach (Animator a in playing.ToList())
+            {
+                if (!a.destroyed && !a.go.activeInHierarchy) continue;
+                playing.Remove(a);
+                if (a.destroyed) continue;
+                foreach (AnimationEvent e in a.clip.events)
+                    if (e.time <= a.clip.length && !a.destroyed) Engine.SendEvent(a.go, e, a.clip.name);
+            }
+        }
+
         public void SetBool(string name, bool value) => parameters[name] = value;
         public void SetTrigger(string name) => parameters[name] = true;
     }

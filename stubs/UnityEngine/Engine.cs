@@ -66,6 +66,7 @@ namespace StandIn
             behaviours.Clear(); pendingStart.Clear(); pendingDestroy.Clear(); coroutines.Clear();
             DG.Tweening.Tween.all.Clear();
             Animation.playing.Clear();
+            Animator.playing.Clear();
             Errors.Clear();
             Pointer = null; MouseButton = mouseWas = mouseDown = mouseUp = false;
             MousePosition = Acceleration = Vector3.zero;
@@ -93,6 +94,7 @@ namespace StandIn
                 if (mb.live && mb.started && !mb.destroyed) Call(mb, "Update");
             PollCoroutines();
             Animation.StepAll((float)Step);
+            Animator.StepAll();
             DG.Tweening.Tween.StepAll((float)Step);
             RunDestroys();
             inEndOfFrame = true;
@@ -250,14 +252,19 @@ namespace StandIn
             return parts.Length == 1 ? root : root.tr.Find(string.Join("/", parts.Skip(1)))?.go;
         }
 
-        /// <summary>A blank object made by name gets the children that its view file lists, one path
-        /// a line: Views/NAME.txt beside the program, the plainest form of the art's layout.</summary>
+        /// <summary>The lines of the view file of a blank object (Views/NAME.txt beside the program, the
+        /// plainest form of the art's layout): its children's paths, and "@clip" for its Animator's clips.</summary>
+        internal static string[] View(string name)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, "Views", name + ".txt");
+            return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l.Length > 0).ToArray() : new string[0];
+        }
+
+        /// <summary>A blank object made by name gets the children that its view file lists.</summary>
         internal static GameObject ApplyView(GameObject g)
         {
-            string file = Path.Combine(AppContext.BaseDirectory, "Views", g.name + ".txt");
-            if (File.Exists(file))
-                foreach (string line in File.ReadAllLines(file))
-                    if (line.Trim().Length > 0) g.tr.Find(line.Trim());
+            foreach (string line in View(g.name))
+                if (!line.StartsWith("@")) g.tr.Find(line);
             return g;
         }
 

@@ -99,16 +99,18 @@ namespace FENDEZA.Tests
         {
             string tapped = Play(mode, Bag, "click wMenu/Btn_Three", "seconds 1", "click wMenu/Go_Three/Btn_Items", "seconds 1", "click wItems/Bag/Toggle_Treasure",
                 "click wItems/Bag/Treasure/Grid_Treasure/1", "click wItems/Bag/Treasure/Btn_TreasureResearch", "seconds 1",
-                "click wTreasure/Germ/Button_Trea", "click wTreasure/Germ/Button_Trea", "seconds 1", "show wTreasure");
-            Assert.Contains("FX_PoSui", tapped);
+                "click wTreasure/Germ/Button_Trea", "click wTreasure/Germ/Button_Trea", "seconds 1", "show wItemNotice");
+            Assert.Contains("Item_Icon <10040001>", tapped);
+            Assert.DoesNotContain("\"ID\":10070001", Saved);
+            Assert.Contains("{\"ID\":10040001,\"Count\":1}", Saved);
 
             string shaken = Play(mode, Bag, "click wMenu/Btn_Three", "seconds 1", "click wMenu/Go_Three/Btn_Items", "seconds 1", "click wItems/Bag/Toggle_Treasure",
                 "click wItems/Bag/Treasure/Button_TreasureRight", "click wItems/Bag/Treasure/Grid_Treasure/1",
                 "click wItems/Bag/Treasure/Btn_TreasureResearch", "seconds 1", "shake", "frames 1", "show wTreasure");
             Assert.DoesNotContain("FX_PoSui", shaken);
             Assert.Contains("\"HP\":1,\"ID\":10070002", Saved);
-            Assert.Contains("FX_PoSui", Game.Run("shake", "frames 1", "show wTreasure"));
-            Assert.Contains("\"HP\":0,\"ID\":10070002", Saved);
+            Assert.Contains("Item_Icon <10040001>", Game.Run("shake", "frames 1", "show wItemNotice"));
+            Assert.DoesNotContain("\"ID\":10070002", Saved);
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]

@@ -45,7 +45,7 @@ namespace FENDEZA.Tests
         }
 
         [Fact]
-        public void WithNoUpdateServerTheGameGoesThroughLoadingToTheCourtyardAndTheMenuChangesScene()
+        public void WithoutAnUpdateTheGameGoesThroughLoadingToTheCourtyardAndChangesScene()
         {
             wCourtyardView.firstOpen = true;
             Game.Boot("Editor");
@@ -67,6 +67,9 @@ namespace FENDEZA.Tests
 
             Game.Run("click Root/wMenu/Btn_Courtyard", "seconds 5");
             Assert.Equal("Courtyard", Game.Scene);
+
+            Game.Run("tap Go_Gate", "seconds 5");
+            Assert.Equal("House", Game.Scene);
             Assert.Empty(Engine.Errors);
         }
 

@@ -18,9 +18,9 @@ namespace ILRuntime.Runtime.Enviorment
     {
         public Dictionary<string, IType> LoadedTypes = new Dictionary<string, IType>();
         public DelegateManager DelegateManager = new DelegateManager();
-        public List<CrossBindingAdaptor> CrossBindingAdaptors = new List<CrossBindingAdaptor>();
-        public Dictionary<MethodBase, CLRRedirectionDelegate> Redirections = new Dictionary<MethodBase, CLRRedirectionDelegate>();
-        public Dictionary<Type, CLRCreateArrayInstanceDelegate> ArrayCreators = new Dictionary<Type, CLRCreateArrayInstanceDelegate>();
+        internal List<CrossBindingAdaptor> CrossBindingAdaptors = new List<CrossBindingAdaptor>();
+        internal Dictionary<MethodBase, CLRRedirectionDelegate> Redirections = new Dictionary<MethodBase, CLRRedirectionDelegate>();
+        internal Dictionary<Type, CLRCreateArrayInstanceDelegate> ArrayCreators = new Dictionary<Type, CLRCreateArrayInstanceDelegate>();
 
         public void LoadAssembly(Stream stream)
         {
@@ -59,8 +59,8 @@ namespace ILRuntime.Runtime.Enviorment
 
     public class DelegateManager
     {
-        public List<Type> Registered = new List<Type>();
-        public Dictionary<Type, Func<Delegate, Delegate>> Convertors = new Dictionary<Type, Func<Delegate, Delegate>>();
+        internal List<Type> Registered = new List<Type>();
+        internal Dictionary<Type, Func<Delegate, Delegate>> Convertors = new Dictionary<Type, Func<Delegate, Delegate>>();
 
         public void RegisterMethodDelegate<T1>() { Registered.Add(typeof(Action<T1>)); }
         public void RegisterMethodDelegate<T1, T2, T3, T4>() { Registered.Add(typeof(Action<T1, T2, T3, T4>)); }
@@ -74,7 +74,6 @@ namespace ILRuntime.Runtime.Enviorment
 
     public abstract class CrossBindingAdaptor
     {
-        public abstract Type BaseCLRType { get; }
     }
 
     class ClrType : IType

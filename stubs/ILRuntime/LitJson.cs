@@ -16,7 +16,7 @@ namespace LitJson
 // In the global namespace, so that JsonMapper has the method wherever LitJson is named.
 public static class JsonMapperILRuntime
 {
-    public static AppDomain RegisteredAppDomain;
+    internal static AppDomain RegisteredAppDomain;
 
     extension(JsonMapper)
     {

@@ -25,7 +25,7 @@ namespace cn.sharesdk.unity3d
 
     public class ShareContent
     {
-        public Hashtable Fields = new Hashtable();
+        internal Hashtable Fields = new Hashtable();
 
         public void SetText(string text) { Fields["text"] = text; }
         public void SetImageUrl(string url) { Fields["imageUrl"] = url; }

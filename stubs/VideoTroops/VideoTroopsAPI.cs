@@ -19,7 +19,7 @@ namespace CloudVoiceVideoTroops
 
     public class VideoTroopsAPI : CvMonoSingleton<VideoTroopsAPI>
     {
-        public const string UploadUrl = "http://voice-sdk.example/voice/";
+        const string UploadUrl = "http://voice-sdk.example/voice/";
         const int BytesPerSecond = 8000;
         static readonly HttpClient client = new HttpClient();
 

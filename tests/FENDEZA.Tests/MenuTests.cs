@@ -114,16 +114,13 @@ namespace FENDEZA.Tests
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
-        public void AlbumShowsRanksTheBigPictureAndAThreeStarScene(string mode)
+        public void AlbumShowsRanksAndTheBigPicture(string mode) // a 3★ card's scene: HouseTests, job 24
         {
             string shown = Play(mode, null, "click wMenu/Btn_Three", "seconds 1", "click wMenu/Go_Three/Btn_Album", "seconds 1", "click wAlbum/Inner_Bg/Toggle_OneStar",
                 "click wAlbum/OneStarAlbum/Grid_OneStar/1", "click wAlbum/OneStarAlbum/Grid_OneStar/1", "seconds 1", "show wAlbum/BigPicture",
-                "click wAlbum/BigPicture", "seconds 1", "click wAlbum/Inner_Bg/Toggle_TwoStar", "show wAlbum/TwoStarAlbum",
-                "click wAlbum/Inner_Bg/Toggle_ThreeStar", "click wAlbum/ThreeStarAlbum/Grid_ThreeStar/1",
-                "click wAlbum/ThreeStarAlbum/Grid_ThreeStar/1", "seconds 5");
+                "click wAlbum/BigPicture", "seconds 1", "click wAlbum/Inner_Bg/Toggle_TwoStar", "show wAlbum/TwoStarAlbum");
             Assert.Contains("BigPicture (Button) {", shown);
             Assert.Contains("Image <20020001>", shown);
-            Assert.Equal("Sunset", Game.Scene);
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]

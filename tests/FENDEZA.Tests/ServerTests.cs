@@ -139,7 +139,6 @@ namespace FENDEZA.Tests
             Game.Run("tap Go_Audio", "frames 3");
             Assert.True(Served("GET /api/Voice/list/1/1 200"));
             Assert.True(Served("GET " + new Uri(posted.Url).AbsolutePath + " 200"));
-            Game.Run("seconds 2.1");
         }
 
         static DateTime RecordTime() => DateTime.Parse(Regex.Match(File.ReadAllText(Game.Data + "Save/GameProfile"),

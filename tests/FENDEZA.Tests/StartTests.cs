@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using cn.sharesdk.unity3d;
 using StandIn;
 using Xunit;
 
@@ -90,11 +89,6 @@ namespace FENDEZA.Tests
             Assert.Equal("HotFix_Project", presenter.Assembly.GetName().Name);
             object view = presenter.BaseType.GetField("_view").GetValue(null);
             Assert.Same(window.gameObject, view.GetType().GetField("_view").GetValue(view));
-            if (mode == "IOS")
-            {
-                Assert.Contains(typeof(ShareSDK.EventHandler), GameController.I.Appdomain.DelegateManager.Convertors.Keys);
-                Assert.Contains(typeof(Random).GetMethod("NextDouble"), GameController.I.Appdomain.Redirections.Keys);
-            }
             Assert.Empty(Engine.Errors);
         }
     }

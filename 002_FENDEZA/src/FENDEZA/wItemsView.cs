@@ -449,7 +449,8 @@ namespace FENDEZA
                 return;
             }
             ArticleItem = null;
-            // The slot's position in the grid, added to nowItemIndex to get the data index.
+            // The slot's position in the grid: its index in ArticleList, which holds the current
+            // page; added to nowItemIndex it gives the data index.
             int SiblingIndex = toggle.gameObject.transform.GetSiblingIndex();
             //取消勾选直接返回
             if (toggle.isOn == false)

@@ -253,7 +253,8 @@ namespace StandIn
         }
 
         /// <summary>The lines of the view file of a blank object (Views/NAME.txt beside the program, the
-        /// plainest form of the art's layout): its children's paths, and "@clip" for its Animator's clips.</summary>
+        /// plainest form of the art's layout): its children's paths, "-name" for a child that is inactive
+        /// until shown, and "@clip" for its Animator's clips.</summary>
         internal static string[] View(string name)
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Views", name + ".txt");
@@ -264,7 +265,7 @@ namespace StandIn
         internal static GameObject ApplyView(GameObject g)
         {
             foreach (string line in View(g.name))
-                if (!line.StartsWith("@")) g.tr.Find(line);
+                if (!line.StartsWith("@") && !line.StartsWith("-")) g.tr.Find(line);
             return g;
         }
 

@@ -183,6 +183,7 @@ namespace UnityEngine
                 {
                     if (!cur.go.blank && cur.go.root.scene?.placeholder != true) return null;
                     next = Engine.ApplyView(new GameObject(part, cur, true, false)).transform;
+                    if (Engine.View(cur.go.name).Contains("-" + part)) next.go.activeSelf = false; // "-name": made inactive
                 }
                 cur = next;
             }

@@ -45,6 +45,7 @@ namespace FENDEZA
 		public void SetImage()
 		{
 			ItemIco.transform.gameObject.SetActive(true);
+			IsLive = true;
 			// HP is a local copy that counts down here; only the shake path writes it back to the
 			// profile.
 			HP = TreaItem.HP;

@@ -1,6 +1,6 @@
 // Stand-in for ILRuntime's AppDomain: no interpreter. It loads the hot-fix dll's bytes with the
 // runtime's own loader and finds and calls types and methods by reflection. The Register… calls
-// only record what they get.
+// have nothing to set up without an interpreter, and do nothing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,9 +18,6 @@ namespace ILRuntime.Runtime.Enviorment
     {
         public Dictionary<string, IType> LoadedTypes = new Dictionary<string, IType>();
         public DelegateManager DelegateManager = new DelegateManager();
-        internal List<CrossBindingAdaptor> CrossBindingAdaptors = new List<CrossBindingAdaptor>();
-        internal Dictionary<MethodBase, CLRRedirectionDelegate> Redirections = new Dictionary<MethodBase, CLRRedirectionDelegate>();
-        internal Dictionary<Type, CLRCreateArrayInstanceDelegate> ArrayCreators = new Dictionary<Type, CLRCreateArrayInstanceDelegate>();
 
         public void LoadAssembly(Stream stream)
         {
@@ -43,32 +40,25 @@ namespace ILRuntime.Runtime.Enviorment
 
         public void RegisterCrossBindingAdaptor(CrossBindingAdaptor adaptor)
         {
-            CrossBindingAdaptors.Add(adaptor);
         }
 
         public void RegisterCLRMethodRedirection(MethodBase method, CLRRedirectionDelegate func)
         {
-            Redirections[method] = func;
         }
 
         public void RegisterCLRCreateArrayInstance(Type type, CLRCreateArrayInstanceDelegate func)
         {
-            ArrayCreators[type] = func;
         }
     }
 
     public class DelegateManager
     {
-        internal List<Type> Registered = new List<Type>();
-        internal Dictionary<Type, Func<Delegate, Delegate>> Convertors = new Dictionary<Type, Func<Delegate, Delegate>>();
-
-        public void RegisterMethodDelegate<T1>() { Registered.Add(typeof(Action<T1>)); }
-        public void RegisterMethodDelegate<T1, T2, T3, T4>() { Registered.Add(typeof(Action<T1, T2, T3, T4>)); }
-        public void RegisterFunctionDelegate<TResult>() { Registered.Add(typeof(Func<TResult>)); }
+        public void RegisterMethodDelegate<T1>() { }
+        public void RegisterMethodDelegate<T1, T2, T3, T4>() { }
+        public void RegisterFunctionDelegate<TResult>() { }
 
         public void RegisterDelegateConvertor<T>(Func<Delegate, Delegate> action)
         {
-            Convertors[typeof(T)] = action;
         }
     }
 

@@ -1,6 +1,6 @@
 // The two members of the LitJson copy that ships with ILRuntime that the NuGet package LitJson
 // 0.19.0 lacks. The package does not read the attribute; the redirection has nothing to redirect
-// when the hot-fix dll runs natively, so it only records the AppDomain.
+// when the hot-fix dll runs natively, so it does nothing.
 using System;
 using LitJson;
 using AppDomain = ILRuntime.Runtime.Enviorment.AppDomain;
@@ -16,13 +16,10 @@ namespace LitJson
 // In the global namespace, so that JsonMapper has the method wherever LitJson is named.
 public static class JsonMapperILRuntime
 {
-    internal static AppDomain RegisteredAppDomain;
-
     extension(JsonMapper)
     {
         public static void RegisterILRuntimeCLRRedirection(AppDomain appdomain)
         {
-            RegisteredAppDomain = appdomain;
         }
     }
 }

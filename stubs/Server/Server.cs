@@ -36,7 +36,7 @@ namespace StandIn
         readonly Action<string> log;
 
         /// <summary>The update folder served under /LSWJJFileServer/ver/ (null: none).</summary>
-        public string Folder;
+        readonly string folder;
         public readonly List<VoiceMessage> Messages = new List<VoiceMessage>();
         public readonly Dictionary<string, byte[]> Recordings = new Dictionary<string, byte[]>();
         /// <summary>"METHOD path status" of every request answered.</summary>
@@ -46,7 +46,7 @@ namespace StandIn
 
         public Server(string folder, int port = 0, Action<string> log = null)
         {
-            Folder = folder;
+            this.folder = folder;
             this.log = log;
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
@@ -56,7 +56,7 @@ namespace StandIn
         public static void Main(string[] args)
         {
             using var server = new Server(args.Length > 0 ? Path.GetFullPath(args[0]) : null, args.Length > 1 ? int.Parse(args[1]) : 0, Console.WriteLine);
-            Console.WriteLine($"listening on 127.0.0.1:{server.Port}, update folder {server.Folder ?? "(none)"}");
+            Console.WriteLine($"listening on 127.0.0.1:{server.Port}, update folder {server.folder ?? "(none)"}");
             Console.WriteLine($"start the player with http_proxy=http://127.0.0.1:{server.Port}");
             Thread.Sleep(Timeout.Infinite);
         }
@@ -112,9 +112,9 @@ namespace StandIn
             (int, string, byte[]) Text(int code, string text, string t = "text/plain") => (code, t, Encoding.UTF8.GetBytes(text));
             lock (Messages)
             {
-                if (method == "GET" && path.StartsWith(Files) && Folder != null)
+                if (method == "GET" && path.StartsWith(Files) && folder != null)
                 {
-                    string root = Path.GetFullPath(Folder).TrimEnd('/') + "/";
+                    string root = Path.GetFullPath(folder).TrimEnd('/') + "/";
                     string file = Path.GetFullPath(root + path.Substring(Files.Length));
                     if (file.StartsWith(root) && File.Exists(file))
                         return (200, "application/octet-stream", File.ReadAllBytes(file));

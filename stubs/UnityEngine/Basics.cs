@@ -84,7 +84,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13,
+        OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer,
     }
 
     public static class Application
@@ -102,7 +102,7 @@ namespace UnityEngine
                 return p;
             }
         }
-        public static int targetFrameRate { get; set; } = -1;
+        public static int targetFrameRate { get; set; }
     }
 
     public interface ILogger
@@ -129,7 +129,8 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => button == 0 && Engine.MouseButton;
         public static bool GetMouseButtonDown(int button) => button == 0 && Engine.mouseDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && Engine.mouseUp;
-        public static Vector3 mousePosition => Engine.MousePosition;
+        /// <summary>Taps hit Engine.Pointer; the ray from this position is not used.</summary>
+        public static Vector3 mousePosition => Vector3.zero;
         public static Vector3 acceleration => Engine.Acceleration;
     }
 
@@ -165,7 +166,7 @@ namespace UnityEngine
     public class Material : Object
     {
         internal Material() { }
-        public int renderQueue { get; set; } = 2000;
+        public int renderQueue { get; set; }
         public Shader shader { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public class Camera : Component
     {
-        public float orthographicSize { get; set; } = 5;
+        public float orthographicSize { get; set; }
         public Ray ScreenPointToRay(Vector3 pos) => new Ray { origin = pos };
 
         /// <summary>The object tagged MainCamera; in a placeholder scene a blank "Main Camera" is made.</summary>
@@ -67,7 +67,7 @@ namespace UnityEngine
         public float length { get; internal set; }
     }
 
-    public enum AudioType { MPEG = 13 }
+    public enum AudioType { MPEG }
 
     public class AudioListener : Component { }
 
@@ -78,8 +78,8 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public float volume { get; set; } = 1;
+        public bool playOnAwake { get; set; }
+        public float volume { get; set; }
 
         /// <summary>Playing until the clip's length has passed in simulated time (a looping clip keeps on).</summary>
         public bool isPlaying =>
@@ -184,13 +184,14 @@ namespace UnityEngine
     /// or "X" (the code names its action states so) and the clips its view file lists ("@clip", the
     /// first its default state). Its state is the last one played, reported as finished; before any,
     /// its idle one (a name ending "_Idle"). Playing a state plays its clip: its events fire in that
-    /// frame's animation step.</summary>
+    /// frame's animation step, after which an action state ("X_Action", not listed) goes back to the
+    /// default state.</summary>
     public class Animator : Component
     {
         internal static readonly List<Animator> playing = new List<Animator>();
         string state;
         AnimationClip clip;
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        string[] listed = new string[0];
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
@@ -199,7 +200,7 @@ namespace UnityEngine
             if (!go.blank) return;
             runtimeAnimatorController = new RuntimeAnimatorController();
             string[] parts = go.name.Split('_');
-            string[] listed = Engine.View(go.name).Where(l => l.StartsWith("@")).Select(l => l.Substring(1)).ToArray();
+            listed = Engine.View(go.name).Where(l => l.StartsWith("@")).Select(l => l.Substring(1)).ToArray();
             runtimeAnimatorController.animationClips = listed.Append(parts[parts.Length > 1 ? 1 : 0] + "_Action").Select(n => new AnimationClip { name = n }).ToArray();
             if (listed.Length > 0) Play(listed[0]); // the first listed clip is its default state, entered when enabled
         }
@@ -220,18 +221,21 @@ namespace UnityEngine
                 if (!a.destroyed && !a.go.activeInHierarchy) continue;
                 playing.Remove(a);
                 if (a.destroyed) continue;
-                foreach (AnimationEvent e in a.clip.events)
-                    if (e.time <= a.clip.length && !a.destroyed) Engine.SendEvent(a.go, e, a.clip.name);
+                AnimationClip played = a.clip;
+                foreach (AnimationEvent e in played.events)
+                    if (e.time <= played.length && !a.destroyed) Engine.SendEvent(a.go, e, played.name);
+                if (a.clip == played && a.state == played.name && played.name.EndsWith("_Action") && !a.listed.Contains(played.name))
+                    a.state = a.listed.FirstOrDefault();
             }
         }
 
-        public void SetBool(string name, bool value) => parameters[name] = value;
-        public void SetTrigger(string name) => parameters[name] = true;
+        public void SetBool(string name, bool value) { }
+        public void SetTrigger(string name) { }
     }
 
     public class CanvasGroup : Component
     {
-        public float alpha { get; set; } = 1;
+        public float alpha { get; set; }
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
     }

@@ -46,9 +46,7 @@ namespace StandIn
         public static GameObject Pointer { get; set; }
         /// <summary>Mouse button 0 held; Down/Up are derived per frame.</summary>
         public static bool MouseButton { get; set; }
-        public static Vector3 MousePosition { get; set; }
         public static Vector3 Acceleration { get; set; }
-        public static int FrameCount => frame;
 
         // ---------------------------------------------------------------- host API
 
@@ -69,7 +67,7 @@ namespace StandIn
             Animator.playing.Clear();
             Errors.Clear();
             Pointer = null; MouseButton = mouseWas = mouseDown = mouseUp = false;
-            MousePosition = Acceleration = Vector3.zero;
+            Acceleration = Vector3.zero;
             Debug.unityLogger.logEnabled = true;
         }
 
@@ -124,7 +122,7 @@ namespace StandIn
                 ?? all.Where(g => ("/" + PathOf(g)).EndsWith("/" + p)).OrderBy(g => Shown(g) ? 0 : 1).FirstOrDefault();
         }
 
-        public static string PathOf(GameObject g) => g.tr.parent is null ? g.name : PathOf(g.tr.parent.go) + "/" + g.name;
+        static string PathOf(GameObject g) => g.tr.parent is null ? g.name : PathOf(g.tr.parent.go) + "/" + g.name;
 
         /// <summary>The `show` text: shown objects, one a line, two spaces a level.</summary>
         public static string Dump(string path = null)
@@ -345,7 +343,7 @@ namespace StandIn
                 catch (Exception x) { LogException(x); }
             }
             if (!received)
-                Log("Error", $"'{g.name}' AnimationEvent '{e.functionName}' on animation '{clipName}' has no receiver! Are you missing a component?");
+                Log("Error", $"nothing on '{g.name}' takes the event '{e.functionName}' of clip '{clipName}'");
         }
 
         internal static void Destroy(Object o, float t)
@@ -370,7 +368,7 @@ namespace StandIn
                     DestroyTree(g);
                     break;
                 case Transform _:
-                    Log("Error", "Destroying the transform component is not allowed.");
+                    Log("Error", "a Transform goes only with its object; left in place");
                     break;
                 case Component c:
                     c.go.comps.Remove(c);
@@ -406,7 +404,7 @@ namespace StandIn
         {
             GameObject g = o as GameObject ?? (o as Component)?.go;
             if (g == null) return;
-            if (g.tr.parent != null) { Log("Warning", "DontDestroyOnLoad only works for root GameObjects or components on root GameObjects."); return; }
+            if (g.tr.parent != null) { Log("Warning", $"'{g.name}' is not a root object: it is not kept across scenes"); return; }
             if (g.scene == null || g.scene == kept) return;
             g.scene.roots.Remove(g);
             AddRoot(g, kept);
@@ -479,7 +477,7 @@ namespace StandIn
             if (routine == null) throw new NullReferenceException("routine is null");
             if (!owner.go.activeInHierarchy || !owner.go.inScene)
             {
-                Log("Error", $"Coroutine couldn't be started because the the game object '{owner.go.name}' is inactive!");
+                Log("Error", $"'{owner.go.name}' is inactive: its coroutine does not start");
                 return null;
             }
             var c = new Coroutine { routine = routine, owner = owner };

@@ -12,7 +12,7 @@ namespace UnityEngine
     internal class MissingReferenceException : Exception
     {
         public MissingReferenceException(Object o)
-            : base($"The object of type '{o.GetType().Name}' has been destroyed but you are still trying to access it.") { }
+            : base($"a destroyed {o.GetType().Name} is used") { }
     }
 
     public class Object
@@ -50,7 +50,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (original == null) throw new ArgumentException("nothing to copy: the original is null");
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
             if (src is null) { var copy = original.CloneRaw(); copy.name = original.name + "(Clone)"; return (T)copy; }
             GameObject g = Engine.Clone(src, parent);

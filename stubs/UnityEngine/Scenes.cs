@@ -35,7 +35,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0 }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {

@@ -2,6 +2,7 @@
 // RawImage, Text, Button, Toggle with its ToggleGroup, Slider, GridLayoutGroup).
 using System.Collections.Generic;
 using System.Linq;
+using StandIn;
 using UnityEngine.Events;
 
 namespace UnityEngine.Events
@@ -41,7 +42,7 @@ namespace UnityEngine.UI
     {
         public enum Type { Simple }
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1;
+        public float fillAmount { get; set; }
         public Type type { get; set; }
     }
 
@@ -75,7 +76,13 @@ namespace UnityEngine.UI
 
         public bool isOn { get => on; set => Set(value); }
 
-        internal ToggleGroup group => go.tr.parent?.go.comps.OfType<ToggleGroup>().FirstOrDefault(x => !x.destroyed);
+        /// <summary>The ToggleGroup on its parent; without one, that of an object beside it or beside its
+        /// parent that holds no toggles itself (a tab row's group object, as the code's lookups place it).</summary>
+        internal ToggleGroup group => GroupOn(go.tr.parent?.go) ?? new[] { go.tr, go.tr.parent }.Where(t => t?.parent != null)
+            .SelectMany(t => t.parent.children).Where(s => !s.children.Any(c => c.go.comps.OfType<Toggle>().Any()))
+            .Select(s => GroupOn(s.go)).FirstOrDefault(g => g != null);
+
+        static ToggleGroup GroupOn(GameObject g) => g?.comps.OfType<ToggleGroup>().FirstOrDefault(x => !x.destroyed);
 
         void Set(bool value)
         {
@@ -101,8 +108,8 @@ namespace UnityEngine.UI
     public class ToggleGroup : Component
     {
         internal bool allowSwitchOff;
-        List<Toggle> toggles => go.tr.children.Where(t => t.go.activeInHierarchy)
-            .SelectMany(t => t.go.comps.OfType<Toggle>()).Where(t => !t.destroyed && t.group == this).ToList();
+        List<Toggle> toggles => Engine.Subtree(go.tr.parent?.go ?? go).Where(g => g.activeInHierarchy)
+            .SelectMany(g => g.comps.OfType<Toggle>()).Where(t => !t.destroyed && t.group == this).ToList();
 
         internal bool AnyOn() => toggles.Any(t => t.isOn);
         internal void NotifyOn(Toggle t) { foreach (Toggle o in toggles) if (o != t) o.isOn = false; }

@@ -59,11 +59,11 @@ namespace UnityEngine
                 {
                     string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
                     if (File.Exists(path)) { data = File.ReadAllBytes(path); code = 200; }
-                    else error = "Couldn't open file " + path;
+                    else error = "no file at " + path;
                 }
             }
-            catch (OperationCanceledException) { error = "Request timeout"; }
-            catch (HttpRequestException) { error = "Cannot connect to destination host"; }
+            catch (OperationCanceledException) { error = "no answer in time"; }
+            catch (HttpRequestException) { error = "the host is not reached"; }
             catch (Exception e) { error = e.Message; }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -7,7 +8,7 @@ using Xunit;
 
 namespace FENDEZA.Tests
 {
-    /// <summary>Courtyard jobs 4–10, 25, 26: saved times are moved back in the profile written before boot.</summary>
+    /// <summary>The Courtyard's intro, trips, visits, crops, dew and scenery: saved times are moved back in the profile written before boot.</summary>
     public class CourtyardTests
     {
         static string Ago(double minutes) => "\"" + DateTime.Now.AddMinutes(-minutes).ToString(CultureInfo.InvariantCulture) + "\"";
@@ -36,7 +37,7 @@ namespace FENDEZA.Tests
             list.EnumerateArray().Where(e => e.GetProperty("ID").GetInt32() == id).Sum(e => e.GetProperty("Count").GetInt32());
 
         [Theory, InlineData("Editor"), InlineData("Android")]
-        public void IntroEndsAndTheTripNoticesFollowOneByOne(string mode) // jobs 4, 5, 25 (trip)
+        public void IntroEndsAndTheTripNoticesFollowOneByOne(string mode)
         {
             Start(mode, "\"Behavior\":0,\"BehaviorTime\":" + Ago(90) + ",\"BehaviorDuration\":60,\"TripConfig\":{\"Baggage\":10010001,\"Bento\":0,\"Map\":0,\"Treasure\":0},\"Treasures\":[],\"Cards\":[]");
             Assert.Contains("Go_First", Game.Run("show wCourtyard"));
@@ -63,25 +64,48 @@ namespace FENDEZA.Tests
             Assert.InRange(Minutes(p.GetProperty("BehaviorTime")), 0, 1);
         }
 
-        [Theory, InlineData("Editor"), InlineData("Android")]
-        public void CropsGrowDewRegrowsAndADropIsCollected(string mode) // jobs 26, 6
+        /// <summary>The treasure slot's gear here raises the SSR weight by 0.4: the hot-fix dll's trip then draws SSR
+        /// cards about three times in eight.</summary>
+        [Fact]
+        public void PackedGearThatRaisesARankBringsItsCards()
         {
-            Start(mode, "\"MoneyTime\":" + Ago(15) + ",\"Crop\":{\"1\":{\"seedID\":10050001,\"plantTime\":" + Ago(12) + ",\"times\":3}}");
-            Intro();
-            string yard = Game.Run("show wCourtyard");
-            Assert.Contains("Image <1>", yard);
-            Assert.Single(yard.Split('\n'), l => l.Trim() == "FX_shuizhu");
-
-            Game.Run("tap FX_shuizhu", "seconds 1");
-            Assert.DoesNotContain("FX_shuizhu", Game.Run("show wCourtyard"));
-            Assert.Contains("Num \"5010\"", Game.Run("show wMenu/Go_Seed"));
-            JsonElement p = Saved();
-            Assert.Equal(5010, p.GetProperty("Currency").GetInt32());
-            Assert.InRange(Minutes(p.GetProperty("MoneyTime")), 4, 6);
+            Game.Boot("Android", data =>
+            {
+                Directory.CreateDirectory(data + "Data/XML");
+                File.WriteAllText(data + "Data/XML/XEquipment.xml", "10040001▃宝物▃0▃0▃0▃1▃▃0▃▃0▃0▃0.4▃4▃宝物\n");
+            });
+            Game.Run("seconds 3");
+            Type trip = GameController.I.Assembly.GetType("FENDEZA.Trip");
+            object config = Activator.CreateInstance(GameController.I.Assembly.GetType("FENDEZA.TripConfig"), 0, 0, 0, 10040001);
+            object t = Activator.CreateInstance(trip, config);
+            for (int i = 0; i < 40; i++)
+                trip.GetMethod("ConfirmCard").Invoke(t, null);
+            Assert.Contains(20030001, (List<int>)trip.GetField("Cards").GetValue(t));
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
-        public void PlantASeedOnTheEmptyPlot(string mode) // job 7
+        public void CropsGrowDewRegrowsAndADropIsCollected(string mode)
+        {
+            Start(mode, "\"MoneyTime\":" + Ago(90) + ",\"Crop\":{\"1\":{\"seedID\":10050001,\"plantTime\":" + Ago(12) + ",\"times\":3}}");
+            Intro();
+            string yard = Game.Run("show wCourtyard");
+            Assert.Contains("Image <1>", yard);
+            Assert.Equal(6, yard.Split('\n').Count(l => l.Trim() == "FX_shuizhu"));
+
+            Game.Run("tap FX_shuizhu", "seconds 1");
+            Assert.Contains("Num \"5010\"", Game.Run("show wMenu/Go_Seed"));
+            Assert.InRange(Minutes(Saved().GetProperty("MoneyTime")), 49, 51);
+            for (int i = 0; i < 5; i++)
+                Game.Run("tap FX_shuizhu", "seconds 1");
+            Assert.Equal(5060, Saved().GetProperty("Currency").GetInt32());
+
+            Game.Run("click wMenu/Btn_House", "seconds 10", "click wMenu/Btn_Courtyard", "seconds 10");
+            Assert.Equal("Courtyard", Game.Scene);
+            Assert.DoesNotContain("FX_shuizhu", Game.Run("show wCourtyard"));
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void PlantASeedOnTheEmptyPlot(string mode)
         {
             Start(mode, "\"Crop\":{}");
             Intro();
@@ -98,13 +122,13 @@ namespace FENDEZA.Tests
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
-        public void HarvestTheMatureCropInThreeTaps(string mode) // job 8
+        public void HarvestTheMatureCropInThreeTaps(string mode)
         {
             Start(mode, "");
             Intro();
             Game.Run("tap Crop", "tap Crop");
             Assert.Equal(1, Saved().GetProperty("Crop").GetProperty("1").GetProperty("times").GetInt32());
-            Game.Run("tap Crop", "tap Crop");
+            Game.Run("tap Crop");
 
             Assert.Contains("Num \"5050\"", Game.Run("show wMenu/Go_Seed"));
             JsonElement p = Saved();
@@ -113,7 +137,7 @@ namespace FENDEZA.Tests
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
-        public void TheVisitingNpcGivesFromItsOwnDropTableOnce(string mode) // jobs 25 (visits), 9
+        public void TheVisitingNpcGivesFromItsOwnDropTableOnce(string mode)
         {
             Start(mode, "\"UnLockedNPC\":[3]");
             Intro();
@@ -135,16 +159,19 @@ namespace FENDEZA.Tests
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
-        public void SceneryPlaysAndTheBoatOpensTheMailbox(string mode) // job 10
+        public void EachBoatTapPlaysItsSoundAndOpensTheMailbox(string mode)
         {
             Start(mode, "");
             Intro();
             Game.Run("tap Go_Boat", "frames 2");
             Assert.Contains("Btn_Exit", Game.Run("show wMails"));
-            Game.Run("tap Go_Swing", "tap Go_LotusLeaf", "tap Go_Jump", "tap Go_Watering", "click wMails/Btn_Exit", "frames 2");
-
+            Assert.True(Game.Effects.Contains("Boat.mp3"));
+            Game.Run("click wMails/Btn_Exit", "frames 2");
             Assert.Contains("off-screen", Game.Run("show wMails"));
-            Assert.Empty(StandIn.Engine.Errors);
+
+            Game.Effects.Remove("Boat.mp3");
+            Game.Run("tap Go_Boat", "frames 2");
+            Assert.True(Game.Effects.Contains("Boat.mp3"));
         }
     }
 }

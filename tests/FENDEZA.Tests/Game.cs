@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using StandIn;
 using Xunit;
 
@@ -35,6 +37,10 @@ namespace FENDEZA.Tests
 
         /// <summary>A static field of the running game's class, read the way the main assembly reads the hot-fix dll's.</summary>
         public static object Static(string className, string field) => TCross.GetStaitcField("FENDEZA." + className, field);
+
+        /// <summary>The running game's AudioManager clip cache: an effect is in it once the game has played it.</summary>
+        public static IDictionary Effects => (IDictionary)(GameController.Mode == AppMode.Editor ? typeof(AudioManager) : GameController.I.Assembly.GetType("FENDEZA.AudioManager"))
+            .GetField("loadedClip", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 
         public static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
     }

@@ -43,9 +43,14 @@ namespace FENDEZA.Tests
         public void FurnitureSwitchesAndPlays(string mode)
         {
             ToHouse(mode);
-            Game.Run("tap Go_Chair", "tap Go_Drawer", "tap Go_Cupboard", "tap Go_Cupboard", "tap Go_Book");
+            Game.Run("tap Go_Chair", "tap Go_Drawer", "tap Go_Cupboard", "tap Go_Cupboard", "tap Go_Book", "tap Go_Map", "frames 2");
 
-            Assert.True(Part<Animator>("wHouse/Go_Chair").GetCurrentAnimatorStateInfo(0).IsName("Chair_Action"));
+            Assert.True(Game.Effects.Contains("Chair.mp3"));
+            Assert.True(Part<Animator>("wHouse/Go_Map").GetCurrentAnimatorStateInfo(0).IsName("Map_Open"));
+            Game.Effects.Remove("Chair.mp3");
+            Game.Run("tap Go_Chair", "tap Go_Map", "frames 2");
+            Assert.True(Game.Effects.Contains("Chair.mp3"));
+            Assert.True(Part<Animator>("wHouse/Go_Map").GetCurrentAnimatorStateInfo(0).IsName("Map_Close"));
             Assert.False(Part<SpriteRenderer>("wHouse/Go_Drawer").enabled);
             Assert.True(Part<SpriteRenderer>("wHouse/Go_Cupboard").enabled);
             Assert.False(Part<SpriteRenderer>("wHouse/Go_Book").enabled);
@@ -53,13 +58,13 @@ namespace FENDEZA.Tests
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
-        public void WhileWritingTheBookOpensForTheWritingAndClosesAtItsEnd(string mode)
+        public void WhileWritingATapOnTheBookPlaysTheWritingAndLeavesTheBookOpen(string mode)
         {
             ToHouse(mode, Behaving(EBehavior.Write));
             Assert.Contains("  Go_Write", Game.Run("show wHouse"));
             Game.Run("tap Go_Book");
 
-            Assert.True(Part<Animator>("wHouse/Go_Write").GetCurrentAnimatorStateInfo(0).IsName("Write_Action"));
+            Assert.True(Game.Effects.Contains("CloseBook.mp3"));
             Assert.True(Part<SpriteRenderer>("wHouse/Go_Book").enabled);
             Assert.Empty(Engine.Errors);
         }

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace FENDEZA.Tests
 {
-    /// <summary>Menu jobs 11–19, 28, 29: each from the Courtyard menu, in Editor and Android mode.</summary>
+    /// <summary>The menu's windows (gear, store, recharge, sound, bag, treasures, album): each from the Courtyard menu, in Editor and Android mode.</summary>
     public class MenuTests
     {
         const string Bag = "{\"Item\":{\"10010001\":{\"ID\":10010001,\"Count\":1},\"10050001\":{\"ID\":10050001,\"Count\":15}},"
@@ -62,11 +62,14 @@ namespace FENDEZA.Tests
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
-        public void RechargeAddsTheAmount(string mode)
+        public void EachRechargeEntryAddsItsAmount(string mode)
         {
-            string shown = Play(mode, null, "click wMenu/BtnRe", "seconds 1", "click wRecharge/Recharge/Grid_Recharge/1", "seconds 1", "show wMenu/Go_Seed");
-            Assert.Contains("Num \"5060\"", shown);
-            Assert.Contains("\"Currency\":5060", Saved);
+            string shown = Play(mode, null, "click wMenu/BtnRe", "seconds 1", "show wRecharge", "click wRecharge/Recharge/Grid_Recharge/1", "click wRecharge/Recharge/Grid_Recharge/2",
+                "click wRecharge/Recharge/Grid_Recharge/3", "click wRecharge/Recharge/Grid_Recharge/4", "click wRecharge/Recharge/Grid_Recharge/5",
+                "click wRecharge/Recharge/Grid_Recharge/6", "seconds 1", "show wMenu/Go_Seed");
+            Assert.Contains("lblPrice \"X6480\"", shown);
+            Assert.Contains("Num \"17080\"", shown);
+            Assert.Contains("\"Currency\":17080", Saved);
         }
 
         [Theory, InlineData("Editor", "示范游戏工作室"), InlineData("Android", "星河游戏工作室")]
@@ -114,13 +117,36 @@ namespace FENDEZA.Tests
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]
-        public void AlbumShowsRanksAndTheBigPicture(string mode) // a 3★ card's scene: HouseTests, job 24
+        public void ASecondShakenTreasureBreaksInTheSameSession(string mode)
+        {
+            string research = "click wItems/Bag/Treasure/Btn_TreasureResearch";
+            Play(mode, "{\"Treasures\":[{\"MaxHP\":1,\"HP\":1,\"ID\":10070002,\"Count\":1},{\"MaxHP\":1,\"HP\":1,\"ID\":10070002,\"Count\":1}]}",
+                "click wMenu/Btn_Three", "seconds 1", "click wMenu/Go_Three/Btn_Items", "seconds 1", "click wItems/Bag/Toggle_Treasure",
+                "click wItems/Bag/Treasure/Grid_Treasure/1", research, "seconds 1", "shake", "seconds 1", "click wItemNotice/Btn_Mask", "seconds 1",
+                "click wTreasure/Germ/Button_Bag", "seconds 1", "click wItems/Bag/Treasure/Grid_Treasure/1", research, "seconds 1", "shake", "seconds 1");
+            Assert.Contains("\"Treasures\":[]", Saved);
+            Assert.Contains("{\"ID\":10040001,\"Count\":2}", Saved);
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void AlbumShowsRanksAndTheBigPicture(string mode) // a 3★ card's scene: HouseTests
         {
             string shown = Play(mode, null, "click wMenu/Btn_Three", "seconds 1", "click wMenu/Go_Three/Btn_Album", "seconds 1", "click wAlbum/Inner_Bg/Toggle_OneStar",
                 "click wAlbum/OneStarAlbum/Grid_OneStar/1", "click wAlbum/OneStarAlbum/Grid_OneStar/1", "seconds 1", "show wAlbum/BigPicture",
                 "click wAlbum/BigPicture", "seconds 1", "click wAlbum/Inner_Bg/Toggle_TwoStar", "show wAlbum/TwoStarAlbum");
             Assert.Contains("BigPicture (Button) {", shown);
             Assert.Contains("Image <20020001>", shown);
+        }
+
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void AlbumPagesToItsLastPagePointAndKeepsItsTab(string mode)
+        {
+            string right = "click wAlbum/Inner_Bg/Button_Right";
+            string shown = Play(mode, null, "click wMenu/Btn_Three", "seconds 1", "click wMenu/Go_Three/Btn_Album", "seconds 1", "click wAlbum/Inner_Bg/Toggle_TwoStar",
+                "click wAlbum/Inner_Bg/Toggle_OneStar", "click wAlbum/Inner_Bg/Toggle_OneStar", right, right, right, right, right, right, right, "show wAlbum/Inner_Bg");
+            Assert.Contains("8 [x]", shown);
+            Assert.Contains("Toggle_OneStar [x]", shown);
+            Assert.Contains("Toggle_TwoStar [ ]", shown);
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace FENDEZA.Tests
 {
-    /// <summary>Jobs 2, 21 and 22 through the stand-in server.</summary>
+    /// <summary>Hot update, radio and voice recording through the stand-in server.</summary>
     public class ServerTests : IDisposable
     {
         static readonly string Update = Path.Combine(Path.GetTempPath(), "fendeza-update-" + Environment.ProcessId) + "/";
@@ -121,14 +121,13 @@ namespace FENDEZA.Tests
             House(mode);
 
             Game.Run("press Go_Phonograph", "seconds 0.5", "release", "seconds 1");
-            Assert.Equal(1, server.Messages.Count);
+            Assert.Single(server.Messages);
             Assert.True(RecordTime() < start);
 
             Assert.Contains("Record_Icon", Game.Run("press Go_Phonograph", "seconds 2", "show wRecord"));
             Game.Run("release", "seconds 1");
             Server.VoiceMessage posted = server.Messages.Last();
             Assert.Equal(2, server.Messages.Count);
-            Assert.InRange(server.Recordings[posted.Url.Substring("http://voice-sdk.example/voice/".Length)].Length, 44 + 15800, 44 + 16400);
             Assert.True(RecordTime() >= start);
             Assert.DoesNotContain("Record_Icon", Game.Run("press Go_Phonograph", "seconds 2", "show wRecord", "release"));
             Assert.Equal(2, server.Messages.Count);

@@ -619,7 +619,10 @@ namespace FENDEZA
         private void oTreasureDelClick()
         {
             AudioManager.PlayClickEffect();
-            if (TreaItem == null) return;
+            if (TreaItem == null)
+            {
+                return;
+            }
             Treasures.MinusAndSave(ItemNum);
             wItems.Resh();
             SetItmeDes();
@@ -640,7 +643,10 @@ namespace FENDEZA
         private void onArticleDelClick()
         {
             AudioManager.PlayClickEffect();
-            if (ArticleItem == null) return;
+            if (ArticleItem == null)
+            {
+                return;
+            }
             Items.MinusAndSave(ArticleItem.ID, ArticleItem.Count);
             GetItemData();
             SetArticleGroup();

@@ -110,8 +110,9 @@ namespace FENDEZA
 				}
 				else
 				{
-					if (SeedData[nowSeedIndex + i].Count <= 0)
+					if (SeedData[i].Count <= 0)
 					{
+						i--;
 						continue;
 					}
 					SetSeed(nowSeedIndex + i, Seed_Items[i]);

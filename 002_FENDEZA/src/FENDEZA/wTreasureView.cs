@@ -42,6 +42,7 @@ namespace FENDEZA
         public void SetImage()
         {
             ItemIco.transform.gameObject.SetActive(true);
+            IsLive = true;
             HP = TreaItem.HP;
             MaxHP = TreaItem.MaxHP;
             trea = GameData.Data.Treasure[TreaItem.ID];

@@ -289,8 +289,13 @@ namespace FENDEZA
                 Crop crop = GameProfile.Profile.Crop[landIndex.ToString()];
                 if (Plant.isMature(crop))
                 {
-                    // A new "Mature" object is instantiated on each call; the collider is turned
-                    // on only for ripe crops so they can be harvested.
+                    // A new "Mature" object replaces the plot's old one on each call; the collider
+                    // is turned on only for ripe crops so they can be harvested.
+                    Transform oldMature = Go_Land.transform.Find("Mature");
+                    if (oldMature != null)
+                    {
+                        TResource.Destory(oldMature.gameObject);
+                    }
                     GameObject matureCrop = TResource.LoadAndInstantiate(Go_Land.transform, "Mature", "Mature");
                     cropRenderer.gameObject.SetActive(false);
                     cropCollider.enabled = true;

@@ -286,11 +286,11 @@ namespace FENDEZA
             {
                 var item = baglist[i];
                 // An item ID missing from the game data table is removed from the profile, and the
-                // loop stops there, so items after it are not listed during this call.
+                // loop goes on with the next item.
                 if (GameData.Data.Item.ContainsKey(item.ID) == false)
                 {
                     GameProfile.Profile.Item.Remove(item.ID.ToString());
-                    return;
+                    continue;
                 }
                 switch (GameData.Data.Item[item.ID].BagType)
                 {

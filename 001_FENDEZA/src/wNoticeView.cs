@@ -27,8 +27,8 @@ namespace FENDEZA
         List<GameObject> Treasure_Items = new List<GameObject>();
         Notice Notice;
         /// <summary>
-        /// NoticeIndex and CardIndex are not reset on open; a new batch with fewer entries than the
-        /// last index reached would index past its end.
+        /// NoticeIndex and CardIndex go back to the first notice when the window closes, so the next
+        /// batch starts at its first entry.
         /// </summary>
         int NoticeIndex = 0;
         int CardIndex = 0;
@@ -173,6 +173,8 @@ namespace FENDEZA
             }
             else
             {
+                NoticeIndex = 0;
+                CardIndex = 0;
                 WindowsController.CloseWin("wNotice");
             }
         }

@@ -33,20 +33,22 @@ namespace FENDEZA
         }
 
         /// <summary>
-        /// Rebuilds the list of owned seeds that have a count above zero.
+        /// Rebuilds the list of owned seeds that have a count above zero, shown from the first
+        /// page.
         /// </summary>
         public void GetSeedData()
         {
             SeedData.Clear();
+            nowSeedIndex = 0;
             List<Item> HadItem = GameProfile.Profile.Items;
             foreach (var itemData in HadItem)
             {
-                // An item ID missing from game data is removed from the profile and the scan stops
-                // there, so this open lists only the seeds before it.
+                // An item ID missing from game data is removed from the profile and the scan goes
+                // on with the next item.
                 if (!GameData.Data.Item.ContainsKey(itemData.ID))
                 {
                     GameProfile.Profile.Item.Remove(itemData.ID.ToString());
-                    return;
+                    continue;
                 }
                 if (itemData.Count == 0)
                 {

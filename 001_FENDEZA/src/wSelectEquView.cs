@@ -284,6 +284,7 @@ namespace FENDEZA
             //更新装备背包UI
             wEquipments.SetEqus();
             wEquipments.SetMeal();
+            nowItemIndex = 0;
             WindowsController.HideWin("wSelectEqu");
         }
         #region Btn的点击事件
@@ -292,6 +293,7 @@ namespace FENDEZA
         /// </summary>
         private void onMaskClick()
         {
+            nowItemIndex = 0;
             WindowsController.HideWin("wSelectEqu");
         }
         /// <summary>

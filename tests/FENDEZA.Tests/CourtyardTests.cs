@@ -107,7 +107,8 @@ namespace FENDEZA.Tests
         [Theory, InlineData("Editor"), InlineData("Android")]
         public void PlantASeedOnTheEmptyPlot(string mode)
         {
-            Start(mode, "\"Crop\":{}");
+            // An item the table no longer has is dropped; the seeds after it are still listed.
+            Start(mode, "\"Crop\":{},\"Item\":{\"10000000\":{\"ID\":10000000,\"Count\":1},\"10050001\":{\"ID\":10050001,\"Count\":15}}");
             Intro();
             Game.Run("click CropNotice/1/Btn_PlantNotice", "frames 2");
             Assert.Contains("Num \"15\"", Game.Run("show wPlant"));

@@ -86,7 +86,8 @@ namespace FENDEZA.Tests
         [Theory, InlineData("Editor"), InlineData("Android")]
         public void BagListsTreasuresAndArticlesByPage(string mode)
         {
-            string shown = Play(mode, Bag, "click wMenu/Btn_Three", "seconds 1", "click wMenu/Go_Three/Btn_Items", "seconds 1", "click wItems/Bag/Toggle_Treasure",
+            // An item the table no longer has is dropped; the bag still lists the others.
+            string shown = Play(mode, Bag.Replace("{\"Item\":{", "{\"Item\":{\"10000000\":{\"ID\":10000000,\"Count\":1},"), "click wMenu/Btn_Three", "seconds 1", "click wMenu/Go_Three/Btn_Items", "seconds 1", "click wItems/Bag/Toggle_Treasure",
                 "click wItems/Bag/Treasure/Button_TreasureRight", "click wItems/Bag/Treasure/Grid_Treasure/1", "show wItems/Bag/Treasure",
                 "click wItems/Bag/Toggle_Article", "show wItems/Bag/Article", "click wItems/Bag/Article/Button_ArticleRight",
                 "click wItems/Bag/Article/Grid_Article/1", "show wItems/Bag/Article");

@@ -322,7 +322,13 @@ namespace FENDEZA
             Crop crop = GameProfile.Profile.Crop[landIndex.ToString()];
             if (Plant.isMature(crop))
             {
-                // A fresh "Mature" instance is loaded on every call while the crop is mature.
+                // A fresh "Mature" instance replaces the plot's old one on every call while the crop
+                // is mature.
+                Transform oldMature = land.transform.Find("Mature");
+                if (oldMature != null)
+                {
+                    TResource.Destory(oldMature.gameObject);
+                }
                 GameObject mature = TResource.LoadAndInstantiate(land.transform, "Mature", "Mature");
                 image.gameObject.SetActive(false);
                 BC.enabled = true;

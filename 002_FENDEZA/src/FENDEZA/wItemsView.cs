@@ -156,7 +156,7 @@ namespace FENDEZA
                     //存档中拥有 配置表中没有的道具，删除该道具
 
                     GameProfile.Profile.Item.Remove(item.ID.ToString());
-                    return;
+                    continue;
                 }
                 int BagType = GameData.Data.Item[item.ID].BagType;
 

@@ -30,8 +30,8 @@ namespace FENDEZA
 
 		private Notice Notice;
 		/// <summary>
-		/// NoticeIndex and CardIndex are kept when the window closes; they are reset only when the
-		/// queue moves to the next notice.
+		/// NoticeIndex and CardIndex go back to the first notice when the window closes, so the next
+		/// batch starts at its first entry.
 		/// </summary>
 		private int NoticeIndex = 0;
 		private int CardIndex = 0;
@@ -177,6 +177,8 @@ namespace FENDEZA
 			// Closes only when on the last notice and no card is left in it.
 			if (BehaviorNotice.Count - 1 <= NoticeIndex && !hasMoreCards)
 			{
+				NoticeIndex = 0;
+				CardIndex = 0;
 				WindowsController.CloseWin("wNotice");
 			}
 			else

@@ -41,11 +41,13 @@ namespace FENDEZA
 
 		/// <summary>
 		/// Collects owned seeds with a count above zero, meaning items whose ItemType is 5. When an
-		/// item is missing from GameData, it is removed from the profile and the scan stops there.
+		/// item is missing from GameData, it is removed from the profile and the scan goes on.
+		/// The page starts again at the first seed.
 		/// </summary>
 		public void GetSeedData()
 		{
 			SeedData.Clear();
+			nowSeedIndex = 0;
 			List<Item> items = GameProfile.Profile.Items;
 			for (int i = 0; i < items.Count; i++)
 			{
@@ -54,7 +56,7 @@ namespace FENDEZA
 				if (!GameData.Data.Item.ContainsKey(item.ID))
 				{
 					GameProfile.Profile.Item.Remove(item.ID.ToString());
-					return;
+					continue;
 				}
 				if (item.Count == 0) continue;
 				if (GameData.Data.Item[item.ID].ItemType == 5)
@@ -110,9 +112,8 @@ namespace FENDEZA
 				}
 				else
 				{
-					if (SeedData[i].Count <= 0)
+					if (SeedData[nowSeedIndex + i].Count <= 0)
 					{
-						i--;
 						continue;
 					}
 					SetSeed(nowSeedIndex + i, Seed_Items[i]);

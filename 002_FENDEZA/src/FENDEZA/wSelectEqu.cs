@@ -312,11 +312,13 @@ namespace FENDEZA
             wEquipments.SetEqus();
             wEquipments.SetMeal();
 
+            nowItemIndex = 0;
             WindowsController.HideWin("wSelectEqu");
         }
 
         void onMaskClick()
         {
+            nowItemIndex = 0;
             WindowsController.HideWin("wSelectEqu");
         }
 

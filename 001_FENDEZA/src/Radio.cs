@@ -65,9 +65,12 @@ namespace FENDEZA
         static int PlayIndex;
         private static void PlayRadio(Action end = null)
         {
-            //正在获取列表
+            //正在获取列表，下一帧再试
             if (isGetingRadioList)
+            {
+                QMonoSingleton<GameController>.I.StartCoroutine(TAysc.DelayAction(0, () => PlayRadio(end)));
                 return;
+            }
 
             //停止播放
             if (!isRunning)
@@ -186,6 +189,7 @@ namespace FENDEZA
             {
                 Debug.Log("最新列表为空，从0开始获取");
                 ID = 0;
+                request.Dispose();
                 QMonoSingleton<GameController>.I.StartCoroutine(GetRadioList(endAction));
                 yield break;
             }

@@ -39,7 +39,7 @@ namespace FENDEZA
         {
             // Ignored while another scene is still loading.
             if (HasSceneNotLoaded()) return;
-            if (AudioController.I != null)
+            if (stopEffect && AudioController.I != null)
                 AudioManager.StopEffect();
             GameController.I.StartCoroutine(LoadSceneAsyncNone(name,onLoadCompleted));
         }

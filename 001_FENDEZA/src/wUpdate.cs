@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -123,22 +124,21 @@ namespace FENDEZA
                 yield break;
             }
             //解析返回值
-            localVersion = System.Convert.ToDouble(request.downloadHandler.text);
+            localVersion = System.Convert.ToDouble(request.downloadHandler.text, CultureInfo.InvariantCulture);
+            request.Dispose();
 
             Debug.Log("本地版本：" + localVersion);
             //获取服务器版本
             request = UnityWebRequest.Get(SERVER_VERSION_URL);
             request.timeout = 3;
             yield return request.SendWebRequest();
-            if (!string.IsNullOrEmpty(request.error))//有错误，直接过审
+            if (!string.IsNullOrEmpty(request.error) || !double.TryParse(request.downloadHandler.text, NumberStyles.Float, CultureInfo.InvariantCulture, out serverVersion))//有错误，直接过审
             {
                 Debuger.Log(request.error);
                 isOver = true;
                 request.Dispose();
                 yield break;
             }
-            //解析返回值
-            serverVersion = System.Convert.ToDouble(request.downloadHandler.text);
             request.Dispose();
             Debug.Log("服务器版本：" + serverVersion);
 
@@ -171,7 +171,7 @@ namespace FENDEZA
                 yield break;
             }
             //更新列表异常
-            if (downloadList[0].Split('|').Length != 3)
+            if (downloadList.Exists(line => line.Split('|').Length != 3))
             {
                 isOver = true;
                 yield break;
@@ -206,8 +206,8 @@ namespace FENDEZA
                     yield break;
                 }
                 //远端连接获取文件
+                if (request != null) request.Dispose();
                 request = UnityWebRequest.Get(url + fileName);
-                request.timeout = 3;
                 yield return request.SendWebRequest();
                 if (!string.IsNullOrEmpty(request.error))//有错误，直接过审
                 {
@@ -249,7 +249,7 @@ namespace FENDEZA
         {
             Debug.Log("更新完成");
             //更新本地版本号
-            CreatFile(serverVersion.ToString(), TPath.Sys_persistentDataPath, LOCAL_VERSION_PATH);
+            CreatFile(serverVersion.ToString(CultureInfo.InvariantCulture), TPath.Sys_persistentDataPath, LOCAL_VERSION_PATH);
             yield return new WaitForEndOfFrame();
             QMonoSingleton<GameController>.I.RestartGame();
         }

@@ -3,7 +3,10 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
 using StandIn;
 using Xunit;
 
@@ -56,10 +59,10 @@ namespace FENDEZA.Tests
 
         static bool Served(string request) { lock (server.Requests) return server.Requests.Contains(request); }
 
-        [Theory, InlineData("Editor"), InlineData("Android")]
-        public void UpToDateGoesOnToTheCourtyard(string mode)
+        [Theory, InlineData("Editor", "1"), InlineData("Android", "1"), InlineData("Editor", "<html>busy</html>"), InlineData("Android", "<html>busy</html>")]
+        public void UpToDateOrUnreadableVersionGoesOnToTheCourtyard(string mode, string ver)
         {
-            Reset("1", "http://files.example/LSWJJFileServer/ver/Data/XML/|Data/XML/|XRecord.xml\n");
+            Reset(ver, "http://files.example/LSWJJFileServer/ver/Data/XML/|Data/XML/|XRecord.xml\n");
             Game.Boot(mode);
             Game.Run("seconds 5");
 
@@ -69,14 +72,21 @@ namespace FENDEZA.Tests
             Assert.False(File.Exists(Game.Data + "ver"));
         }
 
-        [Theory, InlineData("Editor"), InlineData("Android")]
-        public void NewerVersionIsDownloadedAndUsedAfterRestart(string mode)
+        /// <summary>A phone set to German reads and writes the version as everyone else.</summary>
+        [Theory, InlineData("Editor", "2", ""), InlineData("Android", "2", ""), InlineData("Editor", "1.5", "de-DE"), InlineData("Android", "1.5", "de-DE")]
+        public void NewerVersionIsDownloadedAndUsedAfterRestart(string mode, string ver, string culture)
         {
-            Reset("2", "http://files.example/LSWJJFileServer/ver/Data/XML/|Data/XML/|XRecord.xml\n");
-            Game.Boot(mode);
-            Game.Run("seconds 10");
+            Reset(ver, "http://files.example/LSWJJFileServer/ver/Data/XML/|Data/XML/|XRecord.xml\n");
+            CultureInfo was = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                Game.Boot(mode);
+                Game.Run("seconds 10");
+            }
+            finally { CultureInfo.CurrentCulture = was; }
 
-            Assert.Equal("2", File.ReadAllText(Game.Data + "ver"));
+            Assert.Equal(ver, File.ReadAllText(Game.Data + "ver"));
             Assert.True(File.Exists(Game.Data + "Data/XML/XRecord.xml"));
             Assert.False(Directory.Exists(Game.Data + "Temp"));
             Assert.Equal(5f, Game.Static("Record", "RecordCD"));
@@ -84,10 +94,14 @@ namespace FENDEZA.Tests
             Assert.Equal("Courtyard", Game.Scene);
         }
 
-        [Theory, InlineData("Editor"), InlineData("Android")]
-        public void ListLineLeavingTheDownloadFolderIsRefused(string mode)
+        const string Leaving = "http://files.example/LSWJJFileServer/ver/Data/XML/|../|XRecord.xml\n";
+        const string Short = "http://files.example/LSWJJFileServer/ver/Data/XML/|Data/XML/|XRecord.xml\nhttp://files.example/LSWJJFileServer/ver/Data/XML/XRecord.xml\n";
+
+        /// <summary>A list line leaving the download folder, or a later line of fewer than three fields.</summary>
+        [Theory, InlineData("Editor", Leaving), InlineData("Android", Leaving), InlineData("Editor", Short), InlineData("Android", Short)]
+        public void BadListLineIsRefused(string mode, string list)
         {
-            Reset("2", "http://files.example/LSWJJFileServer/ver/Data/XML/|../|XRecord.xml\n");
+            Reset("2", list);
             Game.Boot(mode);
             Game.Run("seconds 5");
 
@@ -95,6 +109,30 @@ namespace FENDEZA.Tests
             Assert.False(File.Exists(Game.Data + "ver"));
             Assert.False(Served("GET /LSWJJFileServer/ver/Data/XML/XRecord.xml 200"));
             Assert.Equal("Courtyard", Game.Scene);
+        }
+
+        [DllImport("libc")]
+        static extern int mkfifo(string path, uint mode);
+
+        /// <summary>The listed file comes four seconds after it is asked for, as over a slow link.</summary>
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void SlowAssetIsStillDownloaded(string mode)
+        {
+            Reset("2", "http://files.example/LSWJJFileServer/ver/Data/XML/|Data/XML/|XRecord.xml\n");
+            string asset = Update + "Data/XML/XRecord.xml";
+            File.Delete(asset);
+            Assert.Equal(0, mkfifo(asset, 0b110_000_000));
+            Task.Run(() =>
+            {
+                using var pipe = new FileStream(asset, FileMode.Open, FileAccess.Write, FileShare.Read);
+                Thread.Sleep(4000);
+                pipe.Write("MaxTime▃10▃\nMinTime▃1▃\nRecordCD▃5▃\n"u8);
+            });
+            Game.Boot(mode);
+            Game.Run("seconds 10");
+
+            Assert.Equal("2", File.ReadAllText(Game.Data + "ver"));
+            Assert.Equal(5f, Game.Static("Record", "RecordCD"));
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]

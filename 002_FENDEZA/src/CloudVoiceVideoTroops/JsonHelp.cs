@@ -56,7 +56,7 @@ namespace CloudVoiceVideoTroops
             {
                 Debug.Log("keyName = " + keyName+", Exception = " + e.ToString());
                 //由于web前台人员传过来的是int类型 没办法判断所以做特殊转换
-                int ret = (int)data[keyName];
+                int ret = getIntValue(data, keyName);
                 if(ret == 0)
                 {
                     retBool = false;

@@ -41,9 +41,8 @@ namespace FENDEZA
                 return;
             if (!QMonoSingleton<SDKController>.I.VoiceInited)
             {
-                // With voice not ready the end callback is called directly, so callers passing
-                // none will hit a null delegate here.
-                end();
+                // With voice not ready the end callback, if any, is called directly.
+                end?.Invoke();
                 return;
             }
             if (isRunning)
@@ -53,18 +52,20 @@ namespace FENDEZA
         }
         static void PlayRadio(System.Action end=null)
         {
-            // Returns without calling end while a fetch is in progress; the fetch's own callback
-            // resumes play.
+            // While a fetch is in progress, play is tried again on the next frame.
             if (isGetingRadioList)
+            {
+                QMonoSingleton<GameController>.I.StartCoroutine(TAysc.DelayAction(0, () => PlayRadio(end)));
                 return;
+            }
             if (!isRunning)
             {
-                end();
+                end?.Invoke();
                 return;
             }
             if(PlayList.Count == 0)
             {
-                end();
+                end?.Invoke();
                 return;
             }
             if(PlayIndex>= PlayList.Count)
@@ -139,6 +140,7 @@ namespace FENDEZA
             {
                 Debug.Log("最新列表为空，从0开始获取");
                 ID = 0;
+                request.Dispose();
                 QMonoSingleton<GameController>.I.StartCoroutine(GetRadioList(endAction));
                 yield break;
             }

@@ -40,7 +40,7 @@ namespace FENDEZA
         {
             if (HasSceneNotLoaded()) return;
 
-            if (AudioController.I != null)
+            if (stopEffect && AudioController.I != null)
             {
                 AudioManager.StopEffect();
             }

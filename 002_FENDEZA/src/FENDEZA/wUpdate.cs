@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -84,7 +85,7 @@ namespace FENDEZA
                 request.Dispose( );
                 yield break;
             }
-            localVersion = Convert.ToDouble( request.downloadHandler.text );
+            localVersion = Convert.ToDouble( request.downloadHandler.text, CultureInfo.InvariantCulture );
             request.Dispose( );
             Debug.Log( "本地版本：" + localVersion );
 
@@ -92,13 +93,12 @@ namespace FENDEZA
             request = UnityWebRequest.Get( SERVER_VERSION_URL );
             request.timeout = 3;
             yield return request.SendWebRequest( );
-            if(!string.IsNullOrEmpty( request.error )) {
+            if(!string.IsNullOrEmpty( request.error ) || !double.TryParse( request.downloadHandler.text, NumberStyles.Float, CultureInfo.InvariantCulture, out serverVersion )) {
                 Debuger.Log( request.error );
                 isOver = true;
                 request.Dispose( );
                 yield break;
             }
-            serverVersion = Convert.ToDouble( request.downloadHandler.text );
             request.Dispose( );
             Debug.Log( "服务器版本：" + serverVersion );
 
@@ -126,7 +126,7 @@ namespace FENDEZA
                 yield break;
             }
             //为了比较下面的步骤解析是否正确
-            if(downloadList[0].Split( '|' ).Length != 3) {
+            if(downloadList.Exists( line => line.Split( '|' ).Length != 3 )) {
                 isOver = true;
                 yield break;
             }
@@ -153,8 +153,10 @@ namespace FENDEZA
                     isOver = true;
                     yield break;
                 }
+                if(request != null) {
+                    request.Dispose( );
+                }
                 request = UnityWebRequest.Get( url + fileName );
-                request.timeout = 3;
                 yield return request.SendWebRequest( );
                 if(!string.IsNullOrEmpty( request.error )) {
                     Debuger.Log( request.error );
@@ -188,7 +190,7 @@ namespace FENDEZA
         IEnumerator UpdateComplete( ) {
             Debug.Log( "更新完成" );
             //更新版本
-            CreatFile( serverVersion.ToString( ), TPath.Sys_persistentDataPath, LOCAL_VERSION_PATH );
+            CreatFile( serverVersion.ToString( CultureInfo.InvariantCulture ), TPath.Sys_persistentDataPath, LOCAL_VERSION_PATH );
             yield return new WaitForEndOfFrame( );
             //重启游戏
             GameController.I.RestartGame( );

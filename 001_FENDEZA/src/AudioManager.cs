@@ -70,9 +70,8 @@ namespace FENDEZA
                 yield return musicStream;
                 clip = musicStream.GetAudioClip(false, true);
                 musicStream.Dispose();
-                // Two overlapping loads of the same uncached name would both reach Add, and the
-                // second one throws.
-                loadedClip.Add(audio,clip);
+                // Two overlapping loads of the same uncached name both store it; the later one wins.
+                loadedClip[audio] = clip;
             }
             AudioController.I.music.clip = clip;
             AudioController.I.music.loop = isLoop;
@@ -118,7 +117,7 @@ namespace FENDEZA
                 yield return effectStream;
                 clip = effectStream.GetAudioClip(false, true, AudioType.MPEG);
                 effectStream.Dispose();
-                loadedClip.Add(audio,clip);
+                loadedClip[audio] = clip;
             }
             
             AudioController.I.effect.PlayOneShot(clip);

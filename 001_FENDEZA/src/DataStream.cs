@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 
@@ -48,13 +49,13 @@ namespace FENDEZA
         /// An empty cell becomes int.MinValue rather than 0, as a "not filled" marker. Non-numeric
         /// text throws FormatException.
         /// </summary>
-        public int GetInt() { var x = GetField(); return string.IsNullOrEmpty(x) ? int.MinValue : Convert.ToInt32(x); }
-        public long GetLong() { var x = GetField(); return string.IsNullOrEmpty(x) ? long.MinValue : Convert.ToInt64(x); }
+        public int GetInt() { var x = GetField(); return string.IsNullOrEmpty(x) ? int.MinValue : Convert.ToInt32(x, CultureInfo.InvariantCulture); }
+        public long GetLong() { var x = GetField(); return string.IsNullOrEmpty(x) ? long.MinValue : Convert.ToInt64(x, CultureInfo.InvariantCulture); }
         /// <summary>
-        /// Convert.ToSingle uses the current culture, so the decimal separator depends on the
-        /// device locale.
+        /// Parsed culture-invariant, so the tables' '.' decimal separator reads the same whatever
+        /// the device locale.
         /// </summary>
-        public float GetFloat() { var x = GetField(); return string.IsNullOrEmpty(x) ? float.MinValue : Convert.ToSingle(x); }
+        public float GetFloat() { var x = GetField(); return string.IsNullOrEmpty(x) ? float.MinValue : Convert.ToSingle(x, CultureInfo.InvariantCulture); }
         public string GetString() { var x = GetField(); return x; }
         /// <summary>
         /// An empty cell is false, "0" is false, and any other text, including "false", is true.
@@ -71,21 +72,21 @@ namespace FENDEZA
             // List cells are comma-separated and empty pieces are skipped. For example, "1,,2,"
             // gives [1, 2], and an empty cell gives an empty list, not null.
             var ss = v.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < ss.Length; i++) result.Add(Convert.ToInt32(ss[i]));
+            for (int i = 0; i < ss.Length; i++) result.Add(Convert.ToInt32(ss[i], CultureInfo.InvariantCulture));
             return result;
         }
         private List<long> _GetTableString_Long(string v)
         {
             List<long> result = new List<long>();
             var ss = v.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < ss.Length; i++) result.Add(Convert.ToInt64(ss[i]));
+            for (int i = 0; i < ss.Length; i++) result.Add(Convert.ToInt64(ss[i], CultureInfo.InvariantCulture));
             return result;
         }
         private List<float> _GetTableString_Float(string v)
         {
             List<float> result = new List<float>();
             var ss = v.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < ss.Length; i++) result.Add(Convert.ToSingle(ss[i]));
+            for (int i = 0; i < ss.Length; i++) result.Add(Convert.ToSingle(ss[i], CultureInfo.InvariantCulture));
             return result;
         }
         private List<bool> _GetTableString_Bool(string v)

@@ -126,6 +126,7 @@ namespace FENDEZA
                 sr = new StreamReader(path);
                 string jsonText = sr.ReadToEnd();
                 GameProfile.Profile = JsonMapper.ToObject<GameProfileData>(jsonText);
+                GameProfile.Profile.LoadListData();
                 Debug.Log(path + "读取成功");
                 return true;
             }

@@ -201,6 +201,13 @@ namespace FENDEZA
         }
 
         /// <summary>
+        /// Runs after loading, so that a save holding only Items gives its items back to Item.
+        /// </summary>
+        public void LoadListData() {
+            foreach (Item item in Items) Item[item.ID.ToString()] = item;
+        }
+
+        /// <summary>
         /// 保存的方法
         /// </summary>
         public void SaveListData() {

@@ -69,6 +69,9 @@ namespace FENDEZA
 
                 EndNpc();
                 GenerateNpc();
+                // A period still running began when the last one ended, the leftover minutes ago.
+                if (Minutes < NpcDuration)
+                    NpcTime = DateTime.Now.AddMinutes(-Minutes);
             }
 
             Result();

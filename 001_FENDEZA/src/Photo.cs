@@ -29,8 +29,14 @@ namespace FENDEZA
             using (WWW www = new WWW(path))
             {
                 yield return www;
+                // A load error writes nothing and gives the album back.
                 if (!string.IsNullOrEmpty(www.error))
+                {
                     Debuger.LogError(www.error);
+                    QMonoSingleton<GameController>.I.isCanRefresh = true;
+                    Presenter<wAlbumView>._view.WinState = WindowsState.Show;
+                    yield break;
+                }
                 bytes = www.bytes;
                 // Bundled pictures are stored encrypted and must be decrypted before being written
                 // out as a jpg.
@@ -42,9 +48,9 @@ namespace FENDEZA
             {
                 DateTime temp = System.DateTime.Now;
                 // Names the file from a two-digit year, then month, day, hour, minute, second and
-                // millisecond, with no zero padding. A time at 2:05:07.3 gives parts
-                // "2","5","7","3", so different times can produce the same name.
-                filename = string.Format("photo{0}{1}{2}{3}{4}{5}{6}.jpg", temp.Year.ToString().Substring(2, 2), temp.Month, temp.Day, temp.Hour, temp.Minute, temp.Second, temp.Millisecond);
+                // millisecond, zero-padded. A time at 2:05:07.3 gives parts "02","05","07","003",
+                // so different times give different names.
+                filename = string.Format("photo{0}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}{6:D3}.jpg", temp.Year.ToString().Substring(2, 2), temp.Month, temp.Day, temp.Hour, temp.Minute, temp.Second, temp.Millisecond);
             }
 
             if (Application.platform == RuntimePlatform.Android)

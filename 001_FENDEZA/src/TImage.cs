@@ -7,9 +7,9 @@ using UnityEngine.UI;
 namespace FENDEZA
 {
     /// <summary>
-    /// Static caches shared by every caller. Asset bundles and sprites are keyed by name, and
-    /// textures by image name only, so two bundles holding an image with the same name share one
-    /// cache entry.
+    /// Static caches shared by every caller. Asset bundles are keyed by name, and sprites and
+    /// textures by bundle and image name, so two bundles holding an image with the same name keep
+    /// two cache entries.
     /// </summary>
     public class TImage
     {
@@ -75,16 +75,15 @@ namespace FENDEZA
 
             Sprite sprite;
 
-            // The sprite cache is keyed by imageName alone. The first atlas to supply a name wins
-            // for all later calls.
-            if (!_spDic.ContainsKey(imageName))
+            // The sprite cache is keyed by atlas and name, so each atlas supplies its own sprite.
+            if (!_spDic.ContainsKey(altasName2 + "/" + imageName))
             {
                 sprite = ab.LoadAsset<Sprite>(imageName);
-                _spDic.Add(imageName, sprite);
+                _spDic.Add(altasName2 + "/" + imageName, sprite);
             }
             else
             {
-                sprite = _spDic[imageName];
+                sprite = _spDic[altasName2 + "/" + imageName];
             }
 
             SetSprite(image, sprite, alpha, isSetNativeSize);
@@ -114,14 +113,14 @@ namespace FENDEZA
 
             Sprite sprite;
 
-            if (!_spDic.ContainsKey(imageName))
+            if (!_spDic.ContainsKey(abName + "/" + imageName))
             {
                 sprite = ab.LoadAsset<Sprite>(imageName);
-                _spDic.Add(imageName, sprite);
+                _spDic.Add(abName + "/" + imageName, sprite);
             }
             else
             {
-                sprite = _spDic[imageName];
+                sprite = _spDic[abName + "/" + imageName];
             }
 
             image.sprite = sprite;
@@ -139,7 +138,7 @@ namespace FENDEZA
             AssetBundle ab;
             Texture2D texture;
 
-            if (!_t2dDic.ContainsKey(imageName))
+            if (!_t2dDic.ContainsKey(abName + "/" + imageName))
             {
                 // For example, abName "Bg" maps to "t2d_bg.ab".
                 string altasName2 = "t2d_" + abName.ToLower() + ".ab";
@@ -150,7 +149,7 @@ namespace FENDEZA
                 ab = TAssetBundle.LoadedAssetBundle[altasName2];
 
                 texture = ab.LoadAsset<Texture2D>(imageName);
-                _t2dDic.Add(imageName, texture);
+                _t2dDic.Add(abName + "/" + imageName, texture);
 
                 // The unload runs on the GameController coroutine after the texture has already
                 // been taken from the bundle.
@@ -158,7 +157,7 @@ namespace FENDEZA
             }
             else
             {
-                texture = _t2dDic[imageName];
+                texture = _t2dDic[abName + "/" + imageName];
             }
             TImage.SetTexture(image, texture, alpha);
 
@@ -180,9 +179,12 @@ namespace FENDEZA
             WWW www = new WWW(path);
             while (!www.isDone)
                 yield return null;
-            // An error is only logged. Decoding still goes ahead on whatever bytes came back.
+            // On an error nothing is decoded or set; the image keeps what it showed.
             if (!string.IsNullOrEmpty(www.error))
+            {
                 Debuger.LogError(www.error);
+                yield break;
+            }
             byte[] bytes = www.bytes;
             bytes = global::Encrypt.DecryptData(bytes);
             www.Dispose();

@@ -89,9 +89,8 @@ namespace FENDEZA
             floatArrayConfig = new float[json.Count];
             for (int i = 0; i < json.Count; i++)
             {
-                // Elements are cast through long, so they must be JSON integers. A fractional
-                // value like 1.5 throws instead of converting.
-                floatArrayConfig[i] = (long)json[i];
+                // A JSON integer reads as int or long, a fraction like 1.5 as double.
+                floatArrayConfig[i] = json[i].IsDouble ? (float)(double)json[i] : (long)json[i];
             }
         }
 
@@ -152,8 +151,8 @@ namespace FENDEZA
             List<string> keyTmpList = new List<string>(json.Keys);
             for (int i = 0; i < json.Count; i++)
             {
-                // Like the float array, values must be JSON integers.
-                floatDicConfig.Add(keyTmpList[i], (long)json[keyTmpList[i]]);
+                // Like the float array, integers and fractions both read.
+                floatDicConfig.Add(keyTmpList[i], json[keyTmpList[i]].IsDouble ? (float)(double)json[keyTmpList[i]] : (long)json[keyTmpList[i]]);
             }
         }
 

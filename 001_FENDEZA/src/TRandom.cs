@@ -31,14 +31,14 @@ namespace FENDEZA
         /// <returns></returns>
         public static int GetRandomValueIndex(List<int> valueList)
         {
-            int min = 0;
+            int min = 1;
             int max = 0;
             for (int i = 0; i < valueList.Count; i++)
             {
                 max += valueList[i];
             }
-            // The range is inclusive of max. A value of 0 therefore always selects the first
-            // entry, even one with zero weight, which gives index 0 a small extra chance.
+            // The range is 1..max inclusive, so each entry is drawn by its weight alone and an
+            // entry with zero weight never.
             int value = GetRandomInt(min, max);
             int total = 0;
             for (int i = 0; i < valueList.Count; i++)
@@ -49,8 +49,7 @@ namespace FENDEZA
                     return i;
                 }
             }
-            // Only reached for an empty list, where max is 0 and value is 0 with no entries to
-            // match.
+            // Only reached when the weights add up to 0, where no entry can match.
             return -1;
         }
 

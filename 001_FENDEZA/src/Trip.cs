@@ -176,7 +176,8 @@ namespace FENDEZA
                     Values[i] += SSR;
                     for (int j = 0; j < Values.Count; j++)
                     {
-                        Values[j] -= SSR / (Values.Count - 1);
+                        if (j != i)
+                            Values[j] -= SSR / (Values.Count - 1);
                     }
                 }
                 else if (RankDatas[i].Rank == 3)
@@ -184,7 +185,8 @@ namespace FENDEZA
                     Values[i] += UR;
                     for (int j = 0; j < Values.Count; j++)
                     {
-                        Values[j] -= UR / (Values.Count - 1);
+                        if (j != i)
+                            Values[j] -= UR / (Values.Count - 1);
                     }
                 }
                 else if (RankDatas[i].Rank == 1)
@@ -192,7 +194,8 @@ namespace FENDEZA
                     Values[i] += SR;
                     for (int j = 0; j < Values.Count; j++)
                     {
-                        Values[j] -= SR / (Values.Count - 1);
+                        if (j != i)
+                            Values[j] -= SR / (Values.Count - 1);
                     }
                 }
             }

@@ -11,6 +11,10 @@ public class SpriteAtlasManager : MonoBehaviour
         //注册委托
         UnityEngine.U2D.SpriteAtlasManager.atlasRequested += OnAtlasRequested;
     }
+    void OnDestroy()
+    {
+        UnityEngine.U2D.SpriteAtlasManager.atlasRequested -= OnAtlasRequested;
+    }
     private void OnAtlasRequested(string tag, System.Action<SpriteAtlas> action)
     {
 

@@ -64,21 +64,21 @@ namespace FENDEZA.Tests
             Assert.InRange(Minutes(p.GetProperty("BehaviorTime")), 0, 1);
         }
 
-        /// <summary>The treasure slot's gear here raises the SSR weight by 0.4: the hot-fix dll's trip then draws SSR
-        /// cards about three times in eight.</summary>
-        [Fact]
-        public void PackedGearThatRaisesARankBringsItsCards()
+        /// <summary>The treasure slot's gear here raises the SR weight by 0.6 and the SSR weight by 0.4, each taken from
+        /// the other two ranks: R 0.1, SR 0.7, SSR 0.2, so the trip draws SSR cards one time in five.</summary>
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void PackedGearThatRaisesARankBringsItsCards(string mode)
         {
-            Game.Boot("Android", data =>
+            Game.Boot(mode, data =>
             {
                 Directory.CreateDirectory(data + "Data/XML");
-                File.WriteAllText(data + "Data/XML/XEquipment.xml", "10040001▃宝物▃0▃0▃0▃1▃▃0▃▃0▃0▃0.4▃4▃宝物\n");
+                File.WriteAllText(data + "Data/XML/XEquipment.xml", "10040001▃宝物▃0▃0▃0▃1▃▃0▃▃0▃0.6▃0.4▃4▃宝物\n");
             });
             Game.Run("seconds 3");
-            Type trip = GameController.I.Assembly.GetType("FENDEZA.Trip");
-            object config = Activator.CreateInstance(GameController.I.Assembly.GetType("FENDEZA.TripConfig"), 0, 0, 0, 10040001);
+            Type trip = mode == "Editor" ? typeof(Trip) : GameController.I.Assembly.GetType("FENDEZA.Trip");
+            object config = Activator.CreateInstance(mode == "Editor" ? typeof(TripConfig) : GameController.I.Assembly.GetType("FENDEZA.TripConfig"), 0, 0, 0, 10040001);
             object t = Activator.CreateInstance(trip, config);
-            for (int i = 0; i < 40; i++)
+            for (int i = 0; i < 60; i++)
                 trip.GetMethod("ConfirmCard").Invoke(t, null);
             Assert.Contains(20030001, (List<int>)trip.GetField("Cards").GetValue(t));
         }

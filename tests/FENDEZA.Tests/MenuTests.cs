@@ -83,6 +83,18 @@ namespace FENDEZA.Tests
             Assert.Contains("\"soundVolume\":0.25,\"musicVolume\":0.75", config);
         }
 
+        /// <summary>Two menu clicks in one frame, before the click sound has loaded: both sounds play and the second
+        /// one's end still changes the scene.</summary>
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void TwoClicksBeforeTheClickSoundHasLoadedBothPlay(string mode)
+        {
+            Play(mode, null);
+            Game.Effects.Remove("ButtonClick.mp3");
+            Game.Run("click wMenu/Btn_Three", "click wMenu/Btn_House", "seconds 5");
+            Assert.Equal("House", Game.Scene);
+            Assert.True(Game.Effects.Contains("ButtonClick.mp3"));
+        }
+
         [Theory, InlineData("Editor"), InlineData("Android")]
         public void BagListsTreasuresAndArticlesByPage(string mode)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using StandIn;
@@ -41,6 +42,41 @@ namespace FENDEZA.Tests
             Assert.Equal(1234, GameProfile.Profile.Currency);
             Assert.Contains("Num \"1234\"", Game.Run("show Root/wMenu"));
             Assert.Contains("\"Currency\":1234", File.ReadAllText(save));
+        }
+
+        /// <summary>A save as the engine's LitJson writes it, without the ignored Item field: its items are kept.</summary>
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void AStartKeepsTheItemsOfASaveThatListsThemOnly(string mode)
+        {
+            Game.Boot(mode, data =>
+            {
+                Directory.CreateDirectory(data + "Save");
+                File.WriteAllText(data + "Save/GameProfile", "{\"Items\":[{\"ID\":10010001,\"Count\":1},{\"ID\":10050001,\"Count\":3}]}");
+            });
+            Game.Run("seconds 10");
+
+            string saved = File.ReadAllText(Game.Data + "Save/GameProfile");
+            Assert.Contains("\"Items\":[{\"ID\":10010001,\"Count\":1},{\"ID\":10050001,\"Count\":3}]", saved);
+        }
+
+        /// <summary>Where numbers are written with another decimal separator and minus sign (Persian), the tables'
+        /// cells such as 0.5 and -1 read as they are written.</summary>
+        [Theory, InlineData("Editor"), InlineData("Android")]
+        public void TheTablesReadAlikeWhateverTheNumberFormatOfTheDevice(string mode)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("fa-IR");
+                Game.Boot(mode);
+                Game.Run("seconds 10");
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.Equal("Courtyard", Game.Scene);
+            Assert.Empty(Engine.Errors);
         }
 
         [Fact]

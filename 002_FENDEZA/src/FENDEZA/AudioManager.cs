@@ -73,9 +73,9 @@ namespace FENDEZA
                 yield return musicStream;
                 clip = musicStream.GetAudioClip(false, true);
                 musicStream.Dispose();
-                // If two loads of the same uncached file run at once, the second Add throws on the
-                // duplicate key.
-                loadedClip.Add(audio, clip);
+                // Two loads of the same uncached file may run at once; the later one stores its
+                // clip again.
+                loadedClip[audio] = clip;
             }
             AudioController.I.music.clip = clip;
             AudioController.I.music.loop = isLoop;
@@ -126,7 +126,7 @@ namespace FENDEZA
                 yield return effectStream;
                 clip = effectStream.GetAudioClip(false, true, AudioType.MPEG);
                 effectStream.Dispose();
-                loadedClip.Add(audio, clip);
+                loadedClip[audio] = clip;
             }
             AudioController.I.effect.PlayOneShot(clip);
             if (endAction != null)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace FENDEZA
@@ -146,7 +147,7 @@ namespace FENDEZA
             {
                 return int.MinValue;
             }
-            return Convert.ToInt32(data);
+            return Convert.ToInt32(data, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -161,7 +162,7 @@ namespace FENDEZA
                 // An empty cell becomes long.MinValue as a sentinel for a blank value.
                 return long.MinValue;
             }
-            return Convert.ToInt64(data);
+            return Convert.ToInt64(data, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -173,11 +174,11 @@ namespace FENDEZA
             string data = GetField();
             if (string.IsNullOrEmpty(data))
             {
-                // An empty cell becomes float.MinValue as a sentinel. Parsing goes through
-                // Convert.ToSingle, which follows the current culture's decimal separator.
+                // An empty cell becomes float.MinValue as a sentinel. Parsing is culture-invariant,
+                // so the tables' '.' decimal separator reads the same on every device.
                 return float.MinValue;
             }
-            return Convert.ToSingle(data);
+            return Convert.ToSingle(data, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -248,7 +249,7 @@ namespace FENDEZA
             string[] temp = v.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < temp.Length; i++)
             {
-                ret.Add(Convert.ToInt32(temp[i]));
+                ret.Add(Convert.ToInt32(temp[i], CultureInfo.InvariantCulture));
             }
             return ret;
         }
@@ -260,7 +261,7 @@ namespace FENDEZA
             string[] temp = v.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < temp.Length; i++)
             {
-                ret.Add(Convert.ToInt64(temp[i]));
+                ret.Add(Convert.ToInt64(temp[i], CultureInfo.InvariantCulture));
             }
             return ret;
         }
@@ -271,7 +272,7 @@ namespace FENDEZA
             string[] temp = v.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < temp.Length; i++)
             {
-                ret.Add(Convert.ToSingle(temp[i]));
+                ret.Add(Convert.ToSingle(temp[i], CultureInfo.InvariantCulture));
             }
             return ret;
         }

@@ -210,16 +210,14 @@ namespace FENDEZA
                     {
                         if (_data_eventID.ContainsKey(eventRun._eventID))
                         {
-                            list = _data_eventID[eventRun._eventID];
-                            list.Remove(eventRun);
+                            _data_eventID[eventRun._eventID].Remove(eventRun);
                         }
                     }
                     else
                     {
                         if (_data_eventName.ContainsKey(eventRun._eventName))
                         {
-                            list = _data_eventName[eventRun._eventName];
-                            list.Remove(eventRun);
+                            _data_eventName[eventRun._eventName].Remove(eventRun);
                         }
                     }
                 }

@@ -129,6 +129,7 @@ namespace FENDEZA
                 sr = new StreamReader(path);
                 var jsonText = sr.ReadToEnd();
                 Profile = JsonMapper.ToObject<GameProfileData>(jsonText);
+                Profile.LoadListData();
                 Debug.Log(path + "读取成功");
                 return true;
             }

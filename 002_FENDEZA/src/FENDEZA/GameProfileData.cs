@@ -34,7 +34,7 @@ namespace FENDEZA
         public List<Item> Items;
         /// <summary>
         /// LitJson skips this field, so after loading it keeps only the constructor's default entry
-        /// unless it is rebuilt from Items elsewhere.
+        /// until LoadListData puts the loaded Items back into it.
         /// </summary>
         [LitJson.JsonIgnore]
         public SortedDictionary<string, Item> Item;
@@ -179,6 +179,16 @@ namespace FENDEZA
             // Set one minute in the past so that the first check against it already sees a minute
             // gone by.
             RecordTime = System.DateTime.Now - new TimeSpan(0, 1, 0);
+        }
+
+        /// <summary>
+        /// This must run after loading, because only Items is read from JSON.
+        /// </summary>
+        public void LoadListData()
+        {
+            //物品
+            foreach (Item item in Items)
+                Item[item.ID.ToString()] = item;
         }
 
         /// <summary>

@@ -56,6 +56,9 @@ namespace FENDEZA
                 Minutes -= NpcDuration;
                 EndNpc();
                 GenerateNpc();
+                // A phase still running began when the last one ended, the leftover minutes ago.
+                if (Minutes < NpcDuration)
+                    NpcTime = DateTime.Now.AddMinutes(-Minutes);
                 i++;
             }
             Result();

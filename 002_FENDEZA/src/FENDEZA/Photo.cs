@@ -23,10 +23,13 @@ namespace FENDEZA
             {
                 yield return null;
             }
-            // A load error is only logged; the bytes are still decrypted and written.
+            // A load error writes nothing and gives the album back.
             if (!string.IsNullOrEmpty(www.error))
             {
                 Debuger.LogError(www.error);
+                QMonoSingleton<GameController>.I.isCanRefresh = true;
+                Presenter<wAlbumView>._view.WinState = WindowsState.Show;
+                yield break;
             }
             byte[] bytes = www.bytes;
             bytes = Encrypt.DecryptData(bytes);
@@ -35,9 +38,8 @@ namespace FENDEZA
 
             DateTime date = new DateTime();
             date = DateTime.Now;
-            // Name parts are not zero-padded, e.g. 2024-03-05 07:08:09.010 gives photo2435789
-            // followed by 10.
-            string filename = string.Format("photo{0}{1}{2}{3}{4}{5}{6}.jpg", date.Year.ToString().ToString().Substring(2, 2), date.Month, date.Day, date.Hour, date.Minute, date.Second, date.Millisecond);
+            // Name parts are zero-padded, e.g. 2024-03-05 07:08:09.010 gives photo240305070809010.
+            string filename = string.Format("photo{0}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}{6:D3}.jpg", date.Year.ToString().ToString().Substring(2, 2), date.Month, date.Day, date.Hour, date.Minute, date.Second, date.Millisecond);
 
             if (Application.platform == RuntimePlatform.Android)
             {

@@ -80,11 +80,11 @@ namespace FENDEZA
 
                 string path = TPath.GetDataPath("AssetBundles/" + abname);
                 AssetBundle _ab = AssetBundle.LoadFromFile(path);
+                LoadedAssetBundle.Add(abname, _ab);
                 if (onLoadCompleted != null)
                 {
                     onLoadCompleted();
                 }
-                LoadedAssetBundle.Add(abname, _ab);
             }
 
         }

@@ -17,12 +17,12 @@ namespace FENDEZA
         /// </summary>
         public static Dictionary<string, AssetBundle> _abDic = new Dictionary<string, AssetBundle>();
         /// <summary>
-        /// Keyed by sprite name only, so one name in two atlases always returns whichever was
-        /// loaded first.
+        /// Keyed by bundle and sprite name, such as "a_icons.ab/1", so one name in two atlases
+        /// keeps two entries.
         /// </summary>
         public static Dictionary<string, Sprite> _spDic = new Dictionary<string, Sprite>();
         /// <summary>
-        /// Keyed by texture name only; entries stay here after their bundle is unloaded.
+        /// Keyed by bundle and texture name; entries stay here after their bundle is unloaded.
         /// </summary>
         public static Dictionary<string, Texture2D> _t2dDic = new Dictionary<string, Texture2D>();
         /// <summary>
@@ -83,14 +83,14 @@ namespace FENDEZA
             Sprite sp;
             // The bundle is looked up even when the sprite is cached, so the bundle must still be
             // loaded.
-            if (!_spDic.ContainsKey(imageName))
+            if (!_spDic.ContainsKey(abName + "/" + imageName))
             {
                 sp = ab.LoadAsset<Sprite>(imageName);
-                _spDic.Add(imageName, sp);
+                _spDic.Add(abName + "/" + imageName, sp);
             }
             else
             {
-                sp = _spDic[imageName];
+                sp = _spDic[abName + "/" + imageName];
             }
 
             SetSprite(image, sp, alpha, isSetNativeSize);
@@ -116,14 +116,14 @@ namespace FENDEZA
             }
 
             Sprite sp;
-            if (!_spDic.ContainsKey(imageName))
+            if (!_spDic.ContainsKey(abName + "/" + imageName))
             {
                 sp = ab.LoadAsset<Sprite>(imageName);
-                _spDic.Add(imageName, sp);
+                _spDic.Add(abName + "/" + imageName, sp);
             }
             else
             {
-                sp = _spDic[imageName];
+                sp = _spDic[abName + "/" + imageName];
             }
 
             image.sprite = sp;
@@ -138,7 +138,7 @@ namespace FENDEZA
             Texture2D texture;
             // Only a cache miss loads the "t2d_" bundle; later calls reuse the texture after its
             // bundle is unloaded.
-            if (!_t2dDic.ContainsKey(imageName))
+            if (!_t2dDic.ContainsKey(abName + "/" + imageName))
             {
                 AssetBundle ab;
                 string abName2 = "t2d_" + abName.ToLower() + ".ab";
@@ -148,7 +148,7 @@ namespace FENDEZA
                 TAssetBundle.LoadAssetBundles(abNames);
                 ab = TAssetBundle.LoadedAssetBundle[abName2];
                 texture = ab.LoadAsset<Texture2D>(imageName);
-                _t2dDic.Add(imageName, texture);
+                _t2dDic.Add(abName + "/" + imageName, texture);
                 // The bundle is unloaded later by a coroutine on GameController.I, so that object
                 // must be active.
                 GameController.I.StartCoroutine(TAssetBundle.DelayUnloadAB(abName2, false));
@@ -156,7 +156,7 @@ namespace FENDEZA
             }
             else
             {
-                texture = _t2dDic[imageName];
+                texture = _t2dDic[abName + "/" + imageName];
             }
 
 
@@ -184,10 +184,11 @@ namespace FENDEZA
             {
                 yield return null;
             }
-            // An error is logged but the steps below still run on whatever bytes were received.
+            // On an error nothing is decoded or set; the image keeps what it showed.
             if (!string.IsNullOrEmpty(www.error))
             {
                 Debuger.LogError(www.error);
+                yield break;
             }
 
             byte[] bytes = www.bytes;

@@ -95,7 +95,8 @@ namespace FENDEZA
             floatArrayConfig = new float[tempArray.Count];
             for (int i = 0; i < tempArray.Count; i++)
             {
-                floatArrayConfig[i] = (long)(tempArray[i]);
+                // A JSON integer reads as int or long, a fraction as double.
+                floatArrayConfig[i] = tempArray[i].IsDouble ? (float)(double)tempArray[i] : (long)tempArray[i];
             }
         }
 
@@ -164,7 +165,7 @@ namespace FENDEZA
             List<string> keys = new List<string>(tempDictionary.Keys);
             for (int i = 0; i < tempDictionary.Count; i++)
             {
-                floatDicConfig.Add(keys[i], (long)tempDictionary[keys[i]]);
+                floatDicConfig.Add(keys[i], tempDictionary[keys[i]].IsDouble ? (float)(double)tempDictionary[keys[i]] : (long)tempDictionary[keys[i]]);
             }
         }
 

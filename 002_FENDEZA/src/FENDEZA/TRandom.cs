@@ -29,15 +29,15 @@ namespace FENDEZA
         /// <returns></returns>
         public static int GetRandomValueIndex(List<int> valueList)
         {
-            int minNum = 0;
+            int minNum = 1;
             int maxNum = 0;
             for (int i = 0; i < valueList.Count; i++)
             {
                 // The total must fit in an int.
                 maxNum += valueList[i];
             }
-            // The draw is in 0..total inclusive, e.g. 0..10000 for [2500, 7500], where 0..2500
-            // gives index 0.
+            // The draw is in 1..total inclusive, e.g. 1..10000 for [2500, 7500], where 1..2500
+            // gives index 0; a zero weight is never drawn.
             int RandomNum = GetRandomInt(minNum, maxNum);
 
             int tempMax = 0;

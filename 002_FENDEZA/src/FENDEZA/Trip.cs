@@ -267,12 +267,12 @@ namespace FENDEZA
                 {
                     gailvRankList[i] += IncSR;
 
-                    // The inner loop also subtracts from the boosted entry itself. With 3 ranks
-                    // and IncSR 0.2, SR ends at +0.2-0.1=+0.1 and the other two at -0.1 each, so
-                    // the total drops by IncSR/(n-1).
+                    // Each other rank gives up its share. With 3 ranks and IncSR 0.2, SR ends at
+                    // +0.2 and the other two at -0.1 each, so the total stays the same.
                     for (int j = 0; j < gailvRankList.Count; j++)
                     {
-                        gailvRankList[j] -= IncSR / (gailvRankList.Count - 1);
+                        if (j != i)
+                            gailvRankList[j] -= IncSR / (gailvRankList.Count - 1);
                     }
                 }
                 else if (rankList[i].Rank == (int)ERank.SSR)
@@ -281,7 +281,8 @@ namespace FENDEZA
 
                     for (int j = 0; j < gailvRankList.Count; j++)
                     {
-                        gailvRankList[j] -= IncSSR / (gailvRankList.Count - 1);
+                        if (j != i)
+                            gailvRankList[j] -= IncSSR / (gailvRankList.Count - 1);
                     }
                 }
                 else if (rankList[i].Rank == (int)ERank.R)
@@ -290,7 +291,8 @@ namespace FENDEZA
 
                     for (int j = 0; j < gailvRankList.Count; j++)
                     {
-                        gailvRankList[j] -= IncZR / (gailvRankList.Count - 1);
+                        if (j != i)
+                            gailvRankList[j] -= IncZR / (gailvRankList.Count - 1);
                     }
                 }
             }

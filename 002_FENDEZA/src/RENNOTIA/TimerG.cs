@@ -116,6 +116,9 @@ namespace RENNOTIA
                     if (_temp._runFn != null)
                         _temp._runFn(_temp);
                     _temp._nextTime += _temp._interval;
+                    // A zero interval runs once a frame: its next time is now, not yet passed.
+                    if (_temp._interval <= 0)
+                        _temp._nextTime = Time.unscaledTime;
                     // Guards against the callback having called Clear or otherwise shrunk the list
                     // during this pass.
                     if (_i >= _timerGs.Count)

@@ -16,7 +16,7 @@ namespace FENDEZA
 
         /// <summary>
         /// Coroutine that copies a bundled CG picture into the phone album. It puts the album view
-        /// into Busy, and SaveCompleted returns it to Show.
+        /// into Busy, and SaveCompleted, or a failed load, returns it to Show.
         /// </summary>
         public static IEnumerator SavePhoto(string imageName)
         {

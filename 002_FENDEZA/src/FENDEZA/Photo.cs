@@ -11,7 +11,7 @@ namespace FENDEZA
         static string destination;
         /// <summary>
         /// Loads an encrypted CG picture, decrypts it and writes it to the device album; the album
-        /// window stays Busy and refresh stays off until SaveCompleted runs.
+        /// window stays Busy and refresh stays off until SaveCompleted runs or the load fails.
         /// </summary>
         public static IEnumerator SavePhoto(string imageName)
         {

@@ -171,10 +171,13 @@ namespace FENDEZA
                 yield break;
             }
             //更新列表异常
-            if (downloadList.Exists(line => line.Split('|').Length != 3))
+            for (int i = 0; i < downloadList.Count; i++)
             {
-                isOver = true;
-                yield break;
+                if (downloadList[i].Split('|').Length != 3)
+                {
+                    isOver = true;
+                    yield break;
+                }
             }
         }
 

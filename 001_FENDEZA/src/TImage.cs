@@ -76,14 +76,15 @@ namespace FENDEZA
             Sprite sprite;
 
             // The sprite cache is keyed by atlas and name, so each atlas supplies its own sprite.
-            if (!_spDic.ContainsKey(altasName2 + "/" + imageName))
+            string spriteKey = altasName2 + "/" + imageName;
+            if (!_spDic.ContainsKey(spriteKey))
             {
                 sprite = ab.LoadAsset<Sprite>(imageName);
-                _spDic.Add(altasName2 + "/" + imageName, sprite);
+                _spDic.Add(spriteKey, sprite);
             }
             else
             {
-                sprite = _spDic[altasName2 + "/" + imageName];
+                sprite = _spDic[spriteKey];
             }
 
             SetSprite(image, sprite, alpha, isSetNativeSize);
@@ -113,14 +114,15 @@ namespace FENDEZA
 
             Sprite sprite;
 
-            if (!_spDic.ContainsKey(abName + "/" + imageName))
+            string spriteKey = abName + "/" + imageName;
+            if (!_spDic.ContainsKey(spriteKey))
             {
                 sprite = ab.LoadAsset<Sprite>(imageName);
-                _spDic.Add(abName + "/" + imageName, sprite);
+                _spDic.Add(spriteKey, sprite);
             }
             else
             {
-                sprite = _spDic[abName + "/" + imageName];
+                sprite = _spDic[spriteKey];
             }
 
             image.sprite = sprite;
@@ -138,7 +140,8 @@ namespace FENDEZA
             AssetBundle ab;
             Texture2D texture;
 
-            if (!_t2dDic.ContainsKey(abName + "/" + imageName))
+            string textureKey = abName + "/" + imageName;
+            if (!_t2dDic.ContainsKey(textureKey))
             {
                 // For example, abName "Bg" maps to "t2d_bg.ab".
                 string altasName2 = "t2d_" + abName.ToLower() + ".ab";
@@ -149,7 +152,7 @@ namespace FENDEZA
                 ab = TAssetBundle.LoadedAssetBundle[altasName2];
 
                 texture = ab.LoadAsset<Texture2D>(imageName);
-                _t2dDic.Add(abName + "/" + imageName, texture);
+                _t2dDic.Add(textureKey, texture);
 
                 // The unload runs on the GameController coroutine after the texture has already
                 // been taken from the bundle.
@@ -157,7 +160,7 @@ namespace FENDEZA
             }
             else
             {
-                texture = _t2dDic[abName + "/" + imageName];
+                texture = _t2dDic[textureKey];
             }
             TImage.SetTexture(image, texture, alpha);
 

@@ -83,14 +83,15 @@ namespace FENDEZA
             Sprite sp;
             // The bundle is looked up even when the sprite is cached, so the bundle must still be
             // loaded.
-            if (!_spDic.ContainsKey(abName + "/" + imageName))
+            string spriteKey = abName + "/" + imageName;
+            if (!_spDic.ContainsKey(spriteKey))
             {
                 sp = ab.LoadAsset<Sprite>(imageName);
-                _spDic.Add(abName + "/" + imageName, sp);
+                _spDic.Add(spriteKey, sp);
             }
             else
             {
-                sp = _spDic[abName + "/" + imageName];
+                sp = _spDic[spriteKey];
             }
 
             SetSprite(image, sp, alpha, isSetNativeSize);
@@ -116,14 +117,15 @@ namespace FENDEZA
             }
 
             Sprite sp;
-            if (!_spDic.ContainsKey(abName + "/" + imageName))
+            string spriteKey = abName + "/" + imageName;
+            if (!_spDic.ContainsKey(spriteKey))
             {
                 sp = ab.LoadAsset<Sprite>(imageName);
-                _spDic.Add(abName + "/" + imageName, sp);
+                _spDic.Add(spriteKey, sp);
             }
             else
             {
-                sp = _spDic[abName + "/" + imageName];
+                sp = _spDic[spriteKey];
             }
 
             image.sprite = sp;
@@ -138,7 +140,8 @@ namespace FENDEZA
             Texture2D texture;
             // Only a cache miss loads the "t2d_" bundle; later calls reuse the texture after its
             // bundle is unloaded.
-            if (!_t2dDic.ContainsKey(abName + "/" + imageName))
+            string textureKey = abName + "/" + imageName;
+            if (!_t2dDic.ContainsKey(textureKey))
             {
                 AssetBundle ab;
                 string abName2 = "t2d_" + abName.ToLower() + ".ab";
@@ -148,7 +151,7 @@ namespace FENDEZA
                 TAssetBundle.LoadAssetBundles(abNames);
                 ab = TAssetBundle.LoadedAssetBundle[abName2];
                 texture = ab.LoadAsset<Texture2D>(imageName);
-                _t2dDic.Add(abName + "/" + imageName, texture);
+                _t2dDic.Add(textureKey, texture);
                 // The bundle is unloaded later by a coroutine on GameController.I, so that object
                 // must be active.
                 GameController.I.StartCoroutine(TAssetBundle.DelayUnloadAB(abName2, false));
@@ -156,7 +159,7 @@ namespace FENDEZA
             }
             else
             {
-                texture = _t2dDic[abName + "/" + imageName];
+                texture = _t2dDic[textureKey];
             }
 
 

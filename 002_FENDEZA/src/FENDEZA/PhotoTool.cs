@@ -8,10 +8,10 @@ namespace FENDEZA
         /// Built on first use from AnrdroidTool.activityObj; ScanMedia passes path straight to
         /// Java.
         /// </summary>
-        static AndroidJavaObject phototObj = new AndroidJavaObject("com.ixvefen.world.Photo", AnrdroidTool.activityObj);
+        static AndroidJavaObject photoObj = new AndroidJavaObject("com.ixvefen.world.Photo", AnrdroidTool.activityObj);
         public static void ScanMedia(string path)
         {
-            phototObj.Call("scanMedia", path);
+            photoObj.Call("scanMedia", path);
         }
 
         public static void SavePhoto(string path)

@@ -92,15 +92,15 @@ namespace FENDEZA
         /// <summary>
         /// 卸载指定AB包
         /// </summary>
-        public static void UnLoadAB(string abName, bool isDestory)
+        public static void UnLoadAB(string abName, bool isDestroy)
         {
-            // Resident bundles are kept and unknown names are ignored. isDestory true also
+            // Resident bundles are kept and unknown names are ignored. isDestroy true also
             // destroys assets loaded from the bundle.
             if (ResidentAssetBundle.Contains(abName))
                 return;
             if (!LoadedAssetBundle.ContainsKey(abName))
                 return;
-            LoadedAssetBundle[abName].Unload(isDestory);
+            LoadedAssetBundle[abName].Unload(isDestroy);
             LoadedAssetBundle.Remove(abName);
             Resources.UnloadUnusedAssets();
         }
@@ -108,7 +108,7 @@ namespace FENDEZA
         /// <summary>
         /// 延迟卸载指定AB包
         /// </summary>
-        public static IEnumerator DelayUnloadAB(string abName, bool isDestory)
+        public static IEnumerator DelayUnloadAB(string abName, bool isDestroy)
         {
             // Run this via StartCoroutine; the checks happen before waiting for the end of the
             // frame.
@@ -117,7 +117,7 @@ namespace FENDEZA
             if (!LoadedAssetBundle.ContainsKey(abName))
                 yield break;
             yield return new WaitForEndOfFrame();
-            LoadedAssetBundle[abName].Unload(isDestory);
+            LoadedAssetBundle[abName].Unload(isDestroy);
             LoadedAssetBundle.Remove(abName);
             Resources.UnloadUnusedAssets();
         }

@@ -23,8 +23,7 @@ namespace FENDEZA
                         string sName = tempShader.name;
                         // Shader.Find returns null if the shader is not included in the build, and
                         // that null is then assigned to the material.
-                        Shader crssrShader3 = GetCheckShader(sName);
-                        mat.shader = crssrShader3;
+                        mat.shader = GetCheckShader(sName);
                         mat.renderQueue = renderQueue;
                     }
                 }

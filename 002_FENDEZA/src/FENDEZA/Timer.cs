@@ -365,14 +365,14 @@ namespace FENDEZA
             //年
             int year = list[0] < 0 ? DateTime.Now.Year : list[0],
                 //月
-                mount = list[1] < 0 ? DateTime.Now.Month : list[1],
+                month = list[1] < 0 ? DateTime.Now.Month : list[1],
                 day = list[2] < 0 ? DateTime.Now.Day : list[2],
                 hour = list[3] < 0 ? DateTime.Now.Hour : list[3],
                 minute = list[4] < 0 ? DateTime.Now.Minute : list[4],
                 second = list[5] < 0 ? DateTime.Now.Second : list[5];
             // Throws ArgumentOutOfRangeException if the fields make no valid date, e.g. day 31 in
             // a 30-day month.
-            return new DateTime(year, mount, day, hour, minute, second);
+            return new DateTime(year, month, day, hour, minute, second);
         }
 
         /// <summary>

@@ -5,10 +5,10 @@ namespace FENDEZA
     public class PhotoTool
     {
         /// <summary>
-        /// Built on first use from AnrdroidTool.activityObj; ScanMedia passes path straight to
+        /// Built on first use from AndroidTool.activityObj; ScanMedia passes path straight to
         /// Java.
         /// </summary>
-        static AndroidJavaObject photoObj = new AndroidJavaObject("com.ixvefen.world.Photo", AnrdroidTool.activityObj);
+        static AndroidJavaObject photoObj = new AndroidJavaObject("com.ixvefen.world.Photo", AndroidTool.activityObj);
         public static void ScanMedia(string path)
         {
             photoObj.Call("scanMedia", path);

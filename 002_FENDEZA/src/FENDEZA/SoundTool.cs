@@ -8,7 +8,7 @@ namespace FENDEZA
         /// Created once on first use. loadSound returns the int id that playSound, stopSound and
         /// unloadSound take, and volume goes to Java unchanged.
         /// </summary>
-        static AndroidJavaObject soundObj = new AndroidJavaObject("com.ixvefen.world.AudioCenter", new object[] { 5, AnrdroidTool.activityObj });
+        static AndroidJavaObject soundObj = new AndroidJavaObject("com.ixvefen.world.AudioCenter", new object[] { 5, AndroidTool.activityObj });
         public static void playSound(int soundId, float volume)
         {
             soundObj.Call("playSound", soundId, volume);

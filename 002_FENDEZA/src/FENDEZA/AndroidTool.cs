@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace FENDEZA
 {
-    public class AnrdroidTool
+    public class AndroidTool
     {
         /// <summary>
         /// Initialized on first access to the class; usable only in the Android player.

@@ -10,7 +10,7 @@ namespace RENNOTIA
     /// </summary>
     public class TimerG
     {
-        public class TimerGDate
+        public class TimerGData
         {
             /// <summary>
             /// A negative first delay means "wait one interval first"; zero fires on the next
@@ -23,7 +23,7 @@ namespace RENNOTIA
             /// many runs.
             /// </summary>
             public int _runCount;//执行次数
-            public Action<TimerGDate> _runFn;//执行的方法
+            public Action<TimerGData> _runFn;//执行的方法
             public float _nextTime;//下次执行的时间
             public bool isRemove;
             public object _ex;
@@ -32,13 +32,13 @@ namespace RENNOTIA
             public UnityEngine.Object[] _exUs;
         }
 
-        public List<TimerGDate> _timerGs = new List<TimerGDate>();
+        public List<TimerGData> _timerGs = new List<TimerGData>();
 
         /// <summary>
-        /// Callers adding a TimerGDate directly must set _firstTime and _interval before this,
+        /// Callers adding a TimerGData directly must set _firstTime and _interval before this,
         /// because _nextTime is computed here.
         /// </summary>
-        public void Add(TimerGDate d)
+        public void Add(TimerGData d)
         {
             if (d._firstTime >= 0)
                 d._nextTime = Time.unscaledTime + d._firstTime;
@@ -46,9 +46,9 @@ namespace RENNOTIA
                 d._nextTime = Time.unscaledTime + d._interval;
             AddTimerG(d);
         }
-        public TimerGDate Add(float interval, int runCount, Action<TimerGDate> runFn, float firstInterval = 0)
+        public TimerGData Add(float interval, int runCount, Action<TimerGData> runFn, float firstInterval = 0)
         {
-            TimerGDate data = GetItem();
+            TimerGData data = GetItem();
             data._interval = interval;
             data._runCount = runCount;
             data._runFn = runFn;
@@ -61,7 +61,7 @@ namespace RENNOTIA
         /// Insertion sort: an entry goes before the first later one, so entries with the same time
         /// keep their insertion order.
         /// </summary>
-        void AddTimerG(TimerGDate d)
+        void AddTimerG(TimerGData d)
         {
             if (_timerGs.Count == 0)
                 _timerGs.Add(d);
@@ -88,9 +88,9 @@ namespace RENNOTIA
         /// stops at the first entry not yet due. An entry removed this way can therefore sit in the
         /// list until the entries before it fire.
         /// </summary>
-        public void Remove(TimerGDate timeGDate)
+        public void Remove(TimerGData timerGData)
         {
-            timeGDate.isRemove = true;
+            timerGData.isRemove = true;
         }
 
         public void Clear()
@@ -98,7 +98,7 @@ namespace RENNOTIA
             _timerGs.Clear();
         }
 
-        private TimerGDate _temp;
+        private TimerGData _temp;
         private int _i;
         public void Update()
         {
@@ -154,8 +154,8 @@ namespace RENNOTIA
         /// <summary>
         /// The static pool is shared by every TimerG; the lock guards only the queue itself.
         /// </summary>
-        private static Queue<TimerGDate> _cache_ds = new Queue<TimerGDate>();
-        public static TimerGDate GetItem()
+        private static Queue<TimerGData> _cache_ds = new Queue<TimerGData>();
+        public static TimerGData GetItem()
         {
             lock (_cache_ds)
             {
@@ -164,14 +164,14 @@ namespace RENNOTIA
                     return _cache_ds.Dequeue();
                 }
             }
-            return new TimerGDate();
+            return new TimerGData();
         }
 
         /// <summary>
         /// Clears every field, including callbacks and references, so a pooled entry holds no
         /// objects alive.
         /// </summary>
-        public static void RecycleItem(TimerGDate d)
+        public static void RecycleItem(TimerGData d)
         {
             d._firstTime = 0;
             d._interval = 0;

@@ -296,23 +296,23 @@ namespace FENDEZA
             int delTime = 60 * 60 * 24;
             if (second >= delTime)
             {
-                int min = second % delTime;
-                des = $"{des}{(second - min) / delTime}天";
-                second = min;
+                int rest = second % delTime;
+                des = $"{des}{(second - rest) / delTime}天";
+                second = rest;
             }
             delTime = 60 * 60;
             if (second >= delTime)
             {
-                int min = second % delTime;
-                des = $"{des}{(second - min) / delTime}小时";
-                second = min;
+                int rest = second % delTime;
+                des = $"{des}{(second - rest) / delTime}小时";
+                second = rest;
             }
             delTime = 60;
             if (second >= delTime)
             {
-                int min = second % delTime;
-                des = $"{des}{(second - min) / delTime}分";
-                second = min;
+                int rest = second % delTime;
+                des = $"{des}{(second - rest) / delTime}分";
+                second = rest;
             }
             delTime = 0;
             if (second > delTime)

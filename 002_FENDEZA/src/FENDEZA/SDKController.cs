@@ -51,12 +51,12 @@ namespace FENDEZA
         {
             //{"msg":"success","result":0}
             JsonData jsonData = JsonMapper.ToObject(response);
-            int intValue = JsonHelp.getIntValue(jsonData, "result");
-            string stringValue = JsonHelp.getStringValue(jsonData, "msg");
-            Debug.Log("result:" + intValue + "   msg:" + stringValue);
+            int result = JsonHelp.getIntValue(jsonData, "result");
+            string msg = JsonHelp.getStringValue(jsonData, "msg");
+            Debug.Log("result:" + result + "   msg:" + msg);
             // Zero means success. Radio.Init runs before VoiceInited becomes true, and any other
             // result leaves it false.
-            if (intValue == 0)
+            if (result == 0)
             {
                 TCross.RunStaticMethod("FENDEZA.Radio", "Init");
                 VoiceInited = true;

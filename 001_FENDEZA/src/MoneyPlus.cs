@@ -36,11 +36,11 @@ namespace FENDEZA {
             Init();
             if (MoneyMins < MoneyDuration)
             {
-                LoadPerfab(Convert.ToInt32(MoneyMins / MoneyTimes));
+                LoadPrefab(MoneyMins / MoneyTimes);
             }
             else
             {
-                LoadPerfab(MoneyNums);
+                LoadPrefab(MoneyNums);
             }
             SaveMoney();
         }
@@ -61,19 +61,19 @@ namespace FENDEZA {
         }
 
         /// <summary>
-        /// Spawns at most Pum drops, one per Dewdrops entry in table order. A Pum of 0 or less
+        /// Spawns at most count drops, one per Dewdrops entry in table order. A count of 0 or less
         /// spawns none, and a count above the table size is capped by the table.
         /// </summary>
-        public static void LoadPerfab(int Pum)
+        public static void LoadPrefab(int count)
         {
             for(int i = 0; i < GameData.Data.Dewdrops.Count; i++)
             {
-                if(i>Pum - 1)return;
+                if(i>count - 1)return;
                 string path = GameData.Data.Dewdrops[i].Route;
-                // The Route must name a child of the courtyard view, or St01 is null and the
+                // The Route must name a child of the courtyard view, or parent is null and the
                 // instantiation that follows fails.
-                Transform St01 = wCourtyardView.wCour.transform.Find(path);
-                GameObject money = TResource.LoadAndInstantiate(St01.transform, 
+                Transform parent = wCourtyardView.wCour.transform.Find(path);
+                GameObject money = TResource.LoadAndInstantiate(parent.transform, 
                     "FX_shuizhu", "FX_shuizhu");
                 money.transform.localPosition = new Vector3(GameData.Data.Dewdrops[i].X, GameData.Data.Dewdrops[i].Y, GameData.Data.Dewdrops[i].Z);
                 money.transform.localEulerAngles = new Vector3(0, 0, GameData.Data.Dewdrops[i].Angle);

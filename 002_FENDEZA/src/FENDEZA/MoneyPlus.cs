@@ -46,12 +46,12 @@ namespace FENDEZA
             // drops.
             if (MoneyMins >= MoneyDuration)
             {
-                LoadPerfab(MoneyNums);
+                LoadPrefab(MoneyNums);
 
             }
             else
             {
-                LoadPerfab(Convert.ToInt32(MoneyMins / MoneyTimes));
+                LoadPrefab(MoneyMins / MoneyTimes);
 
             }
             SaveMoney();
@@ -78,24 +78,24 @@ namespace FENDEZA
         /// <summary>
         /// 往院子里生成可获得电的水珠
         /// </summary>
-        /// <param name="Pum"></param>
-        public static void LoadPerfab(int Pum)
+        /// <param name="count"></param>
+        public static void LoadPrefab(int count)
         {
-            // Drop count is also capped by the number of Dewdrops spawn points; when Pum is zero
+            // Drop count is also capped by the number of Dewdrops spawn points; when count is zero
             // or less, nothing spawns.
             for (int i = 0; i < GameData.Data.Dewdrops.Count; i++)
             {
                 //根据保存的露珠数生成背包中露珠的数量
-                if (i > Pum - 1)
+                if (i > count - 1)
                 {
                     return;
                 }
                 //生成对应的父节点
-                string Route = GameData.Data.Dewdrops[i].Route;
-                Transform trs3 = wCourtyardView.wCour.transform.Find(Route);
-                GameObject Obj = TResource.LoadAndInstantiate(trs3.transform, "FX_shuizhu", "FX_shuizhu");
-                Obj.transform.localPosition = new Vector3(GameData.Data.Dewdrops[i].X, GameData.Data.Dewdrops[i].Y, GameData.Data.Dewdrops[i].Z);
-                Obj.transform.localEulerAngles = new Vector3(0, 0, GameData.Data.Dewdrops[i].Angle);
+                string route = GameData.Data.Dewdrops[i].Route;
+                Transform parent = wCourtyardView.wCour.transform.Find(route);
+                GameObject money = TResource.LoadAndInstantiate(parent.transform, "FX_shuizhu", "FX_shuizhu");
+                money.transform.localPosition = new Vector3(GameData.Data.Dewdrops[i].X, GameData.Data.Dewdrops[i].Y, GameData.Data.Dewdrops[i].Z);
+                money.transform.localEulerAngles = new Vector3(0, 0, GameData.Data.Dewdrops[i].Angle);
             }
         }
 

@@ -40,45 +40,45 @@ namespace FENDEZA
             
             TAssetBundle.LoadManifest("AssetBundles");
             
-            List<string> list1 = new List<string>();
-            list1.Add("sc_" + "Update".ToLower() + ".ab");
-            TAssetBundle.LoadAssetBundles(list1);
+            List<string> updateList = new List<string>();
+            updateList.Add("sc_" + "Update".ToLower() + ".ab");
+            TAssetBundle.LoadAssetBundles(updateList);
             
-            List<string> list077 = new List<string>();
-            list077.Add("sc_" + "Loading".ToLower() + ".ab");
-            TAssetBundle.LoadAssetBundles(list077);
+            List<string> loadingList = new List<string>();
+            loadingList.Add("sc_" + "Loading".ToLower() + ".ab");
+            TAssetBundle.LoadAssetBundles(loadingList);
             
-            List<string> list078 = new List<string>();
-            list078.Add("a_item.ab");
-            TAssetBundle.LoadAssetBundles(list078);
+            List<string> itemList = new List<string>();
+            itemList.Add("a_item.ab");
+            TAssetBundle.LoadAssetBundles(itemList);
             
-            List<string> list079 = new List<string>();
-            list079.Add("a_menu.ab");
-            TAssetBundle.LoadAssetBundles(list079);
+            List<string> menuList = new List<string>();
+            menuList.Add("a_menu.ab");
+            TAssetBundle.LoadAssetBundles(menuList);
             
-            List<string> list045 = new List<string>();
-            list045.Add("a_crop.ab");
-            TAssetBundle.LoadAssetBundles(list045);
+            List<string> cropList = new List<string>();
+            cropList.Add("a_crop.ab");
+            TAssetBundle.LoadAssetBundles(cropList);
             
-            List<string> list046 = new List<string>();
-            list046.Add("a_photo.ab");
-            TAssetBundle.LoadAssetBundles(list046);
+            List<string> photoList = new List<string>();
+            photoList.Add("a_photo.ab");
+            TAssetBundle.LoadAssetBundles(photoList);
             
-            List<string> list0471 = new List<string>();
-            list0471.Add("a_thumbnail.ab");
-            TAssetBundle.LoadAssetBundles(list0471);
+            List<string> thumbnailList = new List<string>();
+            thumbnailList.Add("a_thumbnail.ab");
+            TAssetBundle.LoadAssetBundles(thumbnailList);
             
-            List<string> list0472 = new List<string>();
-            list0472.Add("a_imgnotice.ab");
-            TAssetBundle.LoadAssetBundles(list0472);
+            List<string> noticeList = new List<string>();
+            noticeList.Add("a_imgnotice.ab");
+            TAssetBundle.LoadAssetBundles(noticeList);
             
-            List<string> list0473 = new List<string>();
-            list0473.Add("a_imgframe.ab");
-            TAssetBundle.LoadAssetBundles(list0473);
+            List<string> frameList = new List<string>();
+            frameList.Add("a_imgframe.ab");
+            TAssetBundle.LoadAssetBundles(frameList);
             
-            List<string> list0474 = new List<string>();
-            list0474.Add("a_starlv.ab");
-            TAssetBundle.LoadAssetBundles(list0474);
+            List<string> starLvList = new List<string>();
+            starLvList.Add("a_starlv.ab");
+            TAssetBundle.LoadAssetBundles(starLvList);
 
             // Logs how long the whole preload took, in milliseconds.
             Debug.Log((DateTime.Now - time).TotalMilliseconds);

@@ -72,11 +72,11 @@ namespace FENDEZA
         /// </summary>
         private static void GenerateBehaviour()
         {
-            var list = GameData.Data.Behaviors;
-            var rweights = new List<float>();
-            for (int i = 0; i < list.Count; i++)
+            var behaviors = GameData.Data.Behaviors;
+            var weights = new List<float>();
+            for (int i = 0; i < behaviors.Count; i++)
             {
-                rweights.Add(list[i].Value);
+                weights.Add(behaviors[i].Value);
             }
 
             //是否可以出门
@@ -84,7 +84,7 @@ namespace FENDEZA
             {
                 // Picks a weighted random index and casts it to EBehavior, so the Behaviors table
                 // order must match the enum order.
-                Behavior = (EBehavior)TRandom.GetRandomValueIndex(rweights);
+                Behavior = (EBehavior)TRandom.GetRandomValueIndex(weights);
 
             } while (GameProfile.Profile.IsCanTrip == false && Behavior == EBehavior.Trip);
 
@@ -135,7 +135,7 @@ namespace FENDEZA
             }
             else
             {
-                // Bento is used as an index into the equipment list, not matched against its ID.
+                // Bento holds the equipment ID, which is the key of the Equipment table.
                 min = GameData.Data.Equipment[TripConfig.Bento].TripTimeDw;
                 max = GameData.Data.Equipment[TripConfig.Bento].TripTimeUp;
             }

@@ -56,7 +56,7 @@ namespace FENDEZA
         /// the device locale.
         /// </summary>
         public float GetFloat() { var x = GetField(); return string.IsNullOrEmpty(x) ? float.MinValue : Convert.ToSingle(x, CultureInfo.InvariantCulture); }
-        public string GetString() { var x = GetField(); return x; }
+        public string GetString() { return GetField(); }
         /// <summary>
         /// An empty cell is false, "0" is false, and any other text, including "false", is true.
         /// </summary>

@@ -187,8 +187,7 @@ namespace FENDEZA
         /// <returns></returns>
         public string GetString()
         {
-            string data = GetField();
-            return data;
+            return GetField();
         }
 
         /// <summary>

@@ -209,14 +209,14 @@ namespace FENDEZA
 
             int giftIndex = TRandom.GetRandomInt(0, gift.Count - 1);
 
-            int gitf = gift[giftIndex];
+            int giftId = gift[giftIndex];
             // gift and count are parallel lists, so ItemCount must be at least as long as
             // ItemDrop, and likewise for the treasure lists.
             int giftCount = count[giftIndex];
 
-            Items.AddAndSave(gitf, giftCount);
+            Items.AddAndSave(giftId, giftCount);
 
-            wItemNotice.ShotItem(gitf, giftCount);
+            wItemNotice.ShotItem(giftId, giftCount);
 
             NpcGift = true;
             SavePartner();

@@ -191,9 +191,9 @@ namespace FENDEZA
             }
             // Items and Counts are paired by index and must have the same length; an empty list
             // leaves no valid index.
-            var r = TRandom.GetRandomInt(0, items.Count - 1);
-            var item = items[r];
-            var count = Counts[r];
+            var giftIndex = TRandom.GetRandomInt(0, items.Count - 1);
+            var item = items[giftIndex];
+            var count = Counts[giftIndex];
             Items.AddAndSave(item, count);
             wItemNotice.ShotItem(item, count);
             // Set and saved after the item is granted so the gift is marked taken in the stored

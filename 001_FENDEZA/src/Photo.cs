@@ -46,17 +46,16 @@ namespace FENDEZA
 
             string filename;
             {
-                DateTime temp = System.DateTime.Now;
+                DateTime now = System.DateTime.Now;
                 // Names the file from a two-digit year, then month, day, hour, minute, second and
                 // millisecond, zero-padded. A time at 2:05:07.3 gives parts "02","05","07","003",
                 // so different times give different names.
-                filename = string.Format("photo{0}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}{6:D3}.jpg", temp.Year.ToString().Substring(2, 2), temp.Month, temp.Day, temp.Hour, temp.Minute, temp.Second, temp.Millisecond);
+                filename = string.Format("photo{0}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}{6:D3}.jpg", now.Year.ToString().Substring(2, 2), now.Month, now.Day, now.Hour, now.Minute, now.Second, now.Millisecond);
             }
 
             if (Application.platform == RuntimePlatform.Android)
             {
                 //写路径 
-                string origin = Path_save;
                 destination = "/storage/emulated/0/DCIM/小小看世界";
                 TPath.CreateDirectory(destination, true);
                 destination = destination + "/" + filename;
@@ -69,7 +68,6 @@ namespace FENDEZA
             }
             else if (Application.platform == RuntimePlatform.IPhonePlayer)
             {
-                string origin = Path_save;
                 destination = TPath.Sys_persistentDataPath;
                 TPath.CreateDirectory(destination, true);
                 // The filename is appended with no separator, so Sys_persistentDataPath must

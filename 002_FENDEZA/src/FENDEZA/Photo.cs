@@ -36,10 +36,9 @@ namespace FENDEZA
             www.Dispose();
             www = null;
 
-            DateTime date = new DateTime();
-            date = DateTime.Now;
+            DateTime date = DateTime.Now;
             // Name parts are zero-padded, e.g. 2024-03-05 07:08:09.010 gives photo240305070809010.
-            string filename = string.Format("photo{0}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}{6:D3}.jpg", date.Year.ToString().ToString().Substring(2, 2), date.Month, date.Day, date.Hour, date.Minute, date.Second, date.Millisecond);
+            string filename = string.Format("photo{0}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}{6:D3}.jpg", date.Year.ToString().Substring(2, 2), date.Month, date.Day, date.Hour, date.Minute, date.Second, date.Millisecond);
 
             if (Application.platform == RuntimePlatform.Android)
             {

@@ -38,7 +38,7 @@ namespace FENDEZA
                 return;
             }
 
-            Crop crop = (Crop)GameProfile.Profile.Crop[landIndex.ToString()];
+            Crop crop = GameProfile.Profile.Crop[landIndex.ToString()];
 
             if (!isMature(crop))
                 return;
@@ -56,7 +56,7 @@ namespace FENDEZA
             // decrease the counter.
             if (crop.times <= 0)
             {
-                int seedID = (int)GameProfile.Profile.Crop[landIndex.ToString()].seedID;
+                int seedID = GameProfile.Profile.Crop[landIndex.ToString()].seedID;
                 XSeed data = GameData.Data.Seed[seedID];
                 Currency.Add(data.OutPut);
                 Presenter<wMenuView>._view.SetCurrency();
@@ -88,8 +88,8 @@ namespace FENDEZA
         {
             int state = GetCropState(crop);
 
-            // 3 is stateCount, the top stage returned by GetCropState.
-            if (state == 3)
+            // stateCount is the top stage returned by GetCropState.
+            if (state == stateCount)
                 return true;
 
             return false;

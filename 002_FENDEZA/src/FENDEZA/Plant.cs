@@ -50,8 +50,8 @@ namespace FENDEZA
             if (crop.times <= 0)
             {
                 int seedID = GameProfile.Profile.Crop[landIndex.ToString()].seedID;
-                XSeed Seed = GameData.Data.Seed[seedID];
-                Currency.Add(Seed.OutPut);
+                XSeed seed = GameData.Data.Seed[seedID];
+                Currency.Add(seed.OutPut);
                 Presenter<wMenuView>._view.SetCurrency();
                 GameProfile.Profile.Crop.Remove(landIndex.ToString());
                 GameProfile.SaveProfile();
@@ -77,7 +77,7 @@ namespace FENDEZA
         public static bool isMature(Crop crop)
         {
             int state = GetCropState(crop);
-            if (state == 3)
+            if (state == stateCount)
             {
                 return true;
             }

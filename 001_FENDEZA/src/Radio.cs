@@ -17,7 +17,7 @@ namespace FENDEZA
     {
 
         static List<VoiceMessage> PlayList = new List<VoiceMessage>();
-        static bool isGetingRadioList = false;
+        static bool isGettingRadioList = false;
 
         public static bool isRunning = false;
 
@@ -66,7 +66,7 @@ namespace FENDEZA
         private static void PlayRadio(Action end = null)
         {
             //正在获取列表，下一帧再试
-            if (isGetingRadioList)
+            if (isGettingRadioList)
             {
                 QMonoSingleton<GameController>.I.StartCoroutine(TAysc.DelayAction(0, () => PlayRadio(end)));
                 return;
@@ -155,13 +155,13 @@ namespace FENDEZA
         #endregion
 
         #region 获取
-        private const string GET_RARIO_LIST_URL = "http://voice.example/api/Voice/list/{0}/{1}";
+        private const string GET_RADIO_LIST_URL = "http://voice.example/api/Voice/list/{0}/{1}";
         public static IEnumerator GetRadioList(Action endAction = null)
         {
             Debug.Log("获取播放列表");
-            isGetingRadioList = true;
+            isGettingRadioList = true;
 
-            string url = string.Format(GET_RARIO_LIST_URL, ID, Version);
+            string url = string.Format(GET_RADIO_LIST_URL, ID, Version);
             UnityWebRequest request = UnityWebRequest.Get(url);
             // Timeout is 3 seconds. On error the old list and ID are kept and endAction still
             // runs.
@@ -172,15 +172,15 @@ namespace FENDEZA
             {
                 Debuger.Log(request.error);
                 request.Dispose();
-                isGetingRadioList = false;
+                isGettingRadioList = false;
                 if (endAction != null)
                     endAction();
                 yield break;
             }
 
-            string text = Convert.ToString(request.downloadHandler.text);
+            string json = Convert.ToString(request.downloadHandler.text);
 
-            PlayList = JsonMapper.ToObject<List<VoiceMessage>>(text);
+            PlayList = JsonMapper.ToObject<List<VoiceMessage>>(json);
 
             // An empty result past a nonzero ID means nothing new has arrived, so the list is
             // fetched again from 0 and replayed from the start. The busy flag stays set until that
@@ -195,7 +195,7 @@ namespace FENDEZA
             }
 
             request.Dispose();
-            isGetingRadioList = false;
+            isGettingRadioList = false;
 
             if (endAction != null)
                 endAction();

@@ -18,7 +18,7 @@ namespace FENDEZA
 
         static int PlayIndex;
 
-        static bool isGetingRadioList = false;
+        static bool isGettingRadioList = false;
         public static bool isRunning = false;
 
         static Coroutine nextCoroutine = null;
@@ -53,7 +53,7 @@ namespace FENDEZA
         static void PlayRadio(System.Action end=null)
         {
             // While a fetch is in progress, play is tried again on the next frame.
-            if (isGetingRadioList)
+            if (isGettingRadioList)
             {
                 QMonoSingleton<GameController>.I.StartCoroutine(TAysc.DelayAction(0, () => PlayRadio(end)));
                 return;
@@ -114,12 +114,12 @@ namespace FENDEZA
             VideoTroopsAPI.Instance.AudioToolsStopPlayAudio();
         }
 
-        const string GET_RARIO_LIST_URL = "http://voice-server.example/api/Voice/list/{0}/{1}";
+        const string GET_RADIO_LIST_URL = "http://voice-server.example/api/Voice/list/{0}/{1}";
         public static IEnumerator GetRadioList(System.Action endAction = null)
         {
             Debug.Log("获取播放列表");
-            isGetingRadioList = true;
-            string url = string.Format(GET_RARIO_LIST_URL, ID, Version);
+            isGettingRadioList = true;
+            string url = string.Format(GET_RADIO_LIST_URL, ID, Version);
             UnityWebRequest request = UnityWebRequest.Get(url);
             // Three-second timeout keeps a slow server from stalling play for long.
             request.timeout = 3;
@@ -128,12 +128,12 @@ namespace FENDEZA
             {
                 Debuger.Log(request.error);
                 request.Dispose();
-                isGetingRadioList = false;
+                isGettingRadioList = false;
                 endAction?.Invoke();
                 yield break;
             }
-            string list = Convert.ToString(request.downloadHandler.text);
-            PlayList = JsonMapper.ToObject<List<VoiceMessage>>(list);
+            string json = Convert.ToString(request.downloadHandler.text);
+            PlayList = JsonMapper.ToObject<List<VoiceMessage>>(json);
             // An empty list after a nonzero ID falls back to the full list from 0; the flag stays
             // set until that retry finishes.
             if(PlayList.Count == 0 && ID != 0)
@@ -145,7 +145,7 @@ namespace FENDEZA
                 yield break;
             }
             request.Dispose();
-            isGetingRadioList = false;
+            isGettingRadioList = false;
             endAction?.Invoke();
         }
     }

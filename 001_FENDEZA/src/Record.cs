@@ -12,7 +12,7 @@ namespace FENDEZA
     {
         public static bool isSend = true;
 
-        private const string POST_RARIO_LIST_URL= "http://voice.example/api/Voice/new";
+        private const string POST_RADIO_LIST_URL= "http://voice.example/api/Voice/new";
 
         public static float MaxTime;
         public static float MinTime;
@@ -31,7 +31,7 @@ namespace FENDEZA
         /// </summary>
         public static IEnumerator PostRadio(string postData)
         {
-            string url = POST_RARIO_LIST_URL;
+            string url = POST_RADIO_LIST_URL;
             Debug.Log("=======" + url + "===========");
             Debug.Log("=======" + postData + "===========");
             WWWForm postForm = new WWWForm();
@@ -95,21 +95,21 @@ namespace FENDEZA
                 GameProfile.SaveProfile();
 
 
-            }, (data1) =>
+            }, (uploadMsg) =>
             {
                 if (!isSend)
                     return;
                 // Short clips may still upload, but they are never posted to the radio.
                 if (duration <= MinTime * 1000f)
                     return;
-                Debug.Log("上传完成:" + data1);
-                JsonData data = JsonMapper.ToObject(data1);
+                Debug.Log("上传完成:" + uploadMsg);
+                JsonData data = JsonMapper.ToObject(uploadMsg);
                 string voiceUrl = JsonHelp.getStringValue(data, "voiceUrl");
                 Debug.Log(voiceUrl);
                 QMonoSingleton<GameController>.I.StartCoroutine(PostRadio(voiceUrl));
-                CvMonoSingleton<VideoTroopsAPI>.Instance.AudioToolsPlayOnlineAudio(voiceUrl, (string data2) =>
+                CvMonoSingleton<VideoTroopsAPI>.Instance.AudioToolsPlayOnlineAudio(voiceUrl, (string playMsg) =>
                 {
-                    Debug.Log("播放url完成:" + data2);
+                    Debug.Log("播放url完成:" + playMsg);
                 });
             }, null, "");
         }

@@ -22,10 +22,10 @@ namespace FENDEZA
             RecordCD = GameData.Data.Record["RecordCD"].Value;
         }
 
-        const string POST_RARIO_LIST_URL = "http://voice-server.example/api/Voice/new";
+        const string POST_RADIO_LIST_URL = "http://voice-server.example/api/Voice/new";
         public static System.Collections.IEnumerator PostRadio(string postData)
         {
-            string url = POST_RARIO_LIST_URL;
+            string url = POST_RADIO_LIST_URL;
             Debug.Log($"======={url}===========");
             Debug.Log($"======={postData}===========");
             WWWForm postForm = new WWWForm();
@@ -80,7 +80,7 @@ namespace FENDEZA
                     GameProfile.Profile.RecordTime = System.DateTime.Now;
                     GameProfile.SaveProfile();
                 },
-                 (string data1) =>
+                 (string uploadMsg) =>
                  {
                      if (!isSend)
                          return;
@@ -88,9 +88,9 @@ namespace FENDEZA
                      // on that one having run first.
                      if (duration <= MinTime * 1000)
                          return;
-                     Debug.Log("上传完成:" + data1);
+                     Debug.Log("上传完成:" + uploadMsg);
 
-                     JsonData jsonObj = JsonMapper.ToObject(data1);
+                     JsonData jsonObj = JsonMapper.ToObject(uploadMsg);
                      string url = JsonHelp.getStringValue(jsonObj, "voiceUrl");
 
                      Debug.Log(url);

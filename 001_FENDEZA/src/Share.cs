@@ -8,7 +8,7 @@ namespace FENDEZA
     internal class Share
     {
         private static ShareSDK ssdk;
-        public static bool isShareing = false;
+        public static bool isSharing = false;
         /// <summary>
         /// Shares a mini-program link whose path carries para as its id query value. The album view
         /// stays Busy until ShareCompleted runs.
@@ -28,8 +28,8 @@ namespace FENDEZA
             content.SetUrl("http://www.mob.com");
             content.SetMiniProgramPath("pages/index/index?id=" + para);
             content.SetMiniProgramType(0);//0：正式版 1：测试版 2：体验版
-            // Share type 11 is paired with the mini-program settings above.
-            content.SetShareType(11);
+            // The mini-program share type is paired with the mini-program settings above.
+            content.SetShareType((int)ContentType.MiniProgram);
             ssdk.ShareContent(PlatformType.WeChat, content);
         }
         private static void ShareResultHandler(int reqID, ResponseState state, PlatformType type, Hashtable result)
@@ -52,7 +52,7 @@ namespace FENDEZA
 
                 UnityEngine.Debug.Log(MiniJSON.jsonEncode(result));
                 // Only the failure branch calls ShareCompleted. After success or cancel,
-                // isShareing stays true and the album view stays Busy until something else calls
+                // isSharing stays true and the album view stays Busy until something else calls
                 // it.
                 ShareCompleted();
             }
@@ -67,10 +67,10 @@ namespace FENDEZA
         {
             // Guard so that overlapping shares do not lock the view twice. SetMiniProgram still
             // goes on to share when this returns early.
-            if (isShareing)
+            if (isSharing)
                 return;
 
-            isShareing = true;
+            isSharing = true;
 
             QMonoSingleton<GameController>.I.isCanRefresh = false;
 
@@ -79,10 +79,10 @@ namespace FENDEZA
 
         public static void ShareCompleted()
         {
-            if (!isShareing)
+            if (!isSharing)
                 return;
 
-            isShareing = false;
+            isSharing = false;
             //回调到wAlbumView中
             QMonoSingleton<GameController>.I.isCanRefresh = true;
             Presenter<wAlbumView>._view.WinState = WindowsState.Show;

@@ -14,12 +14,12 @@ namespace FENDEZA
         /// refreshTimes counts how many ShareCompleted units must arrive before the window is
         /// released.
         /// </summary>
-        public static bool isShareing = false;
+        public static bool isSharing = false;
         static int refreshTimes = 0;
         public static void SetMiniProgram(string para)
         {
             ShareStart();
-            ssdk = ((Component)QMonoSingleton<GameController>.I).gameObject.GetComponent<ShareSDK>();
+            ssdk = QMonoSingleton<GameController>.I.gameObject.GetComponent<ShareSDK>();
             ssdk.shareHandler = ShareResultHandler;
             // 分享按钮被点击开始分享
             ShareContent content = new ShareContent();
@@ -69,12 +69,12 @@ namespace FENDEZA
         }
         public static void ShareStart()
         {
-            if (isShareing)
+            if (isSharing)
                 return;
             // Starts at 2, so one ShareCompleted(1) is not enough to release the window; e.g. 2 -
             // 1 = 1 still waits.
             refreshTimes = 2;
-            isShareing = true;
+            isSharing = true;
             QMonoSingleton<GameController>.I.isCanRefresh = false;
             Presenter<wAlbumView>._view.WinState = WindowsState.Busy;
         }
@@ -83,12 +83,12 @@ namespace FENDEZA
             Debug.Log("分享结束");
             // Calls outside a running share are ignored so the counter cannot go below the started
             // state twice.
-            if (!isShareing)
+            if (!isSharing)
                 return;
             refreshTimes -= times;
             if (refreshTimes > 0)
                 return;
-            isShareing = false;
+            isSharing = false;
             QMonoSingleton<GameController>.I.isCanRefresh = true;
             Presenter<wAlbumView>._view.WinState = WindowsState.Show;
         }

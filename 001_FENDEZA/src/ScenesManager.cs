@@ -61,7 +61,7 @@ namespace FENDEZA
         /// Depends on NowLoadingScene still holding this load's name. Every scene needs entries in
         /// both AllWindows and DefaultWindows, or the lookup throws.
         /// </summary>
-        private static void onLoadCompleted_Default(AsyncOperation obj)
+        private static void onLoadCompleted_Default(AsyncOperation operation)
         {
             WindowsController.InitController(NowLoadingScene);
             List<string> winInScene = WindowsInfo.DefaultWindows[NowLoadingScene];

@@ -19,20 +19,20 @@ namespace FENDEZA
             //清楚剪辑上的事件
             ani.clip.events = new AnimationEvent[0];
             //关联脚本
-            AnimEvent temp;
+            AnimEvent animEvent;
             // Reuses the existing AnimEvent on the object, so a second call replaces the action
             // instead of stacking components.
-            if (temp = ani.gameObject.GetComponent<AnimEvent>())
+            if (animEvent = ani.gameObject.GetComponent<AnimEvent>())
             {
 
             }
             else
             {
-                temp = ani.gameObject.AddComponent<AnimEvent>();
+                animEvent = ani.gameObject.AddComponent<AnimEvent>();
             }
             // There is only one action per game object, so all clips on the same object share the
             // last action set.
-            temp.animEnd = action;
+            animEvent.animEnd = action;
             //新建事件
             AnimationEvent _event = new AnimationEvent();
             // Here time is in seconds. The Animator overload below takes a 0 to 1 fraction
@@ -55,16 +55,16 @@ namespace FENDEZA
             //清楚剪辑上的事件
             clip.events = new AnimationEvent[0];
             //关联脚本
-            AnimEvent temp;
-            if (temp = go.GetComponent<AnimEvent>())
+            AnimEvent animEvent;
+            if (animEvent = go.GetComponent<AnimEvent>())
             {
 
             }
             else
             {
-                temp = go.AddComponent<AnimEvent>();
+                animEvent = go.AddComponent<AnimEvent>();
             }
-            temp.animEnd = action;
+            animEvent.animEnd = action;
             //新建事件
             AnimationEvent _event = new AnimationEvent();
             // Scales the 0 to 1 fraction by clip length. For example, 0.5 on a 2 second clip fires

@@ -54,29 +54,29 @@ namespace FENDEZA
             image.color = new Color(1f, 1f, 1f, alpha);
         }
 
-        public static void SetSprite(Image image, string imageName, string altasName, float alpha = 1f, bool isSetNativeSize = true)
+        public static void SetSprite(Image image, string imageName, string atlasName, float alpha = 1f, bool isSetNativeSize = true)
         {
             AssetBundle ab;
             // Bundle names are built as "a_" + lowercased atlas + ".ab". For example, atlas "Main"
             // becomes "a_main.ab".
-            string altasName2 = "a_" + altasName.ToLower() + ".ab";
+            string bundleName = "a_" + atlasName.ToLower() + ".ab";
 
-            if (!_abDic.ContainsKey(altasName2))
+            if (!_abDic.ContainsKey(bundleName))
             {
                 // The bundle must already be loaded. This indexer is not preceded by a load call,
                 // so an unloaded bundle throws KeyNotFoundException.
-                ab = TAssetBundle.LoadedAssetBundle[altasName2];
-                _abDic.Add(altasName2, ab);
+                ab = TAssetBundle.LoadedAssetBundle[bundleName];
+                _abDic.Add(bundleName, ab);
             }
             else
             {
-                ab = _abDic[altasName2];
+                ab = _abDic[bundleName];
             }
 
             Sprite sprite;
 
             // The sprite cache is keyed by atlas and name, so each atlas supplies its own sprite.
-            string spriteKey = altasName2 + "/" + imageName;
+            string spriteKey = bundleName + "/" + imageName;
             if (!_spDic.ContainsKey(spriteKey))
             {
                 sprite = ab.LoadAsset<Sprite>(imageName);
@@ -144,19 +144,19 @@ namespace FENDEZA
             if (!_t2dDic.ContainsKey(textureKey))
             {
                 // For example, abName "Bg" maps to "t2d_bg.ab".
-                string altasName2 = "t2d_" + abName.ToLower() + ".ab";
+                string bundleName = "t2d_" + abName.ToLower() + ".ab";
 
-                List<string> names = new List<string>() { altasName2 };
+                List<string> names = new List<string>() { bundleName };
                 TAssetBundle.LoadAssetBundles(names, null);
 
-                ab = TAssetBundle.LoadedAssetBundle[altasName2];
+                ab = TAssetBundle.LoadedAssetBundle[bundleName];
 
                 texture = ab.LoadAsset<Texture2D>(imageName);
                 _t2dDic.Add(textureKey, texture);
 
                 // The unload runs on the GameController coroutine after the texture has already
                 // been taken from the bundle.
-                QMonoSingleton<GameController>.I.StartCoroutine(TAssetBundle.DelayUnloadAB(altasName2, false));
+                QMonoSingleton<GameController>.I.StartCoroutine(TAssetBundle.DelayUnloadAB(bundleName, false));
             }
             else
             {
@@ -176,7 +176,7 @@ namespace FENDEZA
         /// <param name="imageName"></param>
         public static IEnumerator LoadStreamingTexture(RawImage image, string imageName, int width = 1, int height = 1, float alpha = 1f)
         {
-            var starr = DateTime.Now;
+            var start = DateTime.Now;
             // Files are read from the "CG/" folder, and their bytes are decrypted before decoding.
             var path = TPath.GetWWWPath("CG/" + imageName);
             WWW www = new WWW(path);
@@ -197,7 +197,7 @@ namespace FENDEZA
             Texture2D texture = new Texture2D(width, height);
             texture.LoadImage(bytes);
             SetTexture(image, texture, alpha);
-            Debug.Log((DateTime.Now - starr).TotalMilliseconds);
+            Debug.Log((DateTime.Now - start).TotalMilliseconds);
         }
 
         public static void ResetSprite(Image image)

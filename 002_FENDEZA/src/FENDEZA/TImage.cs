@@ -63,13 +63,13 @@ namespace FENDEZA
         /// </summary>
         /// <param name="image">image组件</param>
         /// <param name="imageName">图片名字</param>
-        /// <param name="altasName">所在图集</param>
-        public static void SetSprite(Image image, string imageName, string altasName, float alpha = 1, bool isSetNativeSize = true)
+        /// <param name="atlasName">所在图集</param>
+        public static void SetSprite(Image image, string imageName, string atlasName, float alpha = 1, bool isSetNativeSize = true)
         {
             AssetBundle ab;
             // Atlas name is lower-cased and wrapped, so "Icons" becomes "a_icons.ab"; the bundle
             // must already be in TAssetBundle.LoadedAssetBundle.
-            string abName = "a_" + altasName.ToLower() + ".ab";
+            string abName = "a_" + atlasName.ToLower() + ".ab";
             if (!_abDic.ContainsKey(abName))
             {
                 ab = TAssetBundle.LoadedAssetBundle[abName];
@@ -144,17 +144,17 @@ namespace FENDEZA
             if (!_t2dDic.ContainsKey(textureKey))
             {
                 AssetBundle ab;
-                string abName2 = "t2d_" + abName.ToLower() + ".ab";
+                string bundleName = "t2d_" + abName.ToLower() + ".ab";
 
                 List<string> abNames = new List<string>();
-                abNames.Add(abName2);
+                abNames.Add(bundleName);
                 TAssetBundle.LoadAssetBundles(abNames);
-                ab = TAssetBundle.LoadedAssetBundle[abName2];
+                ab = TAssetBundle.LoadedAssetBundle[bundleName];
                 texture = ab.LoadAsset<Texture2D>(imageName);
                 _t2dDic.Add(textureKey, texture);
                 // The bundle is unloaded later by a coroutine on GameController.I, so that object
                 // must be active.
-                GameController.I.StartCoroutine(TAssetBundle.DelayUnloadAB(abName2, false));
+                GameController.I.StartCoroutine(TAssetBundle.DelayUnloadAB(bundleName, false));
                 
             }
             else
@@ -179,7 +179,7 @@ namespace FENDEZA
         /// </summary>
         public static IEnumerator LoadStreamingTexture(RawImage image, string imageName, int width = 1, int height = 1, float alpha = 1)
         {
-            System.DateTime starr = System.DateTime.Now;
+            System.DateTime start = System.DateTime.Now;
             string path = TPath.GetWWWPath("CG/" + imageName);
             WWW www = new WWW(path);
 
@@ -211,7 +211,7 @@ namespace FENDEZA
             texture.LoadImage(bytes);
 
             SetTexture(image, texture, alpha);
-            Debug.Log((System.DateTime.Now - starr).TotalMilliseconds);
+            Debug.Log((System.DateTime.Now - start).TotalMilliseconds);
         }
 
         /// <summary>

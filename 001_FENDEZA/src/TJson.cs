@@ -168,8 +168,8 @@ namespace FENDEZA
             for (int i = 0; i < json.Count; i++)
             {
                 // Each entry is serialised back to text and then mapped to Crop.
-                Crop msg = JsonMapper.ToObject<Crop>(json[keyTmpList[i]].ToJson());
-                PlantState.Add(keyTmpList[i], msg);
+                Crop crop = JsonMapper.ToObject<Crop>(json[keyTmpList[i]].ToJson());
+                PlantState.Add(keyTmpList[i], crop);
             }
         }
     }

@@ -60,7 +60,6 @@ namespace FENDEZA
         /// <returns></returns>
         public static bool GetRandomBool(float probability)
         {
-            float randomValue = probability;
             // A probability of 1 or more is always true. A probability of 0 is true only if
             // NextDouble returns exactly 0.
             return probability >= GetRandomFloat();
@@ -79,8 +78,8 @@ namespace FENDEZA
         /// <returns></returns>
         public static int GetRandomInt(int min, int max)
         {
-            int start = GetRandomSeedbyGuid();
-            Random random = new Random(start);
+            int seed = GetRandomSeedbyGuid();
+            Random random = new Random(seed);
             // Next excludes its upper bound, so max + 1 makes max reachable. This overflows when
             // max is int.MaxValue.
             return random.Next(min, max + 1);
@@ -92,8 +91,8 @@ namespace FENDEZA
         /// <returns></returns>
         public static float GetRandomFloat()
         {
-            int start = GetRandomSeedbyGuid();
-            Random random = new Random(start);
+            int seed = GetRandomSeedbyGuid();
+            Random random = new Random(seed);
             return (float)random.NextDouble();
         }
     }

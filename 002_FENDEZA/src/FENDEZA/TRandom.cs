@@ -11,14 +11,14 @@ namespace FENDEZA
         /// <returns></returns>
         public static int GetRandomValueIndex(List<float> valueList)
         {
-            List<int> itemswight = new List<int>();
+            List<int> weights = new List<int>();
 
             for (int i = 0; i < valueList.Count; i++)
             {
-                itemswight.Add((int)(valueList[i] * 10000));
+                weights.Add((int)(valueList[i] * 10000));
             }
 
-            return GetRandomValueIndex(itemswight);
+            return GetRandomValueIndex(weights);
         }
 
 
@@ -60,11 +60,10 @@ namespace FENDEZA
         /// <returns></returns>
         public static bool GetRandomBool(float probability)
         {
-            float m_probability = probability;
-            float m_random = TRandom.GetRandomFloat();
+            float randomValue = TRandom.GetRandomFloat();
             // The check is inclusive, so a probability of 1 always gives true and 0 gives true
             // only if the draw is exactly 0.
-            if (probability >= m_random)
+            if (probability >= randomValue)
                 return true;
             else
                 return false;
@@ -88,10 +87,10 @@ namespace FENDEZA
         /// <returns></returns>
         public static int GetRandomInt(int min, int max)
         {
-            int RandomSeed = GetRandomSeedbyGuid();
-            System.Random ran = new System.Random(RandomSeed);
+            int seed = GetRandomSeedbyGuid();
+            System.Random random = new System.Random(seed);
             // Next's upper bound is exclusive, so max + 1 makes max reachable.
-            return ran.Next(min, max + 1);
+            return random.Next(min, max + 1);
         }
 
         /// <summary>
@@ -100,10 +99,9 @@ namespace FENDEZA
         /// <returns></returns>
         public static float GetRandomFloat()
         {
-            int RandomSeed = GetRandomSeedbyGuid();
-            System.Random ran = new System.Random(RandomSeed);
-            float rad = (float)ran.NextDouble();
-            return rad;
+            int seed = GetRandomSeedbyGuid();
+            System.Random random = new System.Random(seed);
+            return (float)random.NextDouble();
 
         }
     }

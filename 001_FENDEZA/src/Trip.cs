@@ -106,8 +106,7 @@ namespace FENDEZA
                     }
                 }
             }
-            string EnvironmentID = EnvironmentDatas[TRandom.GetRandomValueIndex(Values)].ID;
-            Environment = EnvironmentID;
+            Environment = EnvironmentDatas[TRandom.GetRandomValueIndex(Values)].ID;
             Debug.Log("旅行环境:" + Environment);
         }
         /// <summary>
@@ -166,76 +165,75 @@ namespace FENDEZA
             {
                 Values.Add(RankDatas[i].Value);
             }
-            float SR = GetRankValue(Config.Baggage, ERank.R) + GetRankValue(Config.Bento, ERank.R) + GetRankValue(Config.Map, ERank.R) + GetRankValue(Config.Treasure, ERank.R);
-            float SSR = GetRankValue(Config.Baggage, ERank.SR) + GetRankValue(Config.Bento, ERank.SR) + GetRankValue(Config.Map, ERank.SR) + GetRankValue(Config.Treasure, ERank.SR);
-            float UR = GetRankValue(Config.Baggage, ERank.SSR) + GetRankValue(Config.Bento, ERank.SSR) + GetRankValue(Config.Map, ERank.SSR) + GetRankValue(Config.Treasure, ERank.SSR);
+            float incR = GetRankValue(Config.Baggage, ERank.R) + GetRankValue(Config.Bento, ERank.R) + GetRankValue(Config.Map, ERank.R) + GetRankValue(Config.Treasure, ERank.R);
+            float incSR = GetRankValue(Config.Baggage, ERank.SR) + GetRankValue(Config.Bento, ERank.SR) + GetRankValue(Config.Map, ERank.SR) + GetRankValue(Config.Treasure, ERank.SR);
+            float incSSR = GetRankValue(Config.Baggage, ERank.SSR) + GetRankValue(Config.Bento, ERank.SSR) + GetRankValue(Config.Map, ERank.SSR) + GetRankValue(Config.Treasure, ERank.SSR);
             for (int i = 0; i < RankDatas.Count; i++)
             {
-                if (RankDatas[i].Rank == 2)
+                if (RankDatas[i].Rank == (int)ERank.SR)
                 {
-                    Values[i] += SSR;
+                    Values[i] += incSR;
                     for (int j = 0; j < Values.Count; j++)
                     {
                         if (j != i)
-                            Values[j] -= SSR / (Values.Count - 1);
+                            Values[j] -= incSR / (Values.Count - 1);
                     }
                 }
-                else if (RankDatas[i].Rank == 3)
+                else if (RankDatas[i].Rank == (int)ERank.SSR)
                 {
-                    Values[i] += UR;
+                    Values[i] += incSSR;
                     for (int j = 0; j < Values.Count; j++)
                     {
                         if (j != i)
-                            Values[j] -= UR / (Values.Count - 1);
+                            Values[j] -= incSSR / (Values.Count - 1);
                     }
                 }
-                else if (RankDatas[i].Rank == 1)
+                else if (RankDatas[i].Rank == (int)ERank.R)
                 {
-                    Values[i] += SR;
+                    Values[i] += incR;
                     for (int j = 0; j < Values.Count; j++)
                     {
                         if (j != i)
-                            Values[j] -= SR / (Values.Count - 1);
+                            Values[j] -= incR / (Values.Count - 1);
                     }
                 }
             }
             Rank = (ERank)RankDatas[TRandom.GetRandomValueIndex(Values)].Rank;
             this.Rank = Rank;
             Debug.Log("卡牌稀有度:" + Rank);
-            List<int> Ids1 = new List<int>();
-            List<int> Ids2 = new List<int>();
-            List<int> Ids3 = new List<int>();
-            List<int> Ids4 = new List<int>();
+            List<int> rankIds = new List<int>();
+            List<int> areaIds = new List<int>();
+            List<int> areaEnvIds = new List<int>();
             List<int> SelectIds = new List<int>();
             for (int i = 0; i < GameData.Data.Cards.Count; i++)
             {
                 XCard card = GameData.Data.Cards[i];
                 if (card.Rank == (int)Rank)
                 {
-                    Ids1.Add(card.ID);
+                    rankIds.Add(card.ID);
                 }
             }
             if (Rank == ERank.R)
             {
-                SelectIds = Ids1;
+                SelectIds = rankIds;
             }
             else
             {
-                for (int i = 0; i < Ids1.Count; i++)
+                for (int i = 0; i < rankIds.Count; i++)
                 {
-                    XCard card = GameData.Data.Card[Ids1[i]];
-                    if (card.Area == Area) Ids2.Add(card.ID);
-                    if (card.Area == Area && card.Environment == Environment) Ids4.Add(card.ID);
+                    XCard card = GameData.Data.Card[rankIds[i]];
+                    if (card.Area == Area) areaIds.Add(card.ID);
+                    if (card.Area == Area && card.Environment == Environment) areaEnvIds.Add(card.ID);
 
                 }
-                if (Ids4.Count != 0) SelectIds = Ids4;
-                else if (Ids2.Count != 0)
+                if (areaEnvIds.Count != 0) SelectIds = areaEnvIds;
+                else if (areaIds.Count != 0)
                 {
-                    SelectIds = Ids2;
+                    SelectIds = areaIds;
                 }
                 else
                 {
-                    SelectIds = Ids1;
+                    SelectIds = rankIds;
                 }
 
             }
@@ -284,13 +282,13 @@ namespace FENDEZA
             ReserveKey.Add("Treasure_1");
             ReserveKey.Add("Treasure_2");
         }
-        public static int GetTimes(TripConfig TripConfig)
+        public static int GetTimes(TripConfig config)
         {
             int Times=0;
-            if (TripConfig.Baggage != 0) Times += GameData.Data.Equipment[TripConfig.Baggage].Dst;
-            if (TripConfig.Bento != 0) Times += GameData.Data.Equipment[TripConfig.Bento].Dst;
-            if (TripConfig.Map != 0) Times += GameData.Data.Equipment[TripConfig.Map].Dst;
-            if (TripConfig.Treasure != 0) Times += GameData.Data.Equipment[TripConfig.Treasure].Dst;
+            if (config.Baggage != 0) Times += GameData.Data.Equipment[config.Baggage].Dst;
+            if (config.Bento != 0) Times += GameData.Data.Equipment[config.Bento].Dst;
+            if (config.Map != 0) Times += GameData.Data.Equipment[config.Map].Dst;
+            if (config.Treasure != 0) Times += GameData.Data.Equipment[config.Treasure].Dst;
             return Times;
         }
         /// <summary>

@@ -174,8 +174,7 @@ namespace FENDEZA
                     }
                 }
             }
-            var Envi = EnvList[TRandom.GetRandomValueIndex(GailvEnvList)].ID;
-            Environment = Envi;
+            Environment = EnvList[TRandom.GetRandomValueIndex(GailvEnvList)].ID;
             Debug.Log("旅行环境:" + Environment);
         }
         #endregion
@@ -254,9 +253,9 @@ namespace FENDEZA
                 gailvRankList.Add(rankList[i].Value);
             }
 
-            // R gets nothing from gear, because GetRankValue returns 0 for R, so IncZR is always
+            // R gets nothing from gear, because GetRankValue returns 0 for R, so IncR is always
             // 0.
-            float IncZR = GetRankValue(Config.Baggage, ERank.R) + GetRankValue(Config.Bento, ERank.R) + GetRankValue(Config.Map, ERank.R) + GetRankValue(Config.Treasure, ERank.R);
+            float IncR = GetRankValue(Config.Baggage, ERank.R) + GetRankValue(Config.Bento, ERank.R) + GetRankValue(Config.Map, ERank.R) + GetRankValue(Config.Treasure, ERank.R);
             float IncSR = GetRankValue(Config.Baggage, ERank.SR) + GetRankValue(Config.Bento, ERank.SR) + GetRankValue(Config.Map, ERank.SR) + GetRankValue(Config.Treasure, ERank.SR);
             float IncSSR = GetRankValue(Config.Baggage, ERank.SSR) + GetRankValue(Config.Bento, ERank.SSR) + GetRankValue(Config.Map, ERank.SSR) + GetRankValue(Config.Treasure, ERank.SSR);
 
@@ -287,12 +286,12 @@ namespace FENDEZA
                 }
                 else if (rankList[i].Rank == (int)ERank.R)
                 {
-                    gailvRankList[i] += IncZR;
+                    gailvRankList[i] += IncR;
 
                     for (int j = 0; j < gailvRankList.Count; j++)
                     {
                         if (j != i)
-                            gailvRankList[j] -= IncZR / (gailvRankList.Count - 1);
+                            gailvRankList[j] -= IncR / (gailvRankList.Count - 1);
                     }
                 }
             }
@@ -300,10 +299,9 @@ namespace FENDEZA
             Rank = iconRank;
             Debug.Log("卡牌稀有度:" + Rank);
 
-            List<int> List = new List<int>();
-            List<int> RankList = new List<int>();
-            List<int> AreaList = new List<int>();
-            List<int> AreaEnList = new List<int>();
+            List<int> rankIds = new List<int>();
+            List<int> areaIds = new List<int>();
+            List<int> areaEnvIds = new List<int>();
             List<int> result = new List<int>();
 
 
@@ -312,42 +310,42 @@ namespace FENDEZA
                 XCard card = GameData.Data.Cards[i];
                 if (card.Rank == (int)Rank)
                 {
-                    List.Add(card.ID);
+                    rankIds.Add(card.ID);
                 }
             }
             //进行特殊位置判定
             if (Rank != ERank.R)
             {
-                for (int i = 0; i < List.Count; i++)
+                for (int i = 0; i < rankIds.Count; i++)
                 {
-                    XCard card = GameData.Data.Card[List[i]];
+                    XCard card = GameData.Data.Card[rankIds[i]];
                     if (card.Area == Area)
                     {
-                        RankList.Add(card.ID);
+                        areaIds.Add(card.ID);
                     }
                     if (card.Area == Area && card.Environment == Environment)
                     {
-                        AreaList.Add(card.ID);
+                        areaEnvIds.Add(card.ID);
                     }
                 }
-                if (AreaList.Count != 0)
+                if (areaEnvIds.Count != 0)
                 {
-                    result = AreaList;
+                    result = areaEnvIds;
                 }
-                else if (RankList.Count != 0)
+                else if (areaIds.Count != 0)
                 {
-                    result = RankList;
+                    result = areaIds;
                 }
                 else
                 {
-                    result = List;
+                    result = rankIds;
                 }
             }
             else
             {
-                result = List;
+                result = rankIds;
             }
-            //从List中随机抽取卡片
+            //从result中随机抽取卡片
             if (result.Count > 0)
             {
                 int startIndex = 0;
@@ -429,24 +427,24 @@ namespace FENDEZA
         /// <summary>
         /// 计算旅行次数
         /// </summary>     
-        public static int GetTimes(TripConfig TripConfig)
+        public static int GetTimes(TripConfig config)
         {
             int times = 0;
-            if (TripConfig.Baggage != 0)
+            if (config.Baggage != 0)
             {
-                times += GameData.Data.Equipment[TripConfig.Baggage].Dst;
+                times += GameData.Data.Equipment[config.Baggage].Dst;
             }
-            if (TripConfig.Bento != 0)
+            if (config.Bento != 0)
             {
-                times += GameData.Data.Equipment[TripConfig.Bento].Dst;
+                times += GameData.Data.Equipment[config.Bento].Dst;
             }
-            if (TripConfig.Map != 0)
+            if (config.Map != 0)
             {
-                times += GameData.Data.Equipment[TripConfig.Map].Dst;
+                times += GameData.Data.Equipment[config.Map].Dst;
             }
-            if (TripConfig.Treasure != 0)
+            if (config.Treasure != 0)
             {
-                times += GameData.Data.Equipment[TripConfig.Treasure].Dst;
+                times += GameData.Data.Equipment[config.Treasure].Dst;
             }
             return times;
         }
@@ -455,50 +453,50 @@ namespace FENDEZA
         /// </summary>       
         public static TripConfig GetTripEequipment()
         {
-            TripConfig TripConfig = new TripConfig();
+            TripConfig config = new TripConfig();
             // Equipped gear wins. Reserve gear is used only when every equipped slot is zero.
             if (HasEquipment())
             {
-                TripConfig.Baggage = GameProfile.Profile.Equipment[EquipmentsKey[0]];
-                TripConfig.Bento = GameProfile.Profile.Equipment[EquipmentsKey[1]];
-                TripConfig.Map = GameProfile.Profile.Equipment[EquipmentsKey[2]];
-                TripConfig.Treasure = GameProfile.Profile.Equipment[EquipmentsKey[3]];
+                config.Baggage = GameProfile.Profile.Equipment[EquipmentsKey[0]];
+                config.Bento = GameProfile.Profile.Equipment[EquipmentsKey[1]];
+                config.Map = GameProfile.Profile.Equipment[EquipmentsKey[2]];
+                config.Treasure = GameProfile.Profile.Equipment[EquipmentsKey[3]];
             }
             else
             {
                 if (HasReserve())
                 {
                     // Each slot takes the first filled reserve of its type, _1 before _2.
-                    TripConfig.Baggage = GameProfile.Profile.Reserve[GetReserveKey("Baggage")];
-                    TripConfig.Bento = GameProfile.Profile.Reserve[GetReserveKey("Bento")];
-                    TripConfig.Map = GameProfile.Profile.Reserve[GetReserveKey("Map")];
-                    TripConfig.Treasure = GameProfile.Profile.Reserve[GetReserveKey("Treasure")];
+                    config.Baggage = GameProfile.Profile.Reserve[GetReserveKey("Baggage")];
+                    config.Bento = GameProfile.Profile.Reserve[GetReserveKey("Bento")];
+                    config.Map = GameProfile.Profile.Reserve[GetReserveKey("Map")];
+                    config.Treasure = GameProfile.Profile.Reserve[GetReserveKey("Treasure")];
                 }
             }
-            return TripConfig;
+            return config;
         }
         /// <summary>
         /// 获取并消耗旅行装备
         /// </summary>
         public static TripConfig ConsumeTripEequipment()
         {
-            TripConfig TripConfig = new TripConfig();
+            TripConfig config = new TripConfig();
             if (HasEquipment())
             {
-                TripConfig.Baggage = GameProfile.Profile.Equipment[EquipmentsKey[0]];
-                TripConfig.Bento = GameProfile.Profile.Equipment[EquipmentsKey[1]];
-                TripConfig.Map = GameProfile.Profile.Equipment[EquipmentsKey[2]];
-                TripConfig.Treasure = GameProfile.Profile.Equipment[EquipmentsKey[3]];
+                config.Baggage = GameProfile.Profile.Equipment[EquipmentsKey[0]];
+                config.Bento = GameProfile.Profile.Equipment[EquipmentsKey[1]];
+                config.Map = GameProfile.Profile.Equipment[EquipmentsKey[2]];
+                config.Treasure = GameProfile.Profile.Equipment[EquipmentsKey[3]];
 
                 //当食物不为空时消耗物品
-                if (GetTimes(TripConfig) != 0)
+                if (GetTimes(config) != 0)
                 {
                     GameProfile.Profile.Equipment[EquipmentsKey[0]] = 0;
                     GameProfile.Profile.Equipment[EquipmentsKey[1]] = 0;
                     GameProfile.Profile.Equipment[EquipmentsKey[2]] = 0;
                     GameProfile.Profile.Equipment[EquipmentsKey[3]] = 0;
 
-                    Debug.Log("消耗物品：" + TripConfig.Bento + "  " + TripConfig.Map + "  " + TripConfig.Treasure);
+                    Debug.Log("消耗物品：" + config.Bento + "  " + config.Map + "  " + config.Treasure);
                 }
                 else
                 {
@@ -509,20 +507,20 @@ namespace FENDEZA
             {
                 if (HasReserve())
                 {
-                    TripConfig.Baggage = GameProfile.Profile.Reserve[GetReserveKey("Baggage")];
-                    TripConfig.Bento = GameProfile.Profile.Reserve[GetReserveKey("Bento")];
-                    TripConfig.Map = GameProfile.Profile.Reserve[GetReserveKey("Map")];
-                    TripConfig.Treasure = GameProfile.Profile.Reserve[GetReserveKey("Treasure")];
+                    config.Baggage = GameProfile.Profile.Reserve[GetReserveKey("Baggage")];
+                    config.Bento = GameProfile.Profile.Reserve[GetReserveKey("Bento")];
+                    config.Map = GameProfile.Profile.Reserve[GetReserveKey("Map")];
+                    config.Treasure = GameProfile.Profile.Reserve[GetReserveKey("Treasure")];
 
                     //当食物不为空时消耗物品
-                    if (GetTimes(TripConfig) != 0)
+                    if (GetTimes(config) != 0)
                     {
                         GameProfile.Profile.Reserve[GetReserveKey("Baggage")] = 0;
                         GameProfile.Profile.Reserve[GetReserveKey("Bento")] = 0;
                         GameProfile.Profile.Reserve[GetReserveKey("Map")] = 0;
                         GameProfile.Profile.Reserve[GetReserveKey("Treasure")] = 0;
 
-                        Debug.Log("消耗物品：" + TripConfig.Bento + "  " + TripConfig.Map + "  " + TripConfig.Treasure);
+                        Debug.Log("消耗物品：" + config.Bento + "  " + config.Map + "  " + config.Treasure);
                     }
                     else
                     {
@@ -530,7 +528,7 @@ namespace FENDEZA
                     }
                 }
             }
-            return TripConfig;
+            return config;
         }
         /// <summary>
         /// 是否没有装备

@@ -5,10 +5,8 @@ using UnityEngine;
 
 namespace FENDEZA
 {
-	// Token: 0x02000067 RID: 103
 	public class wHouseView: View
     {
-		// Token: 0x060005D5 RID: 1493 RVA: 0x0001F7F8 File Offset: 0x0001D9F8
 		public override void Init(GameObject view)
         {
             base.Init(view);
@@ -33,7 +31,6 @@ namespace FENDEZA
             SetPhoto();
         }
 
-		// Token: 0x060005D6 RID: 1494 RVA: 0x0001F950 File Offset: 0x0001DB50
 		public void TouchDown(GameObject GameObject)
 		{
 			// Remembered so TouchUp can tell whether the release landed on the same object that
@@ -129,7 +126,6 @@ namespace FENDEZA
 			}
 		}
 
-		// Token: 0x060005D7 RID: 1495 RVA: 0x0001FB14 File Offset: 0x0001DD14
 		public void TouchUp(GameObject Go)
 		{
 			// A release on the pressed object stops only the phonograph; every other object acts
@@ -157,13 +153,11 @@ namespace FENDEZA
             this.Phonograph(false);
         }
 
-        // Token: 0x060005D8 RID: 1496 RVA: 0x0001FBA0 File Offset: 0x0001DDA0
         public void TouchHold(GameObject Go)
 		{
 			string name = Go.name;
 		}
 
-		// Token: 0x060005DC RID: 1500 RVA: 0x0001FD5F File Offset: 0x0001DF5F
 		private void Gate()
 		{
 			WinState = WindowsState.Busy;
@@ -171,7 +165,6 @@ namespace FENDEZA
 			ScenesManager.LoadingScene("Courtyard", false);
         }
 
-		// Token: 0x060005E1 RID: 1505 RVA: 0x0001FEA4 File Offset: 0x0001E0A4
 		public static void SetPhoto()
 		{
             // A ChamberPhoto of 0 means no photo is chosen, and the frame keeps its existing
@@ -186,7 +179,6 @@ namespace FENDEZA
 			TImage.SetSprite(sr, name, "a_photo.ab");
 		}
 
-		// Token: 0x060005E8 RID: 1512 RVA: 0x0002015E File Offset: 0x0001E35E
 		private void SpriteStateSwitch(SpriteRenderer sr)
 		{
 			// The renderer's enabled flag doubles as the open/closed state of drawer, cupboard and
@@ -194,7 +186,6 @@ namespace FENDEZA
 			sr.enabled = !sr.enabled;
 		}
 
-		// Token: 0x060005E9 RID: 1513 RVA: 0x00020170 File Offset: 0x0001E370
 		private void Cupboard()
 		{
 			// The sound is picked from the state before the switch: enabled means currently open,
@@ -210,7 +201,6 @@ namespace FENDEZA
 			this.SpriteStateSwitch(Sr_Cupboard);
 		}
 
-		// Token: 0x060005EA RID: 1514 RVA: 0x000201A2 File Offset: 0x0001E3A2
 		private void Drawer()
 		{
 			if (Sr_Drawer.enabled)
@@ -226,7 +216,6 @@ namespace FENDEZA
 
 
 
-		// Token: 0x060005F0 RID: 1520 RVA: 0x00020347 File Offset: 0x0001E547
 		private void Photo()
 		{
 			// Animation state names come from the text after the first underscore of the
@@ -239,7 +228,6 @@ namespace FENDEZA
 			WindowsController.ShowWin("wPhoto");
 		}
 
-		// Token: 0x060005F1 RID: 1521 RVA: 0x00020388 File Offset: 0x0001E588
 		private void Map()
 		{
 			// While the LookMap behaviour is active the map is driven by LookMap, so a direct
@@ -251,7 +239,6 @@ namespace FENDEZA
 			this.ChangeMap();
 		}
 
-		// Token: 0x060005F2 RID: 1522 RVA: 0x000203A2 File Offset: 0x0001E5A2
 		private void Book()
 		{
 			// During the Write behaviour the book is part of the writing animation, so the touch
@@ -274,7 +261,6 @@ namespace FENDEZA
 
 
 
-		// Token: 0x06000605 RID: 1541 RVA: 0x00020728 File Offset: 0x0001E928
 		public void InitBehavior()
 		{
 			EBehavior behavior = GameProfile.Profile.Behavior;
@@ -294,7 +280,6 @@ namespace FENDEZA
 			TResource.LoadAndInstantiate(parent, behaviorData.PrefabName, behaviorData.GoName);
 		}
 
-		// Token: 0x06000606 RID: 1542 RVA: 0x000207A4 File Offset: 0x0001E9A4
 		public void SetBehavior()
 		{
 			EBehavior behavior = GameProfile.Profile.Behavior;
@@ -340,7 +325,6 @@ namespace FENDEZA
 			Go_Chair.transform.Find("weizhi_01/FX_BiTiPao_Bao").gameObject.SetActive(behavior == EBehavior.Chair);
 		}
 
-		// Token: 0x06000607 RID: 1543 RVA: 0x00020978 File Offset: 0x0001EB78
 		private void Chair()
 		{
 			// A touch during the running chair animation is ignored so the sound does not restart
@@ -359,7 +343,6 @@ namespace FENDEZA
 			})[1] + "_Action", false);
 		}
 
-		// Token: 0x06000608 RID: 1544 RVA: 0x000209F0 File Offset: 0x0001EBF0
 		private void Write()
 		{
 			if (TAnim.IsState(Ani_Write, Ani_Write.name.Split(new char[]
@@ -393,7 +376,6 @@ namespace FENDEZA
 			}, 1f, "AnimEnd");
 		}
 
-		// Token: 0x06000609 RID: 1545 RVA: 0x00020AE8 File Offset: 0x0001ECE8
 		private void ChangeMap()
 		{
 			// The map only toggles from a settled Open or Close state; during a transition nothing
@@ -425,7 +407,6 @@ namespace FENDEZA
 			}
 		}
 
-		// Token: 0x0600060A RID: 1546 RVA: 0x00020BB4 File Offset: 0x0001EDB4
 		private void LookMap()
 		{
 			if (TAnim.IsState(Ani_LookMap, Ani_LookMap.name.Split(new char[]
@@ -450,7 +431,6 @@ namespace FENDEZA
 			this.ChangeMap();
 		}
 
-		// Token: 0x0600060B RID: 1547 RVA: 0x00020CC0 File Offset: 0x0001EEC0
 		private void Eat()
 		{
 			TAnim.SwitchActionAnim(Ani_Eat, Ani_Eat.name.Split(new char[]
@@ -459,7 +439,6 @@ namespace FENDEZA
 			})[1] + "_Action", false);
 		}
 
-		// Token: 0x0600060C RID: 1548 RVA: 0x00020D02 File Offset: 0x0001EF02
 		private void Sweep()
 		{
 			TAnim.SwitchActionAnim(Ani_Sweep, Ani_Sweep.name.Split(new char[]
@@ -468,7 +447,6 @@ namespace FENDEZA
 			})[1] + "_Action", false);
 		}
 
-		// Token: 0x0600060D RID: 1549 RVA: 0x00020D44 File Offset: 0x0001EF44
 		private void Sleep()
 		{
 			TAnim.SwitchActionAnim(Ani_Sleep, Ani_Sleep.name.Split(new char[]
@@ -477,7 +455,6 @@ namespace FENDEZA
 			})[1] + "_Action", false);
 		}
 
-		// Token: 0x0600060E RID: 1550 RVA: 0x00020D86 File Offset: 0x0001EF86
 		private void Duster()
 		{
 			TAnim.SwitchActionAnim(Ani_Duster, Ani_Duster.name.Split(new char[]
@@ -486,7 +463,6 @@ namespace FENDEZA
 			})[1] + "_Action", false);
 		}
 
-		// Token: 0x0600060F RID: 1551 RVA: 0x00020DC8 File Offset: 0x0001EFC8
 		public void SetNpc()
 		{
 			ENpc npc = GameProfile.Profile.NPC;
@@ -502,7 +478,6 @@ namespace FENDEZA
 				GameData.Data.Npc[(int)npc].PrefabName, "Go_Npc");
         }
 
-		// Token: 0x06000610 RID: 1552 RVA: 0x00020ED0 File Offset: 0x0001F0D0
 		public void TouchNpc(GameObject npc)
 		{
 			// Only one gift is given per NPC visit; NpcGift marks that it was taken.
@@ -519,7 +494,6 @@ namespace FENDEZA
 			}
 		}
 
-		// Token: 0x06000612 RID: 1554 RVA: 0x00020F48 File Offset: 0x0001F148
 		public void Phonograph(bool isDown)
 		{
 			// Within RecordCD seconds of RecordTime the phonograph ignores both press and release.
@@ -539,7 +513,6 @@ namespace FENDEZA
 			}
 		}
 
-		// Token: 0x06000613 RID: 1555 RVA: 0x00020F97 File Offset: 0x0001F197
 		private void PlayPhonograph()
 		{
 			TAnim.SetBool(Ani_Phonograph, "Loop", true);
@@ -550,7 +523,6 @@ namespace FENDEZA
 			WindowsController.ShowWin("wRecord");
 		}
 
-		// Token: 0x06000614 RID: 1556 RVA: 0x00020FD3 File Offset: 0x0001F1D3
 		private void StopPhonograph()
 		{
 			TAnim.SetBool(Ani_Phonograph, "Loop", false);
@@ -559,7 +531,6 @@ namespace FENDEZA
 
 
 
-		// Token: 0x06000618 RID: 1560 RVA: 0x0002108D File Offset: 0x0001F28D
 		private void Audio(bool isRunnning)
 		{
 			if (isRunnning)
@@ -573,7 +544,6 @@ namespace FENDEZA
 			}
 		}
 
-		// Token: 0x06000619 RID: 1561 RVA: 0x000210A7 File Offset: 0x0001F2A7
 		private void PlayAudio()
 		{
 			TAnim.SetBool(Ani_Audio, "Loop", true);
@@ -585,7 +555,6 @@ namespace FENDEZA
 			Radio.Play(new Action(this.StopAudio));
 		}
 
-		// Token: 0x0600061A RID: 1562 RVA: 0x000210E6 File Offset: 0x0001F2E6
 		private void StopAudio()
 		{
 			TAnim.SetBool(Ani_Audio, "Loop", false);
@@ -593,94 +562,64 @@ namespace FENDEZA
 		}
 
 
-		// Token: 0x0400052B RID: 1323
 		private static GameObject Go_Photo;
 
-		// Token: 0x0400052C RID: 1324
 		private Animator Ani_Photo;
 
-		// Token: 0x0400052D RID: 1325
 		private GameObject Go_Audio;
 
-		// Token: 0x0400052E RID: 1326
 		private Animator Ani_Audio;
 
-		// Token: 0x0400052F RID: 1327
 		private GameObject Go_Chair;
 
-		// Token: 0x04000530 RID: 1328
 		private Animator Ani_Chair;
 
-		// Token: 0x04000535 RID: 1333
 		private GameObject Go_Sleep;
 
-		// Token: 0x04000536 RID: 1334
 		private Animator Ani_Sleep;
 
-        // Token: 0x04000537 RID: 1335
         private GameObject Go_Sweep;
 
-        // Token: 0x04000538 RID: 1336
         private Animator Ani_Sweep;
 
-        // Token: 0x04000539 RID: 1337
         private GameObject Go_Write;
 
-        // Token: 0x0400053A RID: 1338
         private Animator Ani_Write;
 
-        // Token: 0x0400053B RID: 1339
         private GameObject Go_Duster;
 
-        // Token: 0x0400053C RID: 1340
         private Animator Ani_Duster;
 
-        // Token: 0x0400053D RID: 1341
         private GameObject Go_Map;
 
-        // Token: 0x0400053E RID: 1342
         private Animator Ani_Map;
 
-        // Token: 0x0400053F RID: 1343
         private GameObject Go_Eat;
 
-        // Token: 0x04000540 RID: 1344
         private Animator Ani_Eat;
 
-        // Token: 0x04000541 RID: 1345
         private GameObject Go_LookMap;
 
-        // Token: 0x04000542 RID: 1346
         private Animator Ani_LookMap;
 
-        // Token: 0x0400054D RID: 1357
         public GameObject Go_Phonograph;
 
-        // Token: 0x0400054E RID: 1358
         public Animator Ani_Phonograph;
 
-        // Token: 0x0400054F RID: 1359
         private GameObject Go_Drawer;
 
-		// Token: 0x04000550 RID: 1360
 		private SpriteRenderer Sr_Drawer;
 
-		// Token: 0x04000551 RID: 1361
 		private GameObject Go_Cupboard;
 
-		// Token: 0x04000552 RID: 1362
 		private SpriteRenderer Sr_Cupboard;
 
-		// Token: 0x04000554 RID: 1364
 		private GameObject Go_Book;
 
-		// Token: 0x04000555 RID: 1365
 		private SpriteRenderer Sr_Book;
 
-		// Token: 0x04000572 RID: 1394
 		private GameObject go_touchDown;
 
-		// Token: 0x0400058A RID: 1418
 		private static Dictionary<string, int> cz;
 	}
 }

@@ -233,7 +233,7 @@ namespace FENDEZA
         /// Marks the window Busy while the full image loads and the open tween starts. Clicks
         /// guarded by WinState are ignored in this time.
         /// </summary>
-        IEnumerator ShowBigPictureAsyc(XCard card)
+        IEnumerator ShowBigPictureAsync(XCard card)
         {
             WinState = WindowsState.Busy;
             float time = 0.2f;
@@ -554,7 +554,7 @@ namespace FENDEZA
             // it.
             if (nowPhotoItem == toggle)
             {
-                QMonoSingleton<GameController>.I.StartCoroutine(ShowBigPictureAsyc(nowPhoto));
+                QMonoSingleton<GameController>.I.StartCoroutine(ShowBigPictureAsync(nowPhoto));
             }
             else
             {
@@ -578,7 +578,7 @@ namespace FENDEZA
 
             if (nowPhotoItem == toggle)
             {
-                QMonoSingleton<GameController>.I.StartCoroutine(ShowBigPictureAsyc(nowPhoto));
+                QMonoSingleton<GameController>.I.StartCoroutine(ShowBigPictureAsync(nowPhoto));
             }
             else
             {

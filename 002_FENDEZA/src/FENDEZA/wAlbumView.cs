@@ -247,7 +247,7 @@ namespace FENDEZA
         /// </summary>
         /// <param name="card"></param>
         /// <returns></returns>
-        IEnumerator ShowBigPictureAsyc(XCard card)
+        IEnumerator ShowBigPictureAsync(XCard card)
         {
             // Busy blocks every handler in this view until the texture has loaded and the scale
             // and fade have started.
@@ -633,7 +633,7 @@ namespace FENDEZA
             // same frame opens it full size.
             if (nowPhotoItem == toggle)
             {
-                QMonoSingleton<GameController>.I.StartCoroutine(ShowBigPictureAsyc(nowPhoto));
+                QMonoSingleton<GameController>.I.StartCoroutine(ShowBigPictureAsync(nowPhoto));
             }
             else
             {
@@ -663,7 +663,7 @@ namespace FENDEZA
             }
             if (nowPhotoItem == toggle)
             {
-                QMonoSingleton<GameController>.I.StartCoroutine(ShowBigPictureAsyc(nowPhoto));
+                QMonoSingleton<GameController>.I.StartCoroutine(ShowBigPictureAsync(nowPhoto));
             }
             else
             {

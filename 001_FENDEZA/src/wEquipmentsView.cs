@@ -26,7 +26,7 @@ namespace FENDEZA
         private Button Btn_Heart2;
 
         private Transform TravelPanel;
-        private Transform MaelsPanel;
+        private Transform MealsPanel;
 
         public int nowindex=0;
         private List<Button> EquList = new List<Button>();
@@ -36,7 +36,7 @@ namespace FENDEZA
         {
             base.Init(view);
             TravelPanel = _view.transform.Find("Travel").gameObject.transform;
-            MaelsPanel= _view.transform.Find("Meals").gameObject.transform;
+            MealsPanel= _view.transform.Find("Meals").gameObject.transform;
 
             Btn_Mask = _view.transform.Find("Btn_Mask").GetComponent<Button>();
 
@@ -146,7 +146,7 @@ namespace FENDEZA
             // meals panel slides back; the second tween uses world y 0, not local.
             TravelPanel.transform.DOLocalMoveY(-2000, 0.2f).OnComplete(() => {
                 SetMeal();
-                MaelsPanel.transform.DOMoveY(0, 0.2f).OnComplete(() => {
+                MealsPanel.transform.DOMoveY(0, 0.2f).OnComplete(() => {
                     WinState = WindowsState.Show;
                 });
             });
@@ -220,7 +220,7 @@ namespace FENDEZA
         {
             AudioManager.PlayClickEffect();
             WinState = WindowsState.Busy;
-            MaelsPanel.transform.DOLocalMoveY(-2000, 0.2f).OnComplete(() => {
+            MealsPanel.transform.DOLocalMoveY(-2000, 0.2f).OnComplete(() => {
                 SetEqus();
                 TravelPanel.transform.DOMoveY(0, 0.2f).OnComplete(() => {
                     WinState = WindowsState.Show;
@@ -291,7 +291,7 @@ namespace FENDEZA
             // to it.
             Btn_Travel.transform.gameObject.SetActive(false);
             TravelPanel.transform.localPosition = new Vector3(0, -2000, 0);
-            MaelsPanel.transform.localPosition = new Vector3(0, 0, 0);
+            MealsPanel.transform.localPosition = new Vector3(0, 0, 0);
         }
 
     }

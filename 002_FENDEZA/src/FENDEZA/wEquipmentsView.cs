@@ -24,7 +24,7 @@ namespace FENDEZA
         Button Btn_Heart1;
         Button Btn_Heart2;
         Transform TravelPanel;
-        Transform MaelsPanel;
+        Transform MealsPanel;
         public int nowindex;
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace FENDEZA
         {
             base.Init(view);
             TravelPanel = _view.transform.Find("Travel").gameObject.transform;
-            MaelsPanel = _view.transform.Find("Meals").gameObject.transform;
+            MealsPanel = _view.transform.Find("Meals").gameObject.transform;
             Btn_Mask = _view.transform.Find("Btn_Mask").GetComponent<Button>();
             Btn_Meals = _view.transform.Find("Travel/Btn_Meals").GetComponent<Button>();
             Btn_Bento = _view.transform.Find("Travel/Button_Bento").GetComponent<Button>();
@@ -108,9 +108,9 @@ namespace FENDEZA
         }
         void SetEqu(Button item,int ID)
         {
-            Image I =item.transform.Find("Image").GetComponent<Image>();
+            Image img =item.transform.Find("Image").GetComponent<Image>();
             int ImageID = GameData.Data.Item[ID].IconID;
-            TImage.SetSprite(I, ImageID.ToString(), "Item", 1f, true);
+            TImage.SetSprite(img, ImageID.ToString(), "Item", 1f, true);
         }
 
         void ResetEqus(Button item)
@@ -147,7 +147,7 @@ namespace FENDEZA
                 SetMeal();
                 // DOMoveY sets world Y while the slide-out uses local Y, so both panels are
                 // assumed to share a parent whose world y is 0.
-                MaelsPanel.transform.DOMoveY(0, 0.2f).OnComplete(() => { WinState = WindowsState.Show; });
+                MealsPanel.transform.DOMoveY(0, 0.2f).OnComplete(() => { WinState = WindowsState.Show; });
             });
            
         }
@@ -201,15 +201,15 @@ namespace FENDEZA
         }
         void SetMeal(Button item, int ID)
         {
-            Image I = item.GetComponent<Image>();
+            Image img = item.GetComponent<Image>();
             int ImageID = GameData.Data.Item[ID].IconID;
-            TImage.SetSprite(I, ImageID.ToString(), "Item", 1f, true);
+            TImage.SetSprite(img, ImageID.ToString(), "Item", 1f, true);
         }
         void TravelClick()
         {
             AudioManager.PlayClickEffect();
             WinState = WindowsState.Busy;
-            MaelsPanel.transform.DOLocalMoveY(-2000, 0.2f).OnComplete(() => { 
+            MealsPanel.transform.DOLocalMoveY(-2000, 0.2f).OnComplete(() => { 
                 SetEqus();
                 TravelPanel.transform.DOMoveY(0, 0.2f).OnComplete(() => { WinState = WindowsState.Show; });
             }); 
@@ -274,7 +274,7 @@ namespace FENDEZA
         {
             Btn_Travel.transform.gameObject.SetActive(false);
             TravelPanel.transform.localPosition = new Vector3(0, -2000, 0);
-            MaelsPanel.transform.localPosition = new Vector3(0, 0, 0);
+            MealsPanel.transform.localPosition = new Vector3(0, 0, 0);
 
         }
     }

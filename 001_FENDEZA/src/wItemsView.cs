@@ -312,7 +312,7 @@ namespace FENDEZA
         {
             Btn_Exit.onClick.AddListener(onExitClick);
             Btn_TreasureResearch.onClick.AddListener(onTreasureResearchClick);
-            Btn_TreasureDel.onClick.AddListener(oTreasureDelClick);
+            Btn_TreasureDel.onClick.AddListener(onTreasureDelClick);
             Btn_TreasureShare.onClick.AddListener(onTreasureShareClick);
             Btn_ArticleShare.onClick.AddListener(onArticleShareClick);
             Btn_ArticleDel.onClick.AddListener(onArticleDelClick);
@@ -585,7 +585,7 @@ namespace FENDEZA
                 Treasure.SetActive(isOn);
                 Article.SetActive(!isOn);
                 this.SetTreasureGroup();
-                SetItmeDes();
+                SetItemDes();
             }
         }
 
@@ -659,7 +659,7 @@ namespace FENDEZA
 
                 if (nowItemIndex + index > nowTypeCount - 1)
                 {
-                    this.SetItmeDes();
+                    this.SetItemDes();
                     return;
                 }
 
@@ -667,7 +667,7 @@ namespace FENDEZA
                 // the treasure detail screen.
                 ItemNum = nowItemIndex + index;
                 TreaItem = TreasuresData[nowItemIndex + index];
-                this.SetItmeDes();
+                this.SetItemDes();
                 Debug.Log("点击");
             }
         }
@@ -807,13 +807,13 @@ namespace FENDEZA
         /// <summary>
         /// 奇物废弃
         /// </summary>
-        void oTreasureDelClick()
+        void onTreasureDelClick()
         {
             AudioManager.PlayClickEffect();
             if (TreaItem == null) return;
             Treasures.MinusAndSave(ItemNum);
             wItems.Resh();
-            SetItmeDes();
+            SetItemDes();
         }
 
         /// <summary>
@@ -848,7 +848,7 @@ namespace FENDEZA
         /// <summary>
         /// 设置奇物显示
         /// </summary>
-        void SetItmeDes()
+        void SetItemDes()
         {
             if (TreaItem != null)
             {
@@ -888,7 +888,7 @@ namespace FENDEZA
                     this.ArticleItemDes();
                     break;
                 case 2:
-                    this.SetItmeDes();
+                    this.SetItemDes();
                     break;
             }
         }

@@ -175,7 +175,7 @@ namespace FENDEZA
         {
             Btn_Exit.onClick.AddListener(onExitClick);
             Btn_TreasureResearch.onClick.AddListener(onTreasureResearchClick);
-            Btn_TreasureDel.onClick.AddListener(oTreasureDelClick);
+            Btn_TreasureDel.onClick.AddListener(onTreasureDelClick);
             Btn_TreasureShare.onClick.AddListener(onTreasureShareClick);
             Btn_ArticleShare.onClick.AddListener(onArticleShareClick);
             Btn_ArticleDel.onClick.AddListener(onArticleDelClick);
@@ -422,7 +422,7 @@ namespace FENDEZA
             Treasure.SetActive(isOn);
             Article.SetActive(!isOn);
             SetTreasureGroup();
-            SetItmeDes();
+            SetItemDes();
         }
         //文章开关改变
         private void ToggleItemChange(bool isOn)
@@ -490,13 +490,13 @@ namespace FENDEZA
             //当前点击空神器实例，则提示文本显示空
             if (nowItemIndex + SiblingIndex > nowTypeCount - 1)
             {
-                SetItmeDes();
+                SetItemDes();
                 return;
             }
             // The absolute index, passed on with TreaItem when research opens.
             ItemNum = nowItemIndex + SiblingIndex;
             TreaItem = TreasuresData[nowItemIndex + SiblingIndex];
-            SetItmeDes();
+            SetItemDes();
 
             Debug.Log("点击");
         }
@@ -616,7 +616,7 @@ namespace FENDEZA
         }
 
         //残印删除按钮
-        private void oTreasureDelClick()
+        private void onTreasureDelClick()
         {
             AudioManager.PlayClickEffect();
             if (TreaItem == null)
@@ -625,7 +625,7 @@ namespace FENDEZA
             }
             Treasures.MinusAndSave(ItemNum);
             wItems.Resh();
-            SetItmeDes();
+            SetItemDes();
         }
         //残印分享按钮
         private void onTreasureShareClick()
@@ -654,7 +654,7 @@ namespace FENDEZA
         }
 
         //设置残印描叙
-        void SetItmeDes()
+        void SetItemDes()
         {
             if (TreaItem != null)
             {
@@ -690,7 +690,7 @@ namespace FENDEZA
                     ArticleItemDes();
                     break;
                 case 2:
-                    SetItmeDes();
+                    SetItemDes();
                     break;
             }
         }

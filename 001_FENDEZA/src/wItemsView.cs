@@ -455,14 +455,13 @@ namespace FENDEZA
         void SetTreasure(GameObject item, int TreasureID, int TreasureCount)
         {
             var img = item.transform.Find("Image").GetComponent<Image>();
-            var num = item.transform.Find("Num").GetComponent<Text>();
+            var numText = item.transform.Find("Num").GetComponent<Text>();
             int icon = GameData.Data.Treasure[TreasureID].CloseIcon;
             TImage.SetSprite(img, icon.ToString(), "Item");
             img.SetNativeSize();
             img.color = new Color(1f, 1f, 1f, 1f);
             // A count of -1 is shown as "N/A" rather than a number.
-            var num1 = TreasureCount == -1 ? "N/A" : TreasureCount.ToString();
-            num.text = num1;
+            numText.text = TreasureCount == -1 ? "N/A" : TreasureCount.ToString();
         }
 
         /// <summary>
@@ -473,13 +472,12 @@ namespace FENDEZA
         void SetItem(GameObject item, int ItemID, int ItemCount)
         {
             var img = item.transform.Find("Image").GetComponent<Image>();
-            var num = item.transform.Find("Num").GetComponent<Text>();
+            var numText = item.transform.Find("Num").GetComponent<Text>();
             int icon = GameData.Data.Item[ItemID].IconID;
             TImage.SetSprite(img, icon.ToString(), "Item");
             img.SetNativeSize();
             img.color = new Color(1f, 1f, 1f, 1f);
-            var num1 = ItemCount == -1 ? "N/A" : ItemCount.ToString();
-            num.text = num1;
+            numText.text = ItemCount == -1 ? "N/A" : ItemCount.ToString();
         }
 
         /// <summary>
@@ -493,12 +491,12 @@ namespace FENDEZA
         /// <summary>
         /// 重置格子背包
         /// </summary>
-        void ResetItem(GameObject Treasure)
+        void ResetItem(GameObject item)
         {
-            var img = Treasure.transform.Find("Image").GetComponent<Image>();
+            var img = item.transform.Find("Image").GetComponent<Image>();
             TImage.ResetSprite(img);
-            var num = Treasure.transform.Find("Num").GetComponent<Text>();
-            num.text = "";
+            var numText = item.transform.Find("Num").GetComponent<Text>();
+            numText.text = "";
         }
 
         /// <summary>

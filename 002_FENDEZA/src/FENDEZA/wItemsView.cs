@@ -310,8 +310,7 @@ namespace FENDEZA
             itemImage.SetNativeSize();
             itemImage.color = new Color(1, 1, 1, 1);
             // A count of -1 is shown as "N/A" instead of a number.
-            string count = TreasureCount == -1 ? "N/A" : TreasureCount.ToString();
-            itemText.text = count;
+            itemText.text = TreasureCount == -1 ? "N/A" : TreasureCount.ToString();
         }
 
         //设置物品的具体物品
@@ -325,8 +324,7 @@ namespace FENDEZA
             itemImage.SetNativeSize();
             itemImage.color = new Color(1, 1, 1, 1);
 
-            string count = ItemCount == -1 ? "N/A" : ItemCount.ToString();
-            itemText.text = count;
+            itemText.text = ItemCount == -1 ? "N/A" : ItemCount.ToString();
         }
 
         //重置道具组
@@ -335,11 +333,11 @@ namespace FENDEZA
             Toggle_Group.SetAllTogglesOff();
         }
 
-        private void ResetItem(GameObject Treasure)
+        private void ResetItem(GameObject item)
         {
-            Image itemImage = Treasure.transform.Find("Image").GetComponent<Image>();
+            Image itemImage = item.transform.Find("Image").GetComponent<Image>();
             TImage.ResetSprite(itemImage);
-            Text itemText = Treasure.transform.Find("Num").GetComponent<Text>();
+            Text itemText = item.transform.Find("Num").GetComponent<Text>();
 
             itemText.text = string.Empty;
         }

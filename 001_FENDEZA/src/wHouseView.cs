@@ -343,46 +343,46 @@ namespace FENDEZA
             var behavior = GameProfile.Profile.Behavior;
             // Indexed by enum value, so the behaviour table must have a row for every value
             // including None.
-            var bvior = GameData.Data.Behavior[(int)behavior];
+            var behaviorData = GameData.Data.Behavior[(int)behavior];
 
             if (behavior == EBehavior.None || behavior == EBehavior.Trip)
                 return;
             // The behaviour prefab belongs to a single scene and is spawned only there.
-            if (bvior.Scene != ScenesManager.NowScene)
+            if (behaviorData.Scene != ScenesManager.NowScene)
                 return;
 
-            var parent = _view.transform.Find(bvior.Path);
-            var obj = TResource.LoadAndInstantiate(parent, bvior.PrefabName, bvior.GoName);
+            var parent = _view.transform.Find(behaviorData.Path);
+            TResource.LoadAndInstantiate(parent, behaviorData.PrefabName, behaviorData.GoName);
         }
 
         public void SetBehavior()
         {
             var behavior = GameProfile.Profile.Behavior;
-            var bvior = GameData.Data.Behavior[(int)behavior];
+            var behaviorData = GameData.Data.Behavior[(int)behavior];
             switch (behavior)
             {
                 case EBehavior.Sleep:
-                    Go_Sleep = _view.transform.Find(bvior.GoName).gameObject;
+                    Go_Sleep = _view.transform.Find(behaviorData.GoName).gameObject;
                     Ani_Sleep = Go_Sleep.GetComponent<Animator>();
                     break;
                 case EBehavior.Sweep:
-                    Go_Sweep = _view.transform.Find(bvior.GoName).gameObject;
+                    Go_Sweep = _view.transform.Find(behaviorData.GoName).gameObject;
                     Ani_Sweep = Go_Sweep.GetComponent<Animator>();
                     break;
                 case EBehavior.Write:
-                    Go_Write = _view.transform.Find(bvior.GoName).gameObject;
+                    Go_Write = _view.transform.Find(behaviorData.GoName).gameObject;
                     Ani_Write = Go_Write.GetComponent<Animator>();
                     break;
                 case EBehavior.Eat:
-                    Go_Eat = _view.transform.Find(bvior.GoName).gameObject;
+                    Go_Eat = _view.transform.Find(behaviorData.GoName).gameObject;
                     Ani_Eat = Go_Eat.GetComponent<Animator>();
                     break;
                 case EBehavior.Duster:
-                    Go_Duster = _view.transform.Find(bvior.GoName).gameObject;
+                    Go_Duster = _view.transform.Find(behaviorData.GoName).gameObject;
                     Ani_Duster = Go_Duster.GetComponent<Animator>();
                     break;
                 case EBehavior.LookMap:
-                    Go_LookMap = _view.transform.Find(bvior.GoName).gameObject;
+                    Go_LookMap = _view.transform.Find(behaviorData.GoName).gameObject;
                     Ani_LookMap = Go_LookMap.GetComponent<Animator>();
                     // The LookMap behaviour starts with the map already open.
                     TAnim.SwitchActionAnim(Ani_Map, Ani_Map.name.Split('_')[1] + "_Open");
@@ -526,9 +526,9 @@ namespace FENDEZA
             WindowsController.CloseWin("wRecord");
         }
 
-        void Audio(bool isRunnning)
+        void Audio(bool isRunning)
         {
-            if (!isRunnning)
+            if (!isRunning)
             {
                 StopPhonograph();
                 PlayAudio();

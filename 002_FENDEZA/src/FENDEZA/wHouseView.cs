@@ -267,7 +267,7 @@ namespace FENDEZA
 			// The behaviour enum value is the index into the Behavior table, so the lookup happens
 			// before the None check.
 			XBehavior behaviorData = GameData.Data.Behavior[(int)behavior];
-			if (behavior == EBehavior.None || behavior == (EBehavior)0)
+			if (behavior == EBehavior.None || behavior == EBehavior.Trip)
 			{
 				return;
 			}
@@ -380,11 +380,10 @@ namespace FENDEZA
 		{
 			// The map only toggles from a settled Open or Close state; during a transition nothing
 			// happens.
-			bool flag = TAnim.IsState(Ani_Map, Ani_Map.name.Split(new char[]
+			if (TAnim.IsState(Ani_Map, Ani_Map.name.Split(new char[]
 			{
 				'_'
-			})[1] + "_Close");
-			if (flag)
+			})[1] + "_Close"))
 			{
 				TAnim.SwitchActionAnim(Ani_Map, Ani_Map.name.Split(new char[]
 				{
@@ -393,11 +392,10 @@ namespace FENDEZA
 			}
 			else
 			{
-				flag = TAnim.IsState(Ani_Map, Ani_Map.name.Split(new char[]
+				if (TAnim.IsState(Ani_Map, Ani_Map.name.Split(new char[]
 				{
 					'_'
-				})[1] + "_Open");
-				if (flag)
+				})[1] + "_Open"))
 				{
 					TAnim.SwitchActionAnim(Ani_Map, Ani_Map.name.Split(new char[]
 					{
@@ -497,7 +495,7 @@ namespace FENDEZA
 		public void Phonograph(bool isDown)
 		{
 			// Within RecordCD seconds of RecordTime the phonograph ignores both press and release.
-			if ((DateTime.Now - GameProfile.Profile.RecordTime).TotalSeconds < (double)Record.RecordCD)
+			if ((DateTime.Now - GameProfile.Profile.RecordTime).TotalSeconds < Record.RecordCD)
 			{
 				return;
 			}
@@ -531,9 +529,9 @@ namespace FENDEZA
 
 
 
-		private void Audio(bool isRunnning)
+		private void Audio(bool isRunning)
 		{
-			if (isRunnning)
+			if (isRunning)
 			{
 				this.StopAudio();
 			}

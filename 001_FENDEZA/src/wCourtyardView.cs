@@ -75,9 +75,9 @@ namespace FENDEZA
             // Clearing first keeps a second call from throwing on duplicate keys in
             // Dictionary.Add.
             landDic.Clear();
-            foreach(Transform obj in Go_CropLand.transform)
+            foreach(Transform land in Go_CropLand.transform)
             {
-                landDic.Add(index.ToString(), obj.gameObject);
+                landDic.Add(index.ToString(), land.gameObject);
                 index++;
             }
         }

@@ -177,28 +177,28 @@ namespace FENDEZA
         {
             // The profile's behavior value indexes straight into GameData.Data.Behavior, so every
             // enum value needs an entry there.
-            EBehavior EB = GameProfile.Profile.Behavior;
-            XBehavior Obj = GameData.Data.Behavior[(int)EB];
+            EBehavior type = GameProfile.Profile.Behavior;
+            XBehavior behavior = GameData.Data.Behavior[(int)type];
 
-            if(EB==EBehavior.None|| (int)EB == 0)
+            if(type==EBehavior.None|| type == EBehavior.Trip)
                 return;
 
             // The toy is only placed when its configured scene is the one currently loaded.
-            if (Obj.Scene != ScenesManager.NowScene)
+            if (behavior.Scene != ScenesManager.NowScene)
                 return;
 
-            Transform ToyTrans = _view.transform.Find(Obj.Path);
-            // The instance is named Obj.GoName so the Find calls below can locate it under the
-            // view root.
-            GameObject Go = TResource.LoadAndInstantiate(ToyTrans, Obj.PrefabName, Obj.GoName);
-            switch (EB)
+            Transform ToyTrans = _view.transform.Find(behavior.Path);
+            // The instance is named behavior.GoName so the Find calls below can locate it under
+            // the view root.
+            GameObject Go = TResource.LoadAndInstantiate(ToyTrans, behavior.PrefabName, behavior.GoName);
+            switch (type)
             {
                 case EBehavior.Bathing:
-                    Go_Bathing = _view.transform.Find(Obj.GoName);
+                    Go_Bathing = _view.transform.Find(behavior.GoName);
                     Ani_Bathing = Go_Bathing.GetComponent<Animator>();
                     break;
                 case EBehavior.Watering:
-                    Go_Watering = _view.transform.Find(Obj.GoName);
+                    Go_Watering = _view.transform.Find(behavior.GoName);
                     Ani_Watering = Go_Watering.GetComponent<Animator>();
                     break;
             }
@@ -210,16 +210,16 @@ namespace FENDEZA
         /// 
         public void SetNpc()
         {
-            ENpc EB = GameProfile.Profile.NPC;
+            ENpc type = GameProfile.Profile.NPC;
 
-            if (EB == ENpc.None)
+            if (type == ENpc.None)
                 return;
 
-            if (GameData.Data.Npc[(int)EB].Scene != ScenesManager.NowScene)
+            if (GameData.Data.Npc[(int)type].Scene != ScenesManager.NowScene)
                 return;
 
             // Named "Go_Npc" so that TouchDown routes taps on it to TouchNpc.
-            GameObject Go = TResource.LoadAndInstantiate(_view.transform, GameData.Data.Npc[(int)EB].PrefabName, "Go_Npc");
+            GameObject Go = TResource.LoadAndInstantiate(_view.transform, GameData.Data.Npc[(int)type].PrefabName, "Go_Npc");
         }
 
 
@@ -403,19 +403,19 @@ namespace FENDEZA
 
             // Picks the first child still shown: times = 3 gives child 0 and "Crop1", times = 1
             // gives child 2 and "Crop3".
-            int time = 3 - crop.times;
+            int index = 3 - crop.times;
 
-            string animName = "Crop" + (time + 1).ToString();
+            string animName = "Crop" + (index + 1).ToString();
             // Only the last crop waits for its clip to end before refreshing the plot, which then
             // loses its mature display.
             if (crop.times == 1)
             {
-                TAnim.SwitchActionAnim(cropList[time].GetComponent<Animator>(), false, animName + "_Action", animName + "_Action", () => { 
+                TAnim.SwitchActionAnim(cropList[index].GetComponent<Animator>(), false, animName + "_Action", animName + "_Action", () => { 
                     HarvestEnd(landIndex); }, 1, "AnimEnd");
             }
             else
             {
-                TAnim.SwitchActionAnim(cropList[time].GetComponent<Animator>(), animName + "_Action", false);
+                TAnim.SwitchActionAnim(cropList[index].GetComponent<Animator>(), animName + "_Action", false);
             }
             
         }

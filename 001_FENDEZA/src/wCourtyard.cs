@@ -35,7 +35,7 @@ namespace FENDEZA
         {
             WindowsController.ShowWin("wCrop");
             if (wCourtyardView.firstOpen) {
-                _view.SetFirseOpen();
+                _view.SetFirstOpen();
             }
             if (!wCourtyardView.firstOpen)
             {

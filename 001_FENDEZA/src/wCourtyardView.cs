@@ -225,7 +225,7 @@ namespace FENDEZA
         #endregion
 
         #region --第一次动画--
-        public void SetFirseOpen()
+        public void SetFirstOpen()
         {
             // Camera and Go_First both start at y = 26.39 so the opening clips begin from the same
             // height.

@@ -34,7 +34,7 @@ namespace FENDEZA
             //解决播放第一次出场动画时无法点击问题
             if (wCourtyardView.firstOpen)
             {
-                _view.SetFirseOpen();
+                _view.SetFirstOpen();
             }
         }
 

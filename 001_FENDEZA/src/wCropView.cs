@@ -82,7 +82,7 @@ namespace FENDEZA
         /// <summary>
         /// 解决第一次无法点击问题
         /// </summary>
-        public void SetFirseOpen()
+        public void SetFirstOpen()
         {
             // The crop view starts invisible, non-interactive and Busy; AnimEnd restores
             // interaction and Show after the clip length, but alpha is left to the animation.

@@ -26,7 +26,7 @@ namespace FENDEZA
             // notice is shown.
             if (wCourtyardView.firstOpen)
             {
-                _view.SetFirseOpen();
+                _view.SetFirstOpen();
             }
 
             if (!wCourtyardView.firstOpen)

@@ -266,7 +266,7 @@ namespace FENDEZA
         /// Moves the camera and Go_First to the intro's start height of 26.39 and schedules the end
         /// callbacks for both clip lengths before PlayFirstAnim plays them.
         /// </summary>
-        public  void SetFirseOpen()
+        public  void SetFirstOpen()
         
         {
             Camera.main.transform.localPosition = new Vector3(Camera.main.transform.localPosition.x, 26.39f, Camera.main.transform.localPosition.z);

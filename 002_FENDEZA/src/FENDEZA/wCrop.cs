@@ -48,7 +48,7 @@ namespace FENDEZA
             // starts from the courtyard's PlayFirstAnim.
             if (wCourtyardView.firstOpen)
             {
-                _view.SetFirseOpen();
+                _view.SetFirstOpen();
             }
         }
         public override void OnUpdate()

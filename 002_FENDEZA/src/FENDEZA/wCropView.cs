@@ -77,7 +77,7 @@ namespace FENDEZA
         /// Hides and locks the window for the intro; AnimEnd makes it interactable again and sets
         /// WinState back to Show.
         /// </summary>
-        public void SetFirseOpen()
+        public void SetFirstOpen()
         {
             WinState = WindowsState.Busy;
             _view.gameObject.GetComponent<CanvasGroup>().alpha = 0;

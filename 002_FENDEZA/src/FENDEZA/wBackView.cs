@@ -35,15 +35,15 @@ namespace FENDEZA
 
         private void SetAniEvent()
         {
-            AnimationClip[] ans = Ani_BackLogo.runtimeAnimatorController.animationClips;
+            AnimationClip[] clips = Ani_BackLogo.runtimeAnimatorController.animationClips;
             AnimationClip action = null;
-            for (int i = 0; i < ans.Length; i++)
+            for (int i = 0; i < clips.Length; i++)
             {
                 // The clip name comes from the Animator object's name. For example, "Ani_BackLogo"
                 // gives "BackLogo_Action". The name must contain an underscore.
-                if (ans[i].name == Ani_BackLogo.name.Split('_')[1] + "_Action")
+                if (clips[i].name == Ani_BackLogo.name.Split('_')[1] + "_Action")
                 {
-                    action = ans[i];
+                    action = clips[i];
                 }
             }
 

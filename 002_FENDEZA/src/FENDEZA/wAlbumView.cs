@@ -323,13 +323,13 @@ namespace FENDEZA
             }
             Grid_Point.GetComponent<ToggleGroup>().SetAllTogglesOff();
 
-            int nowCardCount = now_go_cards.Count;
+            int cardCountInOnePage = now_go_cards.Count;
             int collectionCount = nowCards.Count;
 
             // Rounds up to whole pages. For example, 14 cards in 6 frames gives 2 full pages plus
             // 1 partial, so 3 pages. The result is clamped to between 1 and maxPageCount, so an
             // empty rating still shows one dot.
-            pageCount = collectionCount / nowCardCount + (collectionCount % nowCardCount > 0 ? 1 : 0);
+            pageCount = collectionCount / cardCountInOnePage + (collectionCount % cardCountInOnePage > 0 ? 1 : 0);
 
             if (pageCount <= 0)
             {

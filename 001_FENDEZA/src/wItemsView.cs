@@ -312,7 +312,7 @@ namespace FENDEZA
         {
             Btn_Exit.onClick.AddListener(onExitClick);
             Btn_TreasureResearch.onClick.AddListener(onTreasureResearchClick);
-            Btn_TreasureDel.onClick.AddListener(oTreasureDelClick);
+            Btn_TreasureDel.onClick.AddListener(onTreasureDelClick);
             Btn_TreasureShare.onClick.AddListener(onTreasureShareClick);
             Btn_ArticleShare.onClick.AddListener(onArticleShareClick);
             Btn_ArticleDel.onClick.AddListener(onArticleDelClick);
@@ -455,14 +455,13 @@ namespace FENDEZA
         void SetTreasure(GameObject item, int TreasureID, int TreasureCount)
         {
             var img = item.transform.Find("Image").GetComponent<Image>();
-            var num = item.transform.Find("Num").GetComponent<Text>();
+            var numText = item.transform.Find("Num").GetComponent<Text>();
             int icon = GameData.Data.Treasure[TreasureID].CloseIcon;
             TImage.SetSprite(img, icon.ToString(), "Item");
             img.SetNativeSize();
             img.color = new Color(1f, 1f, 1f, 1f);
             // A count of -1 is shown as "N/A" rather than a number.
-            var num1 = TreasureCount == -1 ? "N/A" : TreasureCount.ToString();
-            num.text = num1;
+            numText.text = TreasureCount == -1 ? "N/A" : TreasureCount.ToString();
         }
 
         /// <summary>
@@ -473,13 +472,12 @@ namespace FENDEZA
         void SetItem(GameObject item, int ItemID, int ItemCount)
         {
             var img = item.transform.Find("Image").GetComponent<Image>();
-            var num = item.transform.Find("Num").GetComponent<Text>();
+            var numText = item.transform.Find("Num").GetComponent<Text>();
             int icon = GameData.Data.Item[ItemID].IconID;
             TImage.SetSprite(img, icon.ToString(), "Item");
             img.SetNativeSize();
             img.color = new Color(1f, 1f, 1f, 1f);
-            var num1 = ItemCount == -1 ? "N/A" : ItemCount.ToString();
-            num.text = num1;
+            numText.text = ItemCount == -1 ? "N/A" : ItemCount.ToString();
         }
 
         /// <summary>
@@ -493,12 +491,12 @@ namespace FENDEZA
         /// <summary>
         /// 重置格子背包
         /// </summary>
-        void ResetItem(GameObject Treasure)
+        void ResetItem(GameObject item)
         {
-            var img = Treasure.transform.Find("Image").GetComponent<Image>();
+            var img = item.transform.Find("Image").GetComponent<Image>();
             TImage.ResetSprite(img);
-            var num = Treasure.transform.Find("Num").GetComponent<Text>();
-            num.text = "";
+            var numText = item.transform.Find("Num").GetComponent<Text>();
+            numText.text = "";
         }
 
         /// <summary>
@@ -585,7 +583,7 @@ namespace FENDEZA
                 Treasure.SetActive(isOn);
                 Article.SetActive(!isOn);
                 this.SetTreasureGroup();
-                SetItmeDes();
+                SetItemDes();
             }
         }
 
@@ -659,7 +657,7 @@ namespace FENDEZA
 
                 if (nowItemIndex + index > nowTypeCount - 1)
                 {
-                    this.SetItmeDes();
+                    this.SetItemDes();
                     return;
                 }
 
@@ -667,7 +665,7 @@ namespace FENDEZA
                 // the treasure detail screen.
                 ItemNum = nowItemIndex + index;
                 TreaItem = TreasuresData[nowItemIndex + index];
-                this.SetItmeDes();
+                this.SetItemDes();
                 Debug.Log("点击");
             }
         }
@@ -807,13 +805,13 @@ namespace FENDEZA
         /// <summary>
         /// 奇物废弃
         /// </summary>
-        void oTreasureDelClick()
+        void onTreasureDelClick()
         {
             AudioManager.PlayClickEffect();
             if (TreaItem == null) return;
             Treasures.MinusAndSave(ItemNum);
             wItems.Resh();
-            SetItmeDes();
+            SetItemDes();
         }
 
         /// <summary>
@@ -848,7 +846,7 @@ namespace FENDEZA
         /// <summary>
         /// 设置奇物显示
         /// </summary>
-        void SetItmeDes()
+        void SetItemDes()
         {
             if (TreaItem != null)
             {
@@ -888,7 +886,7 @@ namespace FENDEZA
                     this.ArticleItemDes();
                     break;
                 case 2:
-                    this.SetItmeDes();
+                    this.SetItemDes();
                     break;
             }
         }

@@ -175,7 +175,7 @@ namespace FENDEZA
         {
             Btn_Exit.onClick.AddListener(onExitClick);
             Btn_TreasureResearch.onClick.AddListener(onTreasureResearchClick);
-            Btn_TreasureDel.onClick.AddListener(oTreasureDelClick);
+            Btn_TreasureDel.onClick.AddListener(onTreasureDelClick);
             Btn_TreasureShare.onClick.AddListener(onTreasureShareClick);
             Btn_ArticleShare.onClick.AddListener(onArticleShareClick);
             Btn_ArticleDel.onClick.AddListener(onArticleDelClick);
@@ -310,8 +310,7 @@ namespace FENDEZA
             itemImage.SetNativeSize();
             itemImage.color = new Color(1, 1, 1, 1);
             // A count of -1 is shown as "N/A" instead of a number.
-            string count = TreasureCount == -1 ? "N/A" : TreasureCount.ToString();
-            itemText.text = count;
+            itemText.text = TreasureCount == -1 ? "N/A" : TreasureCount.ToString();
         }
 
         //设置物品的具体物品
@@ -325,8 +324,7 @@ namespace FENDEZA
             itemImage.SetNativeSize();
             itemImage.color = new Color(1, 1, 1, 1);
 
-            string count = ItemCount == -1 ? "N/A" : ItemCount.ToString();
-            itemText.text = count;
+            itemText.text = ItemCount == -1 ? "N/A" : ItemCount.ToString();
         }
 
         //重置道具组
@@ -335,11 +333,11 @@ namespace FENDEZA
             Toggle_Group.SetAllTogglesOff();
         }
 
-        private void ResetItem(GameObject Treasure)
+        private void ResetItem(GameObject item)
         {
-            Image itemImage = Treasure.transform.Find("Image").GetComponent<Image>();
+            Image itemImage = item.transform.Find("Image").GetComponent<Image>();
             TImage.ResetSprite(itemImage);
-            Text itemText = Treasure.transform.Find("Num").GetComponent<Text>();
+            Text itemText = item.transform.Find("Num").GetComponent<Text>();
 
             itemText.text = string.Empty;
         }
@@ -422,7 +420,7 @@ namespace FENDEZA
             Treasure.SetActive(isOn);
             Article.SetActive(!isOn);
             SetTreasureGroup();
-            SetItmeDes();
+            SetItemDes();
         }
         //文章开关改变
         private void ToggleItemChange(bool isOn)
@@ -490,13 +488,13 @@ namespace FENDEZA
             //当前点击空神器实例，则提示文本显示空
             if (nowItemIndex + SiblingIndex > nowTypeCount - 1)
             {
-                SetItmeDes();
+                SetItemDes();
                 return;
             }
             // The absolute index, passed on with TreaItem when research opens.
             ItemNum = nowItemIndex + SiblingIndex;
             TreaItem = TreasuresData[nowItemIndex + SiblingIndex];
-            SetItmeDes();
+            SetItemDes();
 
             Debug.Log("点击");
         }
@@ -616,7 +614,7 @@ namespace FENDEZA
         }
 
         //残印删除按钮
-        private void oTreasureDelClick()
+        private void onTreasureDelClick()
         {
             AudioManager.PlayClickEffect();
             if (TreaItem == null)
@@ -625,7 +623,7 @@ namespace FENDEZA
             }
             Treasures.MinusAndSave(ItemNum);
             wItems.Resh();
-            SetItmeDes();
+            SetItemDes();
         }
         //残印分享按钮
         private void onTreasureShareClick()
@@ -654,7 +652,7 @@ namespace FENDEZA
         }
 
         //设置残印描叙
-        void SetItmeDes()
+        void SetItemDes()
         {
             if (TreaItem != null)
             {
@@ -690,7 +688,7 @@ namespace FENDEZA
                     ArticleItemDes();
                     break;
                 case 2:
-                    SetItmeDes();
+                    SetItemDes();
                     break;
             }
         }

@@ -18,7 +18,7 @@ namespace FENDEZA
 
         GameObject Grid_Treasure;
         GameObject Grid_Article;
-        Image Img_Crad;
+        Image Img_Card;
         Text Txt_Message;
         Button Btn_Mask;
 
@@ -41,7 +41,7 @@ namespace FENDEZA
             Go_Card = _view.transform.Find("Card").gameObject;
             Grid_Treasure = Go_Item.transform.Find("Treasure/Grid_Treasure").gameObject;
             Grid_Article = Go_Item.transform.Find("Article/Grid_Article").gameObject;
-            Img_Crad = Go_Card.transform.Find("Image").GetComponent<Image>();
+            Img_Card = Go_Card.transform.Find("Image").GetComponent<Image>();
             Txt_Message = Go_Message.transform.Find("Txt_Message").GetComponent<Text>();
             Btn_Mask = _view.transform.Find("Btn_Mask").GetComponent<Button>();
             Init();
@@ -153,7 +153,7 @@ namespace FENDEZA
 
         private void ShowCard()
         {
-            TImage.SetSprite(Img_Crad, GameData.Data.Card[Notice.Card[CardIndex]].ImgNotice.ToString(), "ImgNotice", 1f, true);
+            TImage.SetSprite(Img_Card, GameData.Data.Card[Notice.Card[CardIndex]].ImgNotice.ToString(), "ImgNotice", 1f, true);
         }
 
         private void onMaskClick()

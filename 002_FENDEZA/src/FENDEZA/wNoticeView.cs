@@ -17,7 +17,7 @@ namespace FENDEZA
 		private GameObject Grid_Treasure;
 		private GameObject Grid_Article;
 
-		private Image Img_Crad;
+		private Image Img_Card;
 		private Text Txt_Message;
 		private Button Btn_Mask;
 
@@ -51,7 +51,7 @@ namespace FENDEZA
 			Go_Card = _view.transform.Find("Card").gameObject;
 			Grid_Treasure = Go_Item.transform.Find("Treasure/Grid_Treasure").gameObject;
 			Grid_Article = Go_Item.transform.Find("Article/Grid_Article").gameObject;
-			Img_Crad = Go_Card.transform.Find("Image").GetComponent<Image>();
+			Img_Card = Go_Card.transform.Find("Image").GetComponent<Image>();
 			Txt_Message = Go_Message.transform.Find("Txt_Message").GetComponent<Text>();
 			Btn_Mask = _view.transform.Find("Btn_Mask").GetComponent<Button>();
 			Init();
@@ -98,7 +98,7 @@ namespace FENDEZA
 			Go_Item.SetActive(Notice.Type == ENoticeType.Item);
 			Go_Card.SetActive(Notice.Type == ENoticeType.Card);
 
-			switch ((ENoticeType)Notice.Type)
+			switch (Notice.Type)
 			{
 				case ENoticeType.Message:
 					ShowMessage();
@@ -164,7 +164,7 @@ namespace FENDEZA
 
 		private void ShowCard()
 		{
-			TImage.SetSprite(Img_Crad, GameData.Data.Card[Notice.Card[CardIndex]].ImgNotice.ToString(), "ImgNotice", 1, true);
+			TImage.SetSprite(Img_Card, GameData.Data.Card[Notice.Card[CardIndex]].ImgNotice.ToString(), "ImgNotice", 1, true);
 		}
 
 
@@ -173,7 +173,7 @@ namespace FENDEZA
 		{
 			// For example, with 3 cards and CardIndex 1, 3 - 1 > 1 holds, so the next click shows
 			// card index 2.
-			bool hasMoreCards = (ENoticeType)Notice.Type == ENoticeType.Card && BehaviorNotice[NoticeIndex].Card.Count - 1 > CardIndex;
+			bool hasMoreCards = Notice.Type == ENoticeType.Card && BehaviorNotice[NoticeIndex].Card.Count - 1 > CardIndex;
 			// Closes only when on the last notice and no card is left in it.
 			if (BehaviorNotice.Count - 1 <= NoticeIndex && !hasMoreCards)
 			{

@@ -37,7 +37,7 @@ namespace FENDEZA
             // The first-open setup runs only while the courtyard view's firstOpen flag is set.
             if (wCourtyardView.firstOpen)
             {
-                _view.SetFirseOpen();
+                _view.SetFirstOpen();
             }
         }
 

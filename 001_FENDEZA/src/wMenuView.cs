@@ -94,7 +94,7 @@ namespace FENDEZA
         /// Starts the first-open fade: the view is hidden and blocked, and stays Busy until the
         /// animation's end event runs AnimEnd after clip.length seconds.
         /// </summary>
-        public void SetFirseOpen()
+        public void SetFirstOpen()
         {
             WinState = WindowsState.Busy;
             _view.gameObject.GetComponent<CanvasGroup>().alpha = 0;

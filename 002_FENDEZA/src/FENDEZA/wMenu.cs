@@ -38,7 +38,7 @@ namespace FENDEZA
         {
             if (wCourtyardView.firstOpen)
             {
-                _view.SetFirseOpen();
+                _view.SetFirstOpen();
             }
         }
         public override void OnUpdate()

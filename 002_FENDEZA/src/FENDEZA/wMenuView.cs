@@ -97,7 +97,7 @@ namespace FENDEZA
 		/// Keeps the menu invisible, non-interactive and Busy until the open animation's clip
 		/// length has passed, when AnimEnd runs. Call before PlayFirstAnim.
 		/// </summary>
-		public void SetFirseOpen()
+		public void SetFirstOpen()
 		{
 			WinState = WindowsState.Busy;
 			_view.gameObject.GetComponent<CanvasGroup>().alpha = 0;

@@ -147,10 +147,10 @@ namespace FENDEZA
             int i = toggle.gameObject.transform.GetSiblingIndex();
             // Taps on empty slots of the last page are ignored.
             if (nowItemIndex + i > Photos.Count - 1) { return; }
-            SetSelecing(Photos[nowItemIndex + i]);
+            SetSelecting(Photos[nowItemIndex + i]);
         }
 
-        private void SetSelecing(int ID)
+        private void SetSelecting(int ID)
         {
             AudioManager.PlayClickEffect();
             GameProfile.Profile.ChamberPhoto = ID;

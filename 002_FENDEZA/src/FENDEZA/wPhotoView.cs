@@ -146,10 +146,10 @@ namespace FENDEZA
 			// page offset 4 and slot 2 select Photos[6]. An empty slot is ignored.
 			int index = toggle.gameObject.transform.GetSiblingIndex();
 			if (nowItemIndex + index > Photos.Count - 1) return;
-			SetSelecing(Photos[nowItemIndex + index]);
+			SetSelecting(Photos[nowItemIndex + index]);
 		}
 
-		private void SetSelecing(int ID)
+		private void SetSelecting(int ID)
 		{
 			AudioManager.PlayClickEffect();
 			// Saves the selected card as the chamber photo, then updates the house view.

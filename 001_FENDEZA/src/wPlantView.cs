@@ -55,7 +55,7 @@ namespace FENDEZA
                     continue;
                 }
 
-                if (GameData.Data.Item[itemData.ID].ItemType != (int)ItemType.Seed)
+                if (GameData.Data.Item[itemData.ID].ItemType != ItemType.Seed)
                 {
                     continue;
                 }

@@ -39,7 +39,7 @@ namespace FENDEZA
             Btn_Mask.onClick.AddListener(onExitClick);
             Btn_DevInfo.onClick.AddListener(onDevInfoClick);
             Slider_Sound.onValueChanged.AddListener(onSoundChanged);
-            Slider_Music.onValueChanged.AddListener(onMusichanged);
+            Slider_Music.onValueChanged.AddListener(onMusicChanged);
         }
 
         private void onExitClick()
@@ -53,15 +53,15 @@ namespace FENDEZA
             wMsg.ShowMsg("开发者信息", "星河游戏工作室");
         }
 
-        private void onSoundChanged(float arg0)
+        private void onSoundChanged(float volume)
         {
-            GameProfile.Config.soundVolume = arg0;
+            GameProfile.Config.soundVolume = volume;
             AudioManager.SetSoundVolume();
         }
 
-        private void onMusichanged(float arg0)
+        private void onMusicChanged(float volume)
         {
-            GameProfile.Config.musicVolume = arg0;
+            GameProfile.Config.musicVolume = volume;
             AudioManager.SetMusicVolume();
         }
     }

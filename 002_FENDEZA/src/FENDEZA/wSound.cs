@@ -74,7 +74,7 @@ namespace FENDEZA
             Btn_Mask.onClick.AddListener(onExitClick);
             Btn_DevInfo.onClick.AddListener(onDevInfoClick);
             Slider_Sound.onValueChanged.AddListener(onSoundChanged);
-            Slider_Music.onValueChanged.AddListener(onMusichanged);
+            Slider_Music.onValueChanged.AddListener(onMusicChanged);
         }
 
         void onExitClick()
@@ -88,15 +88,15 @@ namespace FENDEZA
             wMsg.ShowMsg("开发者信息", "示范游戏工作室");
         }
 
-        void onSoundChanged(float arg0)
+        void onSoundChanged(float volume)
         {
-            GameProfile.Config.soundVolume = arg0;
+            GameProfile.Config.soundVolume = volume;
             AudioManager.SetSoundVolume();
         }
 
-        void onMusichanged(float arg0)
+        void onMusicChanged(float volume)
         {
-            GameProfile.Config.musicVolume = arg0;
+            GameProfile.Config.musicVolume = volume;
             AudioManager.SetMusicVolume();
         }
     }

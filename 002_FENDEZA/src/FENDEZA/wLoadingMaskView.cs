@@ -21,10 +21,9 @@ namespace FENDEZA
         }
         public void SetAnim()
         {
-            Action endAnimAction = new Action(AnimEnd);
             // Adds an event named "AnimEnd" at the clip's length, so the mask window closes itself
             // when the clip finishes.
-            TAnim.SetAnimEndEvent(ani, endAnimAction, ani.clip.length, "AnimEnd");
+            TAnim.SetAnimEndEvent(ani, AnimEnd, ani.clip.length, "AnimEnd");
         }
         void AnimEnd()
         {

@@ -105,21 +105,21 @@ namespace FENDEZA
         public void GetData()
         {
             EquData.Clear();
-            List<Item> ListItem = GameProfile.Profile.Items;
-            for (int i = 0; i < ListItem.Count; i++)
+            List<Item> items = GameProfile.Profile.Items;
+            for (int i = 0; i < items.Count; i++)
             {
-                Item Xitem = ListItem[i];
+                Item item = items[i];
                 if (TyNum < 99)
                 {
-                    if (Xitem.Count == 0 && Xitem.ID != GameProfile.Profile.Equipment[Trip.EquipmentsKey[EquIndex]]) continue;
+                    if (item.Count == 0 && item.ID != GameProfile.Profile.Equipment[Trip.EquipmentsKey[EquIndex]]) continue;
                 }
                 else
                 {
-                    if (Xitem.Count == 0 && Xitem.ID != GameProfile.Profile.Reserve[Trip.ReserveKey[EquIndex]]) continue;
+                    if (item.Count == 0 && item.ID != GameProfile.Profile.Reserve[Trip.ReserveKey[EquIndex]]) continue;
                 }
-                if (GameData.Data.Item[Xitem.ID].ItemType == EquType)
+                if (GameData.Data.Item[item.ID].ItemType == EquType)
                 {
-                    EquData.Add(Xitem);
+                    EquData.Add(item);
                 }
             }
         }
@@ -131,13 +131,13 @@ namespace FENDEZA
         {
             switch (EquType)
             {
-                case 1:
+                case ItemType.Level:
                     Title.text = "行   李";
                     break;
-                case 2:
+                case ItemType.Card:
                     Title.text = "便   当";
                     break;
-                case 3:
+                case ItemType.Map:
                     Title.text = "地   图";
                     break;
                 case 4:
@@ -198,11 +198,11 @@ namespace FENDEZA
             Image m_icon = item.transform.Find("Image").GetComponent<Image>();
             Image m_notice = item.transform.Find("Notice").GetComponent<Image>();
             Text m_num = item.transform.Find("Num").GetComponent<Text>();
-            int ItemIndex = EquData[index].ID;
-            int IconIndex = GameData.Data.Item[ItemIndex].IconID;
+            int ID = EquData[index].ID;
+            int IconID = GameData.Data.Item[ID].IconID;
             if (TyNum < 99)
             {
-                if (ItemIndex == GameProfile.Profile.Equipment[Trip.EquipmentsKey[EquIndex]])
+                if (ID == GameProfile.Profile.Equipment[Trip.EquipmentsKey[EquIndex]])
                 {
                     m_notice.color = new Color(1, 1, 1, 1);
                     m_notice.gameObject.SetActive(true);
@@ -210,14 +210,14 @@ namespace FENDEZA
             }
             else
             {
-                if (ItemIndex == GameProfile.Profile.Reserve[Trip.ReserveKey[EquIndex]])
+                if (ID == GameProfile.Profile.Reserve[Trip.ReserveKey[EquIndex]])
                 {
                     m_notice.color = new Color(1, 1, 1, 1);
                     m_notice.gameObject.SetActive(true);
                 }
             }
-            TImage.SetSprite(m_icon, IconIndex.ToString(), "Item");
-            m_num.text = GameProfile.Profile.Item[ItemIndex.ToString()].Count.ToString();
+            TImage.SetSprite(m_icon, IconID.ToString(), "Item");
+            m_num.text = GameProfile.Profile.Item[ID.ToString()].Count.ToString();
         }
 
         /// <summary>

@@ -211,7 +211,7 @@ namespace FENDEZA
 
         void SetItem(int index, GameObject item)
         {
-            Image Bacground = item.transform.Find("Image").GetComponent<Image>();
+            Image Icon = item.transform.Find("Image").GetComponent<Image>();
             Image Notice = item.transform.Find("Notice").GetComponent<Image>();
             Text Num = item.transform.Find("Num").GetComponent<Text>();
 
@@ -234,7 +234,7 @@ namespace FENDEZA
                     Notice.gameObject.SetActive(true);
                 }
             }
-            TImage.SetSprite(Bacground, IconID.ToString(), "Item");
+            TImage.SetSprite(Icon, IconID.ToString(), "Item");
             Num.text = GameProfile.Profile.Item[ID.ToString()].Count.ToString();
         }
 

@@ -9,7 +9,7 @@ namespace FENDEZA
     public class wStore : Presenter<wStoreView>
     {
         public static int StoreType = 0;
-        public static int StoreScroe = 1;
+        public static int StoreSource = 1;
 
         #region 商店窗户的具体行为
         public override void Init()
@@ -30,7 +30,7 @@ namespace FENDEZA
         public override void OnExit()
         {
             _view.ResetStore();
-            switch (StoreScroe)
+            switch (StoreSource)
             {
                 case 1:
                     break;
@@ -43,7 +43,7 @@ namespace FENDEZA
                     break;
             }
             StoreType = 0;
-            StoreScroe = 1;
+            StoreSource = 1;
         }
 
         public override void OnHide()
@@ -56,8 +56,8 @@ namespace FENDEZA
             _view.GetItemData();
             if (StoreType == 0)
             {//购买类型默认为行李
-                StoreScroe = 1;
-                StoreType = 1;
+                StoreSource = 1;
+                StoreType = ItemType.Level;
             }
             _view.SetGold();
         }
@@ -68,13 +68,13 @@ namespace FENDEZA
             _view.SetGold();
             switch (StoreType)
             {
-                case 2:
+                case ItemType.Card:
                     _view.Toggle_Bento.isOn = true;
                     break;
-                case 1:
+                case ItemType.Level:
                     _view.Toggle_Baggage.isOn = true;
                     break;
-                case 3:
+                case ItemType.Map:
                     _view.Toggle_Map.isOn = true;
                     break;
             }
@@ -88,11 +88,11 @@ namespace FENDEZA
         /// <summary>
         /// 打开商店界面的方法
         /// </summary>
-        /// <param name="Sorce">由哪个界面调用了商店，用来指示返回时返回哪里</param>
+        /// <param name="Source">由哪个界面调用了商店，用来指示返回时返回哪里</param>
         /// <param name="Type">点击的类型按钮，用来指示需要打开哪个类型的商店页面</param>
-        public static void ShowStore(int Sorce, int Type)
+        public static void ShowStore(int Source, int Type)
         {
-            StoreScroe = Sorce;
+            StoreSource = Source;
             StoreType = Type;
             WindowsController.ShowWin("wStore");
         }

@@ -4,7 +4,7 @@ namespace FENDEZA
 {
     public class wStore : Presenter<wStoreView>
     {
-        public static int StoreScroe = 1;
+        public static int StoreSource = 1;
         public static int StoreType = 0;
 
         public override void Init()
@@ -24,7 +24,7 @@ namespace FENDEZA
         public override void OnExit()
         {
             _view.ResetStore();
-            switch (StoreScroe)
+            switch (StoreSource)
             {
                 case 1:
                     break;
@@ -35,7 +35,7 @@ namespace FENDEZA
                     break;
             }
             StoreType = 0;
-            StoreScroe = 1;
+            StoreSource = 1;
         }
 
         public override void OnHide()
@@ -47,7 +47,7 @@ namespace FENDEZA
             _view.GetItemData();
             if (StoreType == 0)
             {
-                StoreScroe = 1;
+                StoreSource = 1;
                 StoreType = 1;
             }
             _view.SetGold();
@@ -75,9 +75,9 @@ namespace FENDEZA
         {
         }
 
-        public static void ShowStore(int Sorce, int Type)
+        public static void ShowStore(int Source, int Type)
         {
-            StoreScroe = Sorce;
+            StoreSource = Source;
             StoreType = Type;
             WindowsController.ShowWin("wStore");
         }

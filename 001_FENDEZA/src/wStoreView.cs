@@ -12,7 +12,7 @@ namespace FENDEZA
 	public class wStoreView : View
 	{
 		//背包
-		public static int type = 1;
+		public static int type = ItemType.Level;
 
 		Button Btn_Exit;
 
@@ -107,17 +107,17 @@ namespace FENDEZA
 			// and 8.
 			for (int i = 0; i < GameData.Data.Shops.Count; i++)
 			{
-				XShop Shops = GameData.Data.Shops[i];
-				switch (GameData.Data.Item[Shops.ID].ItemType)
+				XShop shop = GameData.Data.Shops[i];
+				switch (GameData.Data.Item[shop.ID].ItemType)
 				{
 					case ItemType.Level:
-						BaggageData.Add(GameData.Data.Item[Shops.ID]);
+						BaggageData.Add(GameData.Data.Item[shop.ID]);
 						break;
 					case ItemType.Card:
-						BentoData.Add(GameData.Data.Item[Shops.ID]);
+						BentoData.Add(GameData.Data.Item[shop.ID]);
 						break;
 					case ItemType.Map:
-						MapData.Add(GameData.Data.Item[Shops.ID]);
+						MapData.Add(GameData.Data.Item[shop.ID]);
 						break;
 				}
 			}
@@ -190,7 +190,7 @@ namespace FENDEZA
 
             switch (type)
 			{
-				case 1:
+				case ItemType.Level:
 					// Moves on only if the next page would start inside the list. With 10 items
 					// and 4 slots, 8 moves on to 12 is refused because 10 <= 12.
 					if (BaggageData.Count <= nowItemIndex + Baggage_Items.Count)
@@ -201,7 +201,7 @@ namespace FENDEZA
 					nowItemIndex += Baggage_Items.Count;
 					LeftGrid();
 					break;
-				case 2:
+				case ItemType.Card:
 					if (BentoData.Count <= nowItemIndex + Baggage_Items.Count)
 						return;
 					ItemDes.text = "";
@@ -210,7 +210,7 @@ namespace FENDEZA
 					nowItemIndex += Baggage_Items.Count;
 					LeftGrid();
 					break;
-				case 3:
+				case ItemType.Map:
 					if (MapData.Count <= nowItemIndex + Baggage_Items.Count)
 						return;
 					ItemDes.text = "";
@@ -311,7 +311,7 @@ namespace FENDEZA
 			
 			switch (type)
 			{
-				case 1:	//级别
+				case ItemType.Level:	//级别
 					if (PuToggle.Contains(toggle))
 					{
 						SelectItem = nowItemIndex + index;
@@ -328,7 +328,7 @@ namespace FENDEZA
 						ItemDes.text = GameData.Data.Item[BaggageData[nowItemIndex + index].ID].Des.Replace("\\n", "\n");
 					}
 					break;
-				case 2:	//便当
+				case ItemType.Card:	//便当
 					if (PuToggle.Contains(toggle))
 					{
 						SelectItem = nowItemIndex + index;
@@ -343,7 +343,7 @@ namespace FENDEZA
 						ItemDes.text = GameData.Data.Item[BentoData[nowItemIndex + index].ID].Des.Replace("\\n", "\n");
 					}
 					break;
-				case 3:	//地图
+				case ItemType.Map:	//地图
 					if (PuToggle.Contains(toggle))
 					{
 						SelectItem = nowItemIndex + index;
@@ -368,7 +368,7 @@ namespace FENDEZA
 		void SetBentoGroup()
 		{
 			// Sets type before SetItem is called, because SetItem reads type to pick the list.
-			type = 2;
+			type = ItemType.Card;
 			nowItemIndex = 0;
 			nowItemsList = Baggage_Items;
 			nowItemData = BentoData;
@@ -395,7 +395,7 @@ namespace FENDEZA
 		/// </summary>
 		void SetBaggageGroup()
 		{
-			type = 1;
+			type = ItemType.Level;
 			nowItemIndex = 0;
 			nowItemData = BaggageData;
 			// The first call skips the click sound, since the first tab selection isn't a player
@@ -429,7 +429,7 @@ namespace FENDEZA
 		/// </summary>
 		void SetMapGroup()
 		{
-			type = 3;
+			type = ItemType.Map;
 			nowItemIndex = 0;
 			nowItemData = MapData;
 			Grid_Bento.GetComponent<ToggleGroup>().SetAllTogglesOff();
@@ -478,7 +478,7 @@ namespace FENDEZA
 			}
 			switch (type)
 			{
-				case 1: //级别
+				case ItemType.Level: //级别
 					//设置
 					for (int i = 0; i <= Baggage_Items.Count - 1; i++)
 					{
@@ -491,7 +491,7 @@ namespace FENDEZA
 							SetItem(nowItemIndex + i, Baggage_Items[i]);
 					}
 					break;
-				case 2: //卡牌
+				case ItemType.Card: //卡牌
 					for (int i = 0; i <= Baggage_Items.Count - 1; i++)
 					{
 						if (BentoData.Count < nowItemIndex + i + 1)
@@ -502,7 +502,7 @@ namespace FENDEZA
 							SetItem(nowItemIndex + i, Baggage_Items[i]);
 					}
 					break;
-				case 3: //地图
+				case ItemType.Map: //地图
 					for (int i = 0; i <= Baggage_Items.Count - 1; i++)
 					{
 						if (MapData.Count < nowItemIndex + i + 1)
@@ -541,7 +541,7 @@ namespace FENDEZA
 			Text lblName = item.transform.Find("lblName").GetComponent<Text>();
 			switch (type)
 			{
-				case 1:
+				case ItemType.Level:
 					//标记为N
 					int Bag_ID = BaggageData[index].ID;
 					if (GameProfile.Profile.Item.ContainsKey(Bag_ID.ToString()))
@@ -565,7 +565,7 @@ namespace FENDEZA
 					lblName.text = GameData.Data.Item[BaggageData[index].ID].Name;
 					TImage.SetSprite(ItemIco, GameData.Data.Item[BaggageData[index].ID].IconID.ToString(), "Item");
 					break;
-				case 2:
+				case ItemType.Card:
 					//标记为N
 					int Bento_ID = BentoData[index].ID;
 
@@ -588,7 +588,7 @@ namespace FENDEZA
 					lblName.text = GameData.Data.Item[BentoData[index].ID].Name;
 					TImage.SetSprite(ItemIco, GameData.Data.Item[BentoData[index].ID].IconID.ToString(), "Item");
 					break;
-				case 3:
+				case ItemType.Map:
 					//标记为N
 					int Map_ID = MapData[index].ID;
 

@@ -89,19 +89,19 @@ namespace FENDEZA
             
             for (int i = 0; i < GameData.Data.Shops.Count; i++)
             {
-                XShop sd = GameData.Data.Shops[i];
-                switch (GameData.Data.Item[sd.ID].ItemType)
+                XShop shop = GameData.Data.Shops[i];
+                switch (GameData.Data.Item[shop.ID].ItemType)
                 {
                     case 1:
-                        BaggageData.Add(GameData.Data.Item[sd.ID]);
+                        BaggageData.Add(GameData.Data.Item[shop.ID]);
 
                         break;
                     case 2:
-                        BentoData.Add(GameData.Data.Item[sd.ID]);
+                        BentoData.Add(GameData.Data.Item[shop.ID]);
 
                         break;
                     case 3:
-                        MapData.Add(GameData.Data.Item[sd.ID]);
+                        MapData.Add(GameData.Data.Item[shop.ID]);
 
                         break;
                 }
@@ -309,7 +309,7 @@ namespace FENDEZA
             // Hides slots that lie past the end of the current category's list; nowItemData is
             // only set once a category toggle has been chosen, so this check depends on that
             // having happened first.
-            if ((nowItemIndex + index) > ((nowItemData.Count) - 1))
+            if (nowItemIndex + index > nowItemData.Count - 1)
             {
                 PuToggle.Clear();
                 ItemDes.text = string.Empty;
@@ -476,7 +476,7 @@ namespace FENDEZA
             // instead of showing items from the previous page.
             for (int i = 0; i < Baggage_Items.Count; i++)
             {
-                ResetItem((Baggage_Items[i]));
+                ResetItem(Baggage_Items[i]);
             }
 
             switch (type)
@@ -486,7 +486,7 @@ namespace FENDEZA
                     {
                         // Skips slot i when item nowItemIndex + i does not exist. For example,
                         // with 6 items and index 4, only slots 0 and 1 are filled.
-                        if (BaggageData.Count < ((nowItemIndex) + i + 1))
+                        if (BaggageData.Count < nowItemIndex + i + 1)
                         {
                             continue;
                         }
@@ -496,7 +496,7 @@ namespace FENDEZA
                 case 2:
                     for (int i = 0; i <= Baggage_Items.Count - 1; i++)
                     {
-                        if (BentoData.Count < ((nowItemIndex) + i + 1))
+                        if (BentoData.Count < nowItemIndex + i + 1)
                         {
                             continue;
                         }
@@ -506,7 +506,7 @@ namespace FENDEZA
                 case 3:
                     for (int i = 0; i <= Baggage_Items.Count - 1; i++)
                     {
-                        if (MapData.Count < ((nowItemIndex) + i + 1))
+                        if (MapData.Count < nowItemIndex + i + 1)
                         {
                             continue;
                         }

@@ -7,7 +7,7 @@ namespace FENDEZA
 
 	public class wTreasureView : View
 	{
-		bool Sanke = false;
+		bool Shaking = false;
 		bool IsLive = true;
 		Button BtnBag;
 		Button BtnTrea;
@@ -21,7 +21,7 @@ namespace FENDEZA
 		/// <summary>
 		/// Last accelerometer reading, sampled each frame while the shake mode is active.
 		/// </summary>
-		Vector3 Newleration;
+		Vector3 Acceleration;
 
 		XTreasure trea;
 		int HP;
@@ -101,31 +101,31 @@ namespace FENDEZA
 			switch (trea.TreasureType)
 			{
 				case 0:
-					IsSanke();
+					IsShake();
 					break;
 			}
 		}
 
-		void IsSanke()
+		void IsShake()
 		{
 			//返回的加速计坐标，为一个三轴变量  
-			Newleration = Input.acceleration;
+			Acceleration = Input.acceleration;
 			//获取到向量中的实际大小  
-			float mValue = Vector3.Magnitude(Newleration);
+			float mValue = Vector3.Magnitude(Acceleration);
 
 			if (IsLive)
 			{
-				// A reading of magnitude 3 or more counts as a shake. Sanke makes one continuous
+				// A reading of magnitude 3 or more counts as a shake. Shaking makes one continuous
 				// shake count as a single hit until the reading falls below the threshold.
 				if (mValue >= 3)
 				{
 
-					if (Sanke)
+					if (Shaking)
 						return;
 					if (HP > 0)
 					{
 						HP--;
-						Sanke = true;
+						Shaking = true;
 					}
 					TAnim.SwitchActionAnim(PlayItem, PlayItem.name.Split('_')[0] + "_2", false);
 					Handheld.Vibrate();
@@ -136,7 +136,7 @@ namespace FENDEZA
 					// ended.
 					GameProfile.Profile.Treasures[InitNum].HP = HP;
 					GameProfile.SaveProfile();
-					Sanke = false;
+					Shaking = false;
 					if (HP <= 0)
 					{
 						// IsLive stops later frames from calling Crush again.
@@ -153,7 +153,6 @@ namespace FENDEZA
 		{
 			ItemIco.transform.gameObject.SetActive(false);
 
-			string AnimName = trea.Prefab;
 			TResource.LoadAndInstantiate(_view.transform, trea.Prefab, trea.Prefab);
 			// The instantiated object is found by the prefab name, so the child name must equal
 			// trea.Prefab, and the prefab must contain a "posui" child.

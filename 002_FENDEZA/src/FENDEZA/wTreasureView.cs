@@ -17,8 +17,8 @@ namespace FENDEZA
         public static int InitNum;
         public static Treasure TreaItem;
         #endregion
-        private Vector3 Newleration;
-        private bool Sanke = false;
+        private Vector3 Acceleration;
+        private bool Shaking = false;
         private bool IsLive = true;
         private XTreasure trea;
         private int HP;
@@ -97,29 +97,29 @@ namespace FENDEZA
             {
                 //摇一摇
                 case 0:
-                    IsSanke();
+                    IsShake();
                     break;
             }
         }
 
-        private void IsSanke()
+        private void IsShake()
         {
-            Newleration = Input.acceleration;
-            float magnitude = Vector3.Magnitude(Newleration);
+            Acceleration = Input.acceleration;
+            float magnitude = Vector3.Magnitude(Acceleration);
             if (IsLive)
             {
-                // A shake counts when acceleration reaches 3 or more. Sanke lets one continuous
+                // A shake counts when acceleration reaches 3 or more. Shaking lets one continuous
                 // shake remove only one HP, until the reading drops below 3 again.
                 if (magnitude >= 3)
                 {
-                    if (Sanke)
+                    if (Shaking)
                     {
                         return;
                     }
                     if (HP > 0)
                     {
                         HP -= 1;
-                        Sanke = true;
+                        Shaking = true;
                     }
                     TAnim.SwitchActionAnim(PlayItem, PlayItem.name.Split('_')[0] + "_2", false);
                     
@@ -131,7 +131,7 @@ namespace FENDEZA
                     // survives leaving the screen.
                     GameProfile.Profile.Treasures[InitNum].HP = HP;                  
                     GameProfile.SaveProfile();
-                    Sanke = false;
+                    Shaking = false;
                     if (HP <= 0)
                     {
                         // IsLive stops further shakes after the chest breaks, so Crush runs only
@@ -146,7 +146,6 @@ namespace FENDEZA
         private void Crush(Treasure CItem)
         {
             ItemIco.transform.gameObject.SetActive(false);
-            string pname = trea.Prefab;
             TResource.LoadAndInstantiate(_view.transform, trea.Prefab, trea.Prefab);
             // The instantiated prefab is found by its name under the view, so the name given to
             // LoadAndInstantiate must match trea.Prefab.

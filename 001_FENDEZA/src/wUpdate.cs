@@ -162,8 +162,8 @@ namespace FENDEZA
             string file = request.downloadHandler.text;
             request.Dispose();
 
-            string[] list = file.Split(System.Environment.NewLine.ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
-            downloadList = new List<string>(list);
+            string[] lines = file.Split(System.Environment.NewLine.ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries);
+            downloadList = new List<string>(lines);
             if (downloadList.Count == 0)
             {
                 //列表为空 直接启动游戏
@@ -221,7 +221,7 @@ namespace FENDEZA
                 }
                 //写入下载文件
                 byte[] bytes = request.downloadHandler.data;
-                CreatFile(bytes, downloadPath, fileName);
+                CreateFile(bytes, downloadPath, fileName);
                 //等待下一帧
                 yield return new WaitForEndOfFrame();
             }
@@ -235,12 +235,12 @@ namespace FENDEZA
             string[] files = System.IO.Directory.GetFiles(TPath.DownloadPath, "*", System.IO.SearchOption.AllDirectories);
             for (int i = 0; i < files.Length; i++)
             {
-                string sourchPath = files[i].Replace('\\', '/');
-                string filePath = sourchPath.Replace(TPath.DownloadPath, TPath.Sys_persistentDataPath);
+                string sourcePath = files[i].Replace('\\', '/');
+                string filePath = sourcePath.Replace(TPath.DownloadPath, TPath.Sys_persistentDataPath);
                 //判断文件夹是否存在
                 TPath.CreateDirectory(filePath, false);
                 //拷贝文件到本地（覆盖）
-                System.IO.File.Copy(sourchPath, filePath, true);
+                System.IO.File.Copy(sourcePath, filePath, true);
             }
             //清理下载目录
             System.IO.Directory.Delete(TPath.DownloadPath, true);
@@ -252,7 +252,7 @@ namespace FENDEZA
         {
             Debug.Log("更新完成");
             //更新本地版本号
-            CreatFile(serverVersion.ToString(CultureInfo.InvariantCulture), TPath.Sys_persistentDataPath, LOCAL_VERSION_PATH);
+            CreateFile(serverVersion.ToString(CultureInfo.InvariantCulture), TPath.Sys_persistentDataPath, LOCAL_VERSION_PATH);
             yield return new WaitForEndOfFrame();
             QMonoSingleton<GameController>.I.RestartGame();
         }
@@ -265,7 +265,7 @@ namespace FENDEZA
             return full.StartsWith(root, System.StringComparison.Ordinal);
         }
 
-        private void CreatFile(byte[] bytes, string savePath, string fileName)
+        private void CreateFile(byte[] bytes, string savePath, string fileName)
         {
             //判断目录是否存在
             TPath.CreateDirectory(savePath, true);
@@ -275,7 +275,7 @@ namespace FENDEZA
             stream.Dispose();
         }
 
-        private void CreatFile(string text, string savePath, string fileName)
+        private void CreateFile(string text, string savePath, string fileName)
         {
             //创建文件
             System.IO.FileStream stream = new System.IO.FileStream(savePath + fileName, System.IO.FileMode.Create);

@@ -119,8 +119,8 @@ namespace FENDEZA
             //获取文件并解析
             string file = request.downloadHandler.text;
             request.Dispose( );
-            string[] list = file.Split( Environment.NewLine.ToCharArray( ), StringSplitOptions.RemoveEmptyEntries );
-            downloadList = new List<string>( list );
+            string[] lines = file.Split( Environment.NewLine.ToCharArray( ), StringSplitOptions.RemoveEmptyEntries );
+            downloadList = new List<string>( lines );
             if(downloadList.Count == 0) {
                 isOver = false;
                 yield break;
@@ -165,7 +165,7 @@ namespace FENDEZA
                     yield break;
                 }
                 byte[] bytes = request.downloadHandler.data;
-                CreatFile( bytes, downloadPath, fileName );
+                CreateFile( bytes, downloadPath, fileName );
                 yield return new WaitForEndOfFrame( );
             }
             if(request != null) {
@@ -190,7 +190,7 @@ namespace FENDEZA
         IEnumerator UpdateComplete( ) {
             Debug.Log( "更新完成" );
             //更新版本
-            CreatFile( serverVersion.ToString( CultureInfo.InvariantCulture ), TPath.Sys_persistentDataPath, LOCAL_VERSION_PATH );
+            CreateFile( serverVersion.ToString( CultureInfo.InvariantCulture ), TPath.Sys_persistentDataPath, LOCAL_VERSION_PATH );
             yield return new WaitForEndOfFrame( );
             //重启游戏
             GameController.I.RestartGame( );
@@ -201,14 +201,14 @@ namespace FENDEZA
             string full = System.IO.Path.GetFullPath( path ).TrimEnd( separators );
             return full == root || full.StartsWith( root + System.IO.Path.DirectorySeparatorChar, StringComparison.Ordinal );
         }
-        void CreatFile( byte[] bytes, string savePath, string fileName ) {
+        void CreateFile( byte[] bytes, string savePath, string fileName ) {
             TPath.CreateDirectory( savePath, true );
             var file = System.IO.File.Create( savePath + fileName );
             file.Write( bytes, 0, bytes.Length );
             file.Close( );
             file.Dispose( );
         }
-        void CreatFile( string text, string savePath, string fileName ) {
+        void CreateFile( string text, string savePath, string fileName ) {
             System.IO.FileStream file = new System.IO.FileStream( savePath + fileName, System.IO.FileMode.Create );
             System.IO.StreamWriter writer = new System.IO.StreamWriter( file );
             writer.Write( text );

@@ -50,7 +50,7 @@ namespace FENDEZA {
                     // stops. Otherwise it keeps chaining, for example 300 minutes with a
                     // 100-minute duration replays three behaviours. A duration of 0 with Bento
                     // left would never exit the loop.
-                    if (Trip.GetTripEequipment().Bento == 0)
+                    if (Trip.GetTripEquipment().Bento == 0)
                     {
                         Minutes -= BehaviorDuration;
                         EndBehaviour(); GenerateBehaviour();
@@ -124,7 +124,7 @@ namespace FENDEZA {
             int up = 0;
             // Takes the trip equipment here. A Bento of 0 falls back to the trip time bounds in
             // BehaviorConfig, and otherwise the Bento's equipment entry supplies the bounds.
-            TripConfig=Trip.ConsumeTripEequipment();
+            TripConfig=Trip.ConsumeTripEquipment();
             if(TripConfig.Bento == 0)
             {
                 dw = (int)GameData.Data.BehaviorConfig["TripTimeDw"].Value;

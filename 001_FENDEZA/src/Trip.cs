@@ -294,7 +294,7 @@ namespace FENDEZA
         /// <summary>
         /// 记录玩家上次装备，如果玩家没有，记录预备装备，如果预备装备没有，则直接出发
         /// </summary>
-        public static TripConfig GetTripEequipment()
+        public static TripConfig GetTripEquipment()
         {
             TripConfig config = new TripConfig();
             if (HasEquipment())
@@ -318,7 +318,7 @@ namespace FENDEZA
         /// <summary>
         /// 消除玩家装备
         /// </summary>
-        public static TripConfig ConsumeTripEequipment()
+        public static TripConfig ConsumeTripEquipment()
         {
             TripConfig config = new TripConfig();
             if (HasEquipment())

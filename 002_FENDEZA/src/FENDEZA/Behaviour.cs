@@ -47,7 +47,7 @@ namespace FENDEZA
                 {
                     break;
                 }
-                else if (Trip.GetTripEequipment().Bento == 0)
+                else if (Trip.GetTripEquipment().Bento == 0)
                 {
                     Minutes -= BehaviorDuration;
                     EndBehaviour();
@@ -126,7 +126,7 @@ namespace FENDEZA
             int max = 0;
             // Consumes the trip equipment before the bento check, so a trip without a bento uses
             // the BehaviorConfig time range.
-            TripConfig = Trip.ConsumeTripEequipment();
+            TripConfig = Trip.ConsumeTripEquipment();
 
             if (TripConfig.Bento == 0)
             {

@@ -401,7 +401,7 @@ namespace FENDEZA
         public static List<string> ReserveKey = new List<string>();
 
         /// <summary>
-        /// The key order must match how GetTripEequipment reads them: index 0 to 3 is Baggage,
+        /// The key order must match how GetTripEquipment reads them: index 0 to 3 is Baggage,
         /// Bento, Map, Treasure. The strings must also match the keys in GameProfileData.Equipment
         /// and Reserve.
         /// </summary>
@@ -451,7 +451,7 @@ namespace FENDEZA
         /// <summary>
         /// 获取旅行装备
         /// </summary>       
-        public static TripConfig GetTripEequipment()
+        public static TripConfig GetTripEquipment()
         {
             TripConfig config = new TripConfig();
             // Equipped gear wins. Reserve gear is used only when every equipped slot is zero.
@@ -478,7 +478,7 @@ namespace FENDEZA
         /// <summary>
         /// 获取并消耗旅行装备
         /// </summary>
-        public static TripConfig ConsumeTripEequipment()
+        public static TripConfig ConsumeTripEquipment()
         {
             TripConfig config = new TripConfig();
             if (HasEquipment())

@@ -216,7 +216,7 @@ namespace FENDEZA
 
             Items.AddAndSave(giftId, giftCount);
 
-            wItemNotice.ShotItem(giftId, giftCount);
+            wItemNotice.ShowItem(giftId, giftCount);
 
             NpcGift = true;
             SavePartner();

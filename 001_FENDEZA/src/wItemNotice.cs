@@ -4,7 +4,7 @@ using System;
 namespace FENDEZA
 {
     /// <summary>
-    /// Item notice popup; the item shown is set through the static ShotItem before the window
+    /// Item notice popup; the item shown is set through the static ShowItem before the window
     /// opens.
     /// </summary>
     public class wItemNotice : Presenter<wItemNoticeView>
@@ -22,7 +22,7 @@ namespace FENDEZA
         }
 
         /// <summary>
-        /// Refresh draws the values stored by ShotItem; OnExit clears them so a reused window does
+        /// Refresh draws the values stored by ShowItem; OnExit clears them so a reused window does
         /// not show a stale icon.
         /// </summary>
         public override void OnRefresh()
@@ -60,9 +60,9 @@ namespace FENDEZA
 
         #region Fuc ============
 
-        public static void ShotItem(int itemID, int count)
+        public static void ShowItem(int itemID, int count)
         {
-            wItemNoticeView.ShotItem(itemID, count);
+            wItemNoticeView.ShowItem(itemID, count);
         }
 
         #endregion

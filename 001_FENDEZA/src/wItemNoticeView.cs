@@ -13,7 +13,7 @@ namespace FENDEZA
         Text Txt_Count;
 
         /// <summary>
-        /// Static because ShotItem runs before any view instance is ready; only the most recent
+        /// Static because ShowItem runs before any view instance is ready; only the most recent
         /// call is kept.
         /// </summary>
         static int ItemID;
@@ -74,7 +74,7 @@ namespace FENDEZA
         /// The values are stored before ShowWin so that the refresh triggered by opening already
         /// sees them.
         /// </summary>
-        public static void ShotItem(int itemId, int count)
+        public static void ShowItem(int itemId, int count)
         {
             ItemID = itemId;
             ItemCount = count;

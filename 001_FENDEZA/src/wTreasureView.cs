@@ -168,7 +168,7 @@ namespace FENDEZA
 			//增加道具
 			Items.AddAndSave(trea.ItemDrop[0], 1);
 			//展示道具
-			wItemNotice.ShotItem(trea.ItemDrop[0],1);
+			wItemNotice.ShowItem(trea.ItemDrop[0],1);
 		}
 	}
 }

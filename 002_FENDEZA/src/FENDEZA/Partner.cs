@@ -195,7 +195,7 @@ namespace FENDEZA
             var item = items[giftIndex];
             var count = Counts[giftIndex];
             Items.AddAndSave(item, count);
-            wItemNotice.ShotItem(item, count);
+            wItemNotice.ShowItem(item, count);
             // Set and saved after the item is granted so the gift is marked taken in the stored
             // profile too.
             NpcGift = true;

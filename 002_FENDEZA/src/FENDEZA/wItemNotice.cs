@@ -11,7 +11,7 @@ namespace FENDEZA
 
 		public override void OnRefresh()
 		{
-			// The item is shown from the static ID and count set by ShotItem before the window
+			// The item is shown from the static ID and count set by ShowItem before the window
 			// opened.
 			Presenter<wItemNoticeView>._view.SetItem();
 		}
@@ -44,10 +44,10 @@ namespace FENDEZA
 			base.OnDestory();
 		}
 
-		public static void ShotItem(int itemID, int count)
+		public static void ShowItem(int itemID, int count)
 		{
 			// Static entry point so callers can announce an item without a window instance.
-			wItemNoticeView.ShotItem(itemID, count);
+			wItemNoticeView.ShowItem(itemID, count);
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace FENDEZA
 			Txt_Count.text = string.Empty;
 		}
 
-		public static void ShotItem(int itemId, int count)
+		public static void ShowItem(int itemId, int count)
 		{
 			// Values are stored statically because the window view reads them only later, in
 			// SetItem on refresh.

@@ -160,7 +160,7 @@ namespace FENDEZA
             // grants and shows only the first entry in ItemDrop.
             Treasures.MinusAndSave(InitNum);
             Items.AddAndSave(trea.ItemDrop[0], 1);
-            wItemNotice.ShotItem(trea.ItemDrop[0], 1);
+            wItemNotice.ShowItem(trea.ItemDrop[0], 1);
         }
     }
 

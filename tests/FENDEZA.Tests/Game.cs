@@ -36,7 +36,7 @@ namespace FENDEZA.Tests
         }
 
         /// <summary>A static field of the running game's class, read the way the main assembly reads the hot-fix dll's.</summary>
-        public static object Static(string className, string field) => TCross.GetStaitcField("FENDEZA." + className, field);
+        public static object Static(string className, string field) => TCross.GetStaticField("FENDEZA." + className, field);
 
         /// <summary>The running game's AudioManager clip cache: an effect is in it once the game has played it.</summary>
         public static IDictionary Effects => (IDictionary)(GameController.Mode == AppMode.Editor ? typeof(AudioManager) : GameController.I.Assembly.GetType("FENDEZA.AudioManager"))

@@ -43,7 +43,7 @@ namespace FENDEZA
         /// <summary>
         /// 获取热更dll静态字段
         /// </summary>
-        public static object GetStaitcField(string className, string fieldName)
+        public static object GetStaticField(string className, string fieldName)
         {
 
             if (GameController.Mode == AppMode.Editor)

@@ -68,7 +68,7 @@ namespace FENDEZA
             //正在获取列表，下一帧再试
             if (isGettingRadioList)
             {
-                QMonoSingleton<GameController>.I.StartCoroutine(TAysc.DelayAction(0, () => PlayRadio(end)));
+                QMonoSingleton<GameController>.I.StartCoroutine(TAsync.DelayAction(0, () => PlayRadio(end)));
                 return;
             }
 
@@ -114,7 +114,7 @@ namespace FENDEZA
                 {
                     nextCoroutine =
                         QMonoSingleton<GameController>.I.StartCoroutine
-                            (TAysc.DelayAction(audioCD,
+                            (TAsync.DelayAction(audioCD,
                                                 () =>
                                                 {
                                                     Debug.Log("播放下一条");

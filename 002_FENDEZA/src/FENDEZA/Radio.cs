@@ -55,7 +55,7 @@ namespace FENDEZA
             // While a fetch is in progress, play is tried again on the next frame.
             if (isGettingRadioList)
             {
-                QMonoSingleton<GameController>.I.StartCoroutine(TAysc.DelayAction(0, () => PlayRadio(end)));
+                QMonoSingleton<GameController>.I.StartCoroutine(TAsync.DelayAction(0, () => PlayRadio(end)));
                 return;
             }
             if (!isRunning)
@@ -86,7 +86,7 @@ namespace FENDEZA
                 {
                     // Only in loop mode does the next clip start, after a 2-second gap; the
                     // follow-on calls pass no end callback.
-                    nextCoroutine = QMonoSingleton<GameController>.I.StartCoroutine(TAysc.DelayAction(audioCD, () =>
+                    nextCoroutine = QMonoSingleton<GameController>.I.StartCoroutine(TAsync.DelayAction(audioCD, () =>
                     {
                         Debug.Log("播放下一条");
                         PlayRadio();

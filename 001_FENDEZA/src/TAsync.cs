@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace FENDEZA
 {
-	public class TAysc
+	public class TAsync
 	{
         public static IEnumerator DelayAction(float delaySeconds, Action action)
         {

@@ -6,7 +6,7 @@ namespace FENDEZA
     /// <summary>
     /// 异步类
     /// </summary>
-    public class TAysc
+    public class TAsync
     {
         /// <summary>
         /// This has to be started with StartCoroutine on a MonoBehaviour. WaitForSeconds follows

@@ -59,11 +59,11 @@ namespace FENDEZA
             AllWindows.Add(ScenesInfo.Update, UpdateInfo.windows);
             AllWindows.Add(ScenesInfo.Sunset, SunsetInfo.windows);
 
-            DefaultWindows.Add(ScenesInfo.Courtyard, FENDEZA.CourtyardInfo.DefauleWin);
-            DefaultWindows.Add(ScenesInfo.House, FENDEZA.HouseInfo.DefauleWin);
-            DefaultWindows.Add(ScenesInfo.Loading, FENDEZA.LoadingInfo.DefauleWin);
-            DefaultWindows.Add(ScenesInfo.Update, UpdateInfo.DefauleWin);
-            DefaultWindows.Add(ScenesInfo.Sunset, SunsetInfo.DefauleWin);
+            DefaultWindows.Add(ScenesInfo.Courtyard, FENDEZA.CourtyardInfo.DefaultWin);
+            DefaultWindows.Add(ScenesInfo.House, FENDEZA.HouseInfo.DefaultWin);
+            DefaultWindows.Add(ScenesInfo.Loading, FENDEZA.LoadingInfo.DefaultWin);
+            DefaultWindows.Add(ScenesInfo.Update, UpdateInfo.DefaultWin);
+            DefaultWindows.Add(ScenesInfo.Sunset, SunsetInfo.DefaultWin);
         }
 
 
@@ -72,11 +72,11 @@ namespace FENDEZA
         /// mask is appended again. For example, {wMenu, wHouse, wLoadingMask} plus wPhoto gives
         /// {wMenu, wHouse, wPhoto, wLoadingMask}. If the mask was absent, it is added anyway.
         /// </summary>
-        public static void AddDefauleWinBeforeMask(List<string> DefauleWin,string win)
+        public static void AddDefaultWinBeforeMask(List<string> DefaultWin,string win)
         {
-            DefauleWin.Remove(wLoadingMask);
-            DefauleWin.Add(win);
-            DefauleWin.Add(wLoadingMask);
+            DefaultWin.Remove(wLoadingMask);
+            DefaultWin.Add(win);
+            DefaultWin.Add(wLoadingMask);
         }
     }
 
@@ -108,9 +108,9 @@ namespace FENDEZA
 
         /// <summary>
         /// Opened when the Courtyard scene loads. wLoadingMask stays last, and
-        /// AddDefauleWinBeforeMask keeps it there.
+        /// AddDefaultWinBeforeMask keeps it there.
         /// </summary>
-        public static List<string>  DefauleWin = new List<string>()
+        public static List<string>  DefaultWin = new List<string>()
         {
             WindowsInfo.wMenu,
             WindowsInfo.wCourtyard,
@@ -148,7 +148,7 @@ namespace FENDEZA
         /// <summary>
         /// Opened when the House scene loads, with wLoadingMask kept as the last entry.
         /// </summary>
-        public static List<string> DefauleWin = new List<string>()
+        public static List<string> DefaultWin = new List<string>()
         {
             WindowsInfo.wMenu,
             WindowsInfo.wHouse,
@@ -166,7 +166,7 @@ namespace FENDEZA
         /// <summary>
         /// This list is empty, so no window opens by default when the Loading scene starts.
         /// </summary>
-        public static List<string> DefauleWin = new List<string>()
+        public static List<string> DefaultWin = new List<string>()
         {
                
         };
@@ -179,7 +179,7 @@ namespace FENDEZA
               WindowsInfo.wUpdate
         };
 
-        public static List<string> DefauleWin = new List<string>()
+        public static List<string> DefaultWin = new List<string>()
         {
              WindowsInfo.wUpdate
         };
@@ -193,7 +193,7 @@ namespace FENDEZA
             WindowsInfo.wLoadingMask
         };
 
-        public static List<string> DefauleWin = new List<string>()
+        public static List<string> DefaultWin = new List<string>()
         {
             WindowsInfo.wBack,
             WindowsInfo.wLoadingMask

@@ -57,9 +57,9 @@ namespace FENDEZA
         {
             // Registers wAlbum as a default window so the courtyard opens with the album shown. It
             // is removed once loading finishes, so later courtyard loads don't reopen it.
-            WindowsInfo.AddDefauleWinBeforeMask(CourtyardInfo.DefauleWin, "wAlbum");
+            WindowsInfo.AddDefaultWinBeforeMask(CourtyardInfo.DefaultWin, "wAlbum");
             ScenesManager.LoadingScene("Courtyard", true, (e) => {
-                CourtyardInfo.DefauleWin.Remove("wAlbum");
+                CourtyardInfo.DefaultWin.Remove("wAlbum");
                 Debug.Log("Remove");
             });
         }

@@ -84,7 +84,7 @@ namespace FENDEZA.Tests
 
             Assert.Equal("Courtyard", Game.Scene);
             Assert.StartsWith("wAlbum\n", Game.Run("show wAlbum"));
-            Assert.DoesNotContain("wAlbum", (List<string>)Game.Static("CourtyardInfo", "DefauleWin"));
+            Assert.DoesNotContain("wAlbum", (List<string>)Game.Static("CourtyardInfo", "DefaultWin"));
         }
 
         [Theory, InlineData("Editor"), InlineData("Android")]

@@ -56,11 +56,11 @@ namespace FENDEZA
             AllWindows.Add(ScenesInfo.Update, UpdateInfo.windows);
             AllWindows.Add(ScenesInfo.Sunset, SunsetInfo.windows);
 
-            DefaultWindows.Add(ScenesInfo.Courtyard, CourtyardInfo.DefauleWin);
-            DefaultWindows.Add(ScenesInfo.House, HouseInfo.DefauleWin);
-            DefaultWindows.Add(ScenesInfo.Loading, LoadingInfo.DefauleWin);
-            DefaultWindows.Add(ScenesInfo.Update, UpdateInfo.DefauleWin);
-            DefaultWindows.Add(ScenesInfo.Sunset, SunsetInfo.DefauleWin);
+            DefaultWindows.Add(ScenesInfo.Courtyard, CourtyardInfo.DefaultWin);
+            DefaultWindows.Add(ScenesInfo.House, HouseInfo.DefaultWin);
+            DefaultWindows.Add(ScenesInfo.Loading, LoadingInfo.DefaultWin);
+            DefaultWindows.Add(ScenesInfo.Update, UpdateInfo.DefaultWin);
+            DefaultWindows.Add(ScenesInfo.Sunset, SunsetInfo.DefaultWin);
         }
 
         /// <summary>
@@ -68,11 +68,11 @@ namespace FENDEZA
         /// before it. The list is changed in place, which for a scene list from Init also changes
         /// DefaultWindows.
         /// </summary>
-        public static void AddDefauleWinBeforeMask(List<string> DefauleWin, string win)
+        public static void AddDefaultWinBeforeMask(List<string> DefaultWin, string win)
         {
-            DefauleWin.Remove(WindowsInfo.wLoadingMask);
-            DefauleWin.Add(win);
-            DefauleWin.Add(WindowsInfo.wLoadingMask);
+            DefaultWin.Remove(WindowsInfo.wLoadingMask);
+            DefaultWin.Add(win);
+            DefaultWin.Add(WindowsInfo.wLoadingMask);
         }
     }
 
@@ -82,7 +82,7 @@ namespace FENDEZA
         //打开该场景时必须打开的窗口
         public static List<string> windows;
         //打开该场景时默认打开的窗口
-        public static List<string> DefauleWin;
+        public static List<string> DefaultWin;
         /// <summary>
         /// The window list and default list are built once, on first access to this class.
         /// </summary>
@@ -111,18 +111,18 @@ namespace FENDEZA
             windows = wins;
 
             List<string> dwins = new List<string>();
-            // In each default list the loading mask is added last, and AddDefauleWinBeforeMask
+            // In each default list the loading mask is added last, and AddDefaultWinBeforeMask
             // relies on that order.
             dwins.Add(WindowsInfo.wMenu);
             dwins.Add(WindowsInfo.wCourtyard);
             dwins.Add(WindowsInfo.wLoadingMask);
-            DefauleWin = dwins;
+            DefaultWin = dwins;
         }
     }
     public class HouseInfo
     {
         public static List<string> windows;
-        public static List<string> DefauleWin;
+        public static List<string> DefaultWin;
         static HouseInfo()
         {
             List<string> wins = new List<string>();
@@ -148,13 +148,13 @@ namespace FENDEZA
             dwins.Add(WindowsInfo.wMenu);
             dwins.Add(WindowsInfo.wHouse);
             dwins.Add(WindowsInfo.wLoadingMask);
-            DefauleWin = dwins;
+            DefaultWin = dwins;
         }
     }
     public class LoadingInfo
     {
         public static List<string> windows;
-        public static List<string> DefauleWin;
+        public static List<string> DefaultWin;
         static LoadingInfo()
         {
             List<string> wins = new List<string>();
@@ -162,14 +162,14 @@ namespace FENDEZA
             windows = wins;
 
             // The loading scene opens no window by default; the list is empty, not null.
-            DefauleWin = new List<string>();
+            DefaultWin = new List<string>();
         }
     }
 
     public class UpdateInfo
     {
         public static List<string> windows;
-        public static List<string> DefauleWin;
+        public static List<string> DefaultWin;
         static UpdateInfo()
         {
             List<string> wins = new List<string>();
@@ -178,14 +178,14 @@ namespace FENDEZA
 
             List<string> dwins = new List<string>();
             dwins.Add(WindowsInfo.wUpdate);
-            DefauleWin = dwins;
+            DefaultWin = dwins;
         }
     }
 
     public class SunsetInfo
     {
         public static List<string> windows;
-        public static List<string> DefauleWin;
+        public static List<string> DefaultWin;
         static SunsetInfo()
         {
             List<string> wins = new List<string>();
@@ -196,7 +196,7 @@ namespace FENDEZA
             List<string> dwins = new List<string>();
             dwins.Add(WindowsInfo.wBack);
             dwins.Add(WindowsInfo.wLoadingMask);
-            DefauleWin = dwins;
+            DefaultWin = dwins;
         }
     }
 }

@@ -63,9 +63,9 @@ namespace FENDEZA
         {
             // Queues the album to open by default in the courtyard. The load callback removes it
             // again, so only this return reopens the album.
-            WindowsInfo.AddDefauleWinBeforeMask(CourtyardInfo.DefauleWin, "wAlbum");
+            WindowsInfo.AddDefaultWinBeforeMask(CourtyardInfo.DefaultWin, "wAlbum");
             ScenesManager.LoadingScene("Courtyard", true,(e)=> {
-                CourtyardInfo.DefauleWin.Remove("wAlbum");
+                CourtyardInfo.DefaultWin.Remove("wAlbum");
                 Debug.Log("Remove");
 
             });

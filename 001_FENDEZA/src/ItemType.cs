@@ -8,11 +8,11 @@ namespace FENDEZA
         /// <summary>
         /// 行李
         /// </summary>
-        public const int Level = 1;
+        public const int Baggage = 1;
         /// <summary>
         /// 便当
         /// </summary>
-        public const int Card = 2;
+        public const int Bento = 2;
         /// <summary>
         /// 地图
         /// </summary>

@@ -131,10 +131,10 @@ namespace FENDEZA
         {
             switch (EquType)
             {
-                case ItemType.Level:
+                case ItemType.Baggage:
                     Title.text = "行   李";
                     break;
-                case ItemType.Card:
+                case ItemType.Bento:
                     Title.text = "便   当";
                     break;
                 case ItemType.Map:

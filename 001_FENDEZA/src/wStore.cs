@@ -57,7 +57,7 @@ namespace FENDEZA
             if (StoreType == 0)
             {//购买类型默认为行李
                 StoreSource = 1;
-                StoreType = ItemType.Level;
+                StoreType = ItemType.Baggage;
             }
             _view.SetGold();
         }
@@ -68,10 +68,10 @@ namespace FENDEZA
             _view.SetGold();
             switch (StoreType)
             {
-                case ItemType.Card:
+                case ItemType.Bento:
                     _view.Toggle_Bento.isOn = true;
                     break;
-                case ItemType.Level:
+                case ItemType.Baggage:
                     _view.Toggle_Baggage.isOn = true;
                     break;
                 case ItemType.Map:

@@ -12,7 +12,7 @@ namespace FENDEZA
 	public class wStoreView : View
 	{
 		//背包
-		public static int type = ItemType.Level;
+		public static int type = ItemType.Baggage;
 
 		Button Btn_Exit;
 
@@ -103,17 +103,17 @@ namespace FENDEZA
 			BentoData.Clear();
 			BaggageData.Clear();
 			MapData.Clear();
-			// With 10 Level items and 4 slots, BaggageData has 10 entries and pages start at 0, 4
+			// With 10 Baggage items and 4 slots, BaggageData has 10 entries and pages start at 0, 4
 			// and 8.
 			for (int i = 0; i < GameData.Data.Shops.Count; i++)
 			{
 				XShop shop = GameData.Data.Shops[i];
 				switch (GameData.Data.Item[shop.ID].ItemType)
 				{
-					case ItemType.Level:
+					case ItemType.Baggage:
 						BaggageData.Add(GameData.Data.Item[shop.ID]);
 						break;
-					case ItemType.Card:
+					case ItemType.Bento:
 						BentoData.Add(GameData.Data.Item[shop.ID]);
 						break;
 					case ItemType.Map:
@@ -190,7 +190,7 @@ namespace FENDEZA
 
             switch (type)
 			{
-				case ItemType.Level:
+				case ItemType.Baggage:
 					// Moves on only if the next page would start inside the list. With 10 items
 					// and 4 slots, 8 moves on to 12 is refused because 10 <= 12.
 					if (BaggageData.Count <= nowItemIndex + Baggage_Items.Count)
@@ -201,7 +201,7 @@ namespace FENDEZA
 					nowItemIndex += Baggage_Items.Count;
 					LeftGrid();
 					break;
-				case ItemType.Card:
+				case ItemType.Bento:
 					if (BentoData.Count <= nowItemIndex + Baggage_Items.Count)
 						return;
 					ItemDes.text = "";
@@ -311,7 +311,7 @@ namespace FENDEZA
 			
 			switch (type)
 			{
-				case ItemType.Level:	//级别
+				case ItemType.Baggage:	//行李
 					if (PuToggle.Contains(toggle))
 					{
 						SelectItem = nowItemIndex + index;
@@ -328,7 +328,7 @@ namespace FENDEZA
 						ItemDes.text = GameData.Data.Item[BaggageData[nowItemIndex + index].ID].Des.Replace("\\n", "\n");
 					}
 					break;
-				case ItemType.Card:	//便当
+				case ItemType.Bento:	//便当
 					if (PuToggle.Contains(toggle))
 					{
 						SelectItem = nowItemIndex + index;
@@ -368,7 +368,7 @@ namespace FENDEZA
 		void SetBentoGroup()
 		{
 			// Sets type before SetItem is called, because SetItem reads type to pick the list.
-			type = ItemType.Card;
+			type = ItemType.Bento;
 			nowItemIndex = 0;
 			nowItemsList = Baggage_Items;
 			nowItemData = BentoData;
@@ -395,7 +395,7 @@ namespace FENDEZA
 		/// </summary>
 		void SetBaggageGroup()
 		{
-			type = ItemType.Level;
+			type = ItemType.Baggage;
 			nowItemIndex = 0;
 			nowItemData = BaggageData;
 			// The first call skips the click sound, since the first tab selection isn't a player
@@ -478,7 +478,7 @@ namespace FENDEZA
 			}
 			switch (type)
 			{
-				case ItemType.Level: //级别
+				case ItemType.Baggage: //行李
 					//设置
 					for (int i = 0; i <= Baggage_Items.Count - 1; i++)
 					{
@@ -491,7 +491,7 @@ namespace FENDEZA
 							SetItem(nowItemIndex + i, Baggage_Items[i]);
 					}
 					break;
-				case ItemType.Card: //卡牌
+				case ItemType.Bento: //便当
 					for (int i = 0; i <= Baggage_Items.Count - 1; i++)
 					{
 						if (BentoData.Count < nowItemIndex + i + 1)
@@ -541,7 +541,7 @@ namespace FENDEZA
 			Text lblName = item.transform.Find("lblName").GetComponent<Text>();
 			switch (type)
 			{
-				case ItemType.Level:
+				case ItemType.Baggage:
 					//标记为N
 					int Bag_ID = BaggageData[index].ID;
 					if (GameProfile.Profile.Item.ContainsKey(Bag_ID.ToString()))
@@ -565,7 +565,7 @@ namespace FENDEZA
 					lblName.text = GameData.Data.Item[BaggageData[index].ID].Name;
 					TImage.SetSprite(ItemIco, GameData.Data.Item[BaggageData[index].ID].IconID.ToString(), "Item");
 					break;
-				case ItemType.Card:
+				case ItemType.Bento:
 					//标记为N
 					int Bento_ID = BentoData[index].ID;
 

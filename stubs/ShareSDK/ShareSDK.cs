@@ -10,7 +10,7 @@ namespace cn.sharesdk.unity3d
         WeChat
     }
 
-    // 001's Share passes 11 where 002's passes ContentType.MiniProgram.
+    // Both copies of Share pass ContentType.MiniProgram to SetShareType as an int.
     public enum ContentType
     {
         MiniProgram = 11

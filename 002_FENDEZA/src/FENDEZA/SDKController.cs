@@ -40,7 +40,7 @@ namespace FENDEZA
         public void SDKInit()
         {
             I = this;
-            CvMonoSingleton<VideoTroopsAPI>.Instance.ChatSDKInit(0, "YOUR_APP_ID", 1, new Action<string>(this.VoiceInitResponse));
+            CvMonoSingleton<VideoTroopsAPI>.Instance.ChatSDKInit(0, "YOUR_APP_ID", 1, VoiceInitResponse);
         }
 
 

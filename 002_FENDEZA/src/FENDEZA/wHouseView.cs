@@ -221,10 +221,7 @@ namespace FENDEZA
 			// Animation state names come from the text after the first underscore of the
 			// Animator's object name, e.g. "Go_Photo" gives "Photo_Action"; a name with no
 			// underscore throws.
-			TAnim.SwitchActionAnim(Ani_Photo, Ani_Photo.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", false);
+			TAnim.SwitchActionAnim(Ani_Photo, Ani_Photo.name.Split('_')[1] + "_Action", false);
 			WindowsController.ShowWin("wPhoto");
 		}
 
@@ -312,10 +309,7 @@ namespace FENDEZA
 				Go_LookMap = _view.transform.Find(behaviorData.GoName).gameObject;
 				Ani_LookMap = Go_LookMap.GetComponent<Animator>();
 				// Under LookMap the map starts open so the first ChangeMap closes it.
-				TAnim.SwitchActionAnim(Ani_Map, Ani_Map.name.Split(new char[]
-				{
-					'_'
-				})[1] + "_Open", false);
+				TAnim.SwitchActionAnim(Ani_Map, Ani_Map.name.Split('_')[1] + "_Open", false);
 				break;
 			case EBehavior.Chair:
 				break;
@@ -329,26 +323,17 @@ namespace FENDEZA
 		{
 			// A touch during the running chair animation is ignored so the sound does not restart
 			// over it.
-			if (TAnim.IsState(Ani_Chair, Ani_Chair.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action"))
+			if (TAnim.IsState(Ani_Chair, Ani_Chair.name.Split('_')[1] + "_Action"))
 			{
 				return;
 			}
 			AudioManager.PlayOneShotEffect("Chair", null);
-			TAnim.SwitchActionAnim(Ani_Chair, Ani_Chair.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", false);
+			TAnim.SwitchActionAnim(Ani_Chair, Ani_Chair.name.Split('_')[1] + "_Action", false);
 		}
 
 		private void Write()
 		{
-			if (TAnim.IsState(Ani_Write, Ani_Write.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action"))
+			if (TAnim.IsState(Ani_Write, Ani_Write.name.Split('_')[1] + "_Action"))
 			{
 				return;
 			}
@@ -364,13 +349,7 @@ namespace FENDEZA
 			}
 			SpriteStateSwitch(Sr_Book);
 			// The callback fires on the "AnimEnd" event of the action state.
-			TAnim.SwitchActionAnim(Ani_Write, false, Ani_Write.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", Ani_Write.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", delegate
+			TAnim.SwitchActionAnim(Ani_Write, false, Ani_Write.name.Split('_')[1] + "_Action", Ani_Write.name.Split('_')[1] + "_Action", delegate
 			{
 				SpriteStateSwitch(Sr_Book);
 			}, 1f, "AnimEnd");
@@ -380,49 +359,28 @@ namespace FENDEZA
 		{
 			// The map only toggles from a settled Open or Close state; during a transition nothing
 			// happens.
-			if (TAnim.IsState(Ani_Map, Ani_Map.name.Split(new char[]
+			if (TAnim.IsState(Ani_Map, Ani_Map.name.Split('_')[1] + "_Close"))
 			{
-				'_'
-			})[1] + "_Close"))
-			{
-				TAnim.SwitchActionAnim(Ani_Map, Ani_Map.name.Split(new char[]
-				{
-					'_'
-				})[1] + "_Open", false);
+				TAnim.SwitchActionAnim(Ani_Map, Ani_Map.name.Split('_')[1] + "_Open", false);
 			}
 			else
 			{
-				if (TAnim.IsState(Ani_Map, Ani_Map.name.Split(new char[]
+				if (TAnim.IsState(Ani_Map, Ani_Map.name.Split('_')[1] + "_Open"))
 				{
-					'_'
-				})[1] + "_Open"))
-				{
-					TAnim.SwitchActionAnim(Ani_Map, Ani_Map.name.Split(new char[]
-					{
-						'_'
-					})[1] + "_Close", false);
+					TAnim.SwitchActionAnim(Ani_Map, Ani_Map.name.Split('_')[1] + "_Close", false);
 				}
 			}
 		}
 
 		private void LookMap()
 		{
-			if (TAnim.IsState(Ani_LookMap, Ani_LookMap.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action"))
+			if (TAnim.IsState(Ani_LookMap, Ani_LookMap.name.Split('_')[1] + "_Action"))
 			{
 				return;
 			}
 			// ChangeMap runs once now and again at animation end, so the map opens and then closes
 			// again.
-			TAnim.SwitchActionAnim(Ani_LookMap, false, Ani_LookMap.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", Ani_LookMap.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", delegate
+			TAnim.SwitchActionAnim(Ani_LookMap, false, Ani_LookMap.name.Split('_')[1] + "_Action", Ani_LookMap.name.Split('_')[1] + "_Action", delegate
 			{
 				this.ChangeMap();
 			}, 0.85f, "AnimEnd");
@@ -431,34 +389,22 @@ namespace FENDEZA
 
 		private void Eat()
 		{
-			TAnim.SwitchActionAnim(Ani_Eat, Ani_Eat.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", false);
+			TAnim.SwitchActionAnim(Ani_Eat, Ani_Eat.name.Split('_')[1] + "_Action", false);
 		}
 
 		private void Sweep()
 		{
-			TAnim.SwitchActionAnim(Ani_Sweep, Ani_Sweep.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", false);
+			TAnim.SwitchActionAnim(Ani_Sweep, Ani_Sweep.name.Split('_')[1] + "_Action", false);
 		}
 
 		private void Sleep()
 		{
-			TAnim.SwitchActionAnim(Ani_Sleep, Ani_Sleep.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", false);
+			TAnim.SwitchActionAnim(Ani_Sleep, Ani_Sleep.name.Split('_')[1] + "_Action", false);
 		}
 
 		private void Duster()
 		{
-			TAnim.SwitchActionAnim(Ani_Duster, Ani_Duster.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", false);
+			TAnim.SwitchActionAnim(Ani_Duster, Ani_Duster.name.Split('_')[1] + "_Action", false);
 		}
 
 		public void SetNpc()
@@ -514,10 +460,7 @@ namespace FENDEZA
 		private void PlayPhonograph()
 		{
 			TAnim.SetBool(Ani_Phonograph, "Loop", true);
-			TAnim.SwitchActionAnim(Ani_Phonograph, Ani_Phonograph.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", true);
+			TAnim.SwitchActionAnim(Ani_Phonograph, Ani_Phonograph.name.Split('_')[1] + "_Action", true);
 			WindowsController.ShowWin("wRecord");
 		}
 
@@ -545,12 +488,9 @@ namespace FENDEZA
 		private void PlayAudio()
 		{
 			TAnim.SetBool(Ani_Audio, "Loop", true);
-			TAnim.SwitchActionAnim(Ani_Audio, Ani_Audio.name.Split(new char[]
-			{
-				'_'
-			})[1] + "_Action", true);
+			TAnim.SwitchActionAnim(Ani_Audio, Ani_Audio.name.Split('_')[1] + "_Action", true);
 			// StopAudio is passed as a callback so the radio animation stops when playback ends.
-			Radio.Play(new Action(this.StopAudio));
+			Radio.Play(StopAudio);
 		}
 
 		private void StopAudio()

@@ -13,7 +13,7 @@ namespace FENDEZA
 		{
 			// The item is shown from the static ID and count set by ShowItem before the window
 			// opened.
-			Presenter<wItemNoticeView>._view.SetItem();
+			_view.SetItem();
 		}
 
 		public override void OnShow()
@@ -24,7 +24,7 @@ namespace FENDEZA
 		{
 			// Icon and count are cleared on exit so the next notice does not briefly show the old
 			// item.
-			Presenter<wItemNoticeView>._view.ResetItem();
+			_view.ResetItem();
 		}
 
 		public override void OnHide()

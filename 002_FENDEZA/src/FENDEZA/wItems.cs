@@ -32,24 +32,24 @@ namespace FENDEZA
 
 		public override void OnRefresh()
 		{
-			Presenter<wItemsView>._view.GetItemData();
-			Presenter<wItemsView>._view.ResetItems();
+			_view.GetItemData();
+			_view.ResetItems();
 		}
 
 		public override void OnShow()
 		{
 			// isFirst is set before the toggle change so the tab handler can tell the initial
 			// selection apart.
-			Presenter<wItemsView>._view.isFirst = true;
+			_view.isFirst = true;
 			// Type 1 opens the treasure tab and 2 the article tab; any other value keeps the
 			// current tab.
 			switch (wItemsView.type)
 			{
 			case 1:
-				Presenter<wItemsView>._view.Toggle_Treasure.isOn = true;
+				_view.Toggle_Treasure.isOn = true;
 				return;
 			case 2:
-				Presenter<wItemsView>._view.Toggle_Article.isOn = true;
+				_view.Toggle_Article.isOn = true;
 				return;
 			default:
 				return;
@@ -64,9 +64,9 @@ namespace FENDEZA
 		{
 			// Reloads data and rebuilds the list, then redraws the treasure group; this needs the
 			// view to be initialised.
-			Presenter<wItemsView>._view.GetItemData();
-			Presenter<wItemsView>._view.ResetItems();
-			Presenter<wItemsView>._view.SetTreasureGroup();
+			_view.GetItemData();
+			_view.ResetItems();
+			_view.SetTreasureGroup();
 		}
 	}
 }

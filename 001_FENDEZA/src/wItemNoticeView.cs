@@ -30,7 +30,7 @@ namespace FENDEZA
         {
             base.Init(view);
 
-            #region Get Componet
+            #region Get Component
 
             Btn_Mask = _view.transform.Find("Btn_Mask").GetComponent<Button>();
 

@@ -189,7 +189,7 @@ namespace FENDEZA
                 yield break;
             }
             byte[] bytes = www.bytes;
-            bytes = global::Encrypt.DecryptData(bytes);
+            bytes = Encrypt.DecryptData(bytes);
             www.Dispose();
 
             // The 1x1 default is only a placeholder size, because LoadImage resizes the texture to

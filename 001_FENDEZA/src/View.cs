@@ -17,7 +17,7 @@ namespace FENDEZA
         /// <summary>
         /// Busy blocks Show, Hide and Close until the state changes elsewhere.
         /// </summary>
-        public WindowsState WinState = global::WindowsState.NoStart;
+        public WindowsState WinState = WindowsState.NoStart;
 
         public virtual void Init(GameObject view)
         {
@@ -30,7 +30,7 @@ namespace FENDEZA
         /// </summary>
         public virtual void Show()
         {
-            if (WinState == global::WindowsState.Busy || WinState == global::WindowsState.Show)
+            if (WinState == WindowsState.Busy || WinState == WindowsState.Show)
             {
                 return;
             }
@@ -52,12 +52,12 @@ namespace FENDEZA
                 _view.transform.localPosition = Vector3.zero;
                 _view.SetActive(true);
             }
-            WinState = global::WindowsState.Show;
+            WinState = WindowsState.Show;
         }
 
         public virtual void Hide()
         {
-            if (WinState == global::WindowsState.Busy || WinState == global::WindowsState.Hide)
+            if (WinState == WindowsState.Busy || WinState == WindowsState.Hide)
             {
                 return;
             }
@@ -76,12 +76,12 @@ namespace FENDEZA
             {
                 _view.transform.localPosition = new Vector3(0, -10000, 0);
             }
-            WinState = global::WindowsState.Hide;
+            WinState = WindowsState.Hide;
         }
 
         public virtual void Close()
         {
-            if (WinState == global::WindowsState.Busy || WinState == global::WindowsState.Close)
+            if (WinState == WindowsState.Busy || WinState == WindowsState.Close)
             {
                 return;
             }
@@ -103,7 +103,7 @@ namespace FENDEZA
                 _view.SetActive(false);
             }
 
-            WinState = global::WindowsState.Close;
+            WinState = WindowsState.Close;
         }
 
         //把该窗口界面置为顶层，防止被设计师拖到最底层

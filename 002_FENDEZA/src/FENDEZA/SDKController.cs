@@ -1,6 +1,5 @@
 using CloudVoiceVideoTroops;
 using LitJson;
-using System;
 using UnityEngine;
 
 namespace FENDEZA
